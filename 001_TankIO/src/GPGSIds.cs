@@ -1,0 +1,35 @@
+// Auto-generated. Do not edit directly.
+public static class GPGSIds {
+    public const string achievement_road_to_glory__level_3 = "YOUR_GPGS_ID_01";
+    public const string achievement_road_to_glory__level_4 = "YOUR_GPGS_ID_02";
+    public const string achievement_galaxy_witch___level_04 = "YOUR_GPGS_ID_03";
+    public const string achievement_reaper__level_01 = "YOUR_GPGS_ID_04";
+    public const string achievement_reaper__level_02 = "YOUR_GPGS_ID_05";
+    public const string achievement_reaper__level_03 = "YOUR_GPGS_ID_06";
+    public const string achievement_reaper__level_04 = "YOUR_GPGS_ID_07";
+    public const string achievement_coin_collector___level_02 = "YOUR_GPGS_ID_08";
+    public const string achievement_road_to_glory__level_5 = "YOUR_GPGS_ID_09";
+    public const string achievement_coin_collector___level_3 = "YOUR_GPGS_ID_10";
+    public const string achievement_coin_collector___level_5 = "YOUR_GPGS_ID_11";
+    public const string leaderboard_top_trophies = "YOUR_GPGS_ID_12";
+    public const string achievement_coin_collector__level_01 = "YOUR_GPGS_ID_13";
+    public const string achievement_im_number_one__level_01 = "YOUR_GPGS_ID_14";
+    public const string achievement_im_number_one__level_02 = "YOUR_GPGS_ID_15";
+    public const string achievement_im_number_one__level_03 = "YOUR_GPGS_ID_16";
+    public const string achievement_survivor__level_2 = "YOUR_GPGS_ID_17";
+    public const string achievement_survivor__level_3 = "YOUR_GPGS_ID_18";
+    public const string achievement_reaper__level_05 = "YOUR_GPGS_ID_19";
+    public const string achievement_galaxy_witch___level_1 = "YOUR_GPGS_ID_20";
+    public const string achievement_im_number_one__level_04 = "YOUR_GPGS_ID_21";
+    public const string achievement_im_number_one__level_05 = "YOUR_GPGS_ID_22";
+    public const string leaderboard_top_level = "YOUR_GPGS_ID_23";
+    public const string achievement_galaxy_witch__level_02 = "YOUR_GPGS_ID_24";
+    public const string achievement_galaxy_witch__level_03 = "YOUR_GPGS_ID_25";
+    public const string achievement_galaxy_witch__level_05 = "YOUR_GPGS_ID_26";
+    public const string achievement_survivor__level_01 = "YOUR_GPGS_ID_27";
+    public const string achievement_survivor__level_04 = "YOUR_GPGS_ID_28";
+    public const string achievement_survivor__level_05 = "YOUR_GPGS_ID_29";
+    public const string achievement_coin_collector__level_4 = "YOUR_GPGS_ID_30";
+    public const string achievement_road_to_glory__level_1 = "YOUR_GPGS_ID_31";
+    public const string achievement_road_to_glory__level_2 = "YOUR_GPGS_ID_32";
+}

@@ -1,0 +1,439 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using ExitGames.Client.Photon;
+
+namespace TankIO
+{
+    public class BotController : Photon.MonoBehaviour
+    {
+        private short botCount;
+        public GameObject[] bot;
+        public static BotController instant;
+
+        public Transform[] spaw1mPos;
+
+        public List<int> existNameOfBot = new List<int>();
+
+        private static string[] listNameOfBot = new string[] { "kitty", "rapunzel", "snow white", "fake Moana", "belle go mad", "cinderella", "sleeping beauty", "Cute Aurora", "Ariel princess",
+            "Jasmine", "Merida", "Mulan tank", "Elsa", "Tiana", "walking dead", "little Anna", "afraid ghost",
+            "Aschenputtel", "out of money","poor af", "maria ozawa", "Jiji", "Totoro", "Umi", "Momo",
+            "Yuki", "songoku", "short skirt", "out of girls", "galaxy demon", "John", "bored af", "just get fired",
+            "waiting for meal", "张伟王伟", "王秀英", "刘伟", "李强", "王磊", "李杰", "王杰", "张强", "王秀兰",
+            "李艳", "วุฒิพงษ์", "ชิน จัง", "กลัวผี", "พักเรือน", "유령을 두려워", "Mecah", "Brody", "Tyler", "Damian", "Issiac",
+            "hot boy", "Emmet", "Aiden", "Hayes", "Elijah", "tank boy", "terminator", "destroyer",
+            "大丈夫", "พระเอก", "英雄", "壞小子", "เด็กไม่ดี", "淘氣的男孩", "เด็กซน", "개구쟁이", "Meh meh", "뜨거운 소년", "노숙자", "외로운 공주", "ปริ๊นเซเหงา", "孤獨的公主", "Príncipe solitário", "睡觉的公主", "没有女朋友", "ไม่มีแฟน", "短裙",
+            "กระโปรงสั้น", "ส้นสูง", "性感的女孩"};
+
+
+
+        // Use this for initialization
+        void Start()
+        {
+            if (instant == null)
+            {
+                instant = this;
+            }
+        }
+
+        public void CreateSmartBot1() {
+            CreateSmartBot();
+        }
+
+
+
+        
+
+        public int bottype = 1;
+
+        void OnJoinedRoom()
+        {
+            if (PhotonNetwork.isMasterClient)
+                StartCoroutine(Genbot());
+        }
+
+        IEnumerator CountDownSpawn(enemy ene)
+        {
+            yield return new WaitForSeconds(5);
+            ene.photonView.RPC("ReSpawn", PhotonTargets.All);
+        }
+        public void CreateBot(enemy ene){
+            StartCoroutine(CountDownSpawn(ene));
+        }
+
+        IEnumerator Genbot2()
+        {
+            if (PhotonNetwork.isMasterClient && PhotonNetwork.inRoom)
+            {
+                yield return new WaitForSeconds(6);
+                PawnOBj();
+                yield return new WaitForSeconds(10);
+                PawnOBj();
+                yield return new WaitForSeconds(10);
+                PawnOBj();
+                StopCoroutine(Genbot2());
+			}
+        }
+
+        IEnumerator IECreateSmartBot()
+        {
+            yield return new WaitForSeconds(UnityEngine.Random.Range(2f, 10f));
+            if (PhotonNetwork.inRoom && PhotonNetwork.isMasterClient && GameController.GetInstance().listSmartBot.Count + PhotonNetwork.room.PlayerCount < GameSparksManager.Instance.maxPlayerAndBot)
+            {
+                PawnOBj(0);
+            }
+        }
+
+        IEnumerator Genbot()
+        {
+            if (PhotonNetwork.isMasterClient && PhotonNetwork.inRoom)
+            {
+                yield return new WaitForSeconds(5);
+                PawnOBj();
+                yield return new WaitForSeconds(10);
+                PawnOBj();
+                StopCoroutine("Genbot");
+            }
+        }
+
+        private void PawnOBj(int type = 1)
+        {
+
+            int random = UnityEngine.Random.Range(0, spaw1mPos.Length);
+
+
+            if (type == 1)
+            {
+            }
+            else if (PhotonNetwork.isMasterClient)
+            {
+
+                int MaxcoinForDie;
+
+                if (GameSparksManager.totalTop1 <= 0)
+                {
+                    int smb = GameController.GetInstance().listSmartBot.Count;
+                    if (smb + PhotonNetwork.room.PlayerCount >= 3)
+                    {
+                        MaxcoinForDie = UnityEngine.Random.Range(30, 70) - GameSparksManager.totalTop1 * 5;
+                        if (MaxcoinForDie < 1)
+                        {
+                            MaxcoinForDie = 1;
+                        }
+                    }
+                    else
+                    {
+                        MaxcoinForDie = UnityEngine.Random.Range(80, 100);
+                    }
+                }
+                else
+                {
+                    MaxcoinForDie = UnityEngine.Random.Range(30, 70) - GameSparksManager.totalTop1 * 5;
+                    if (MaxcoinForDie < 1)
+                    {
+                        MaxcoinForDie = 1;
+                    }
+                }
+
+                int totalSkill = GameSparksManager.Instance.configGame.skillInfomations.Count;
+
+                List<bool> listUse = new List<bool>() { false, false, false, false, false, false, false, false};
+
+                object IDUser;
+
+                foreach (PhotonPlayer p in PhotonNetwork.playerList)
+                {
+                    if (p.CustomProperties.TryGetValue("IDUser", out IDUser))
+                    {
+                        listUse[(byte)IDUser] = true;
+                    }
+                }
+
+                foreach (SmartBot sm in GameController.GetInstance().listSmartBot) {
+                    listUse[(byte)sm.playerId] = true;
+                }
+
+
+                int iidp =0;
+                for (int i = 0; i < listUse.Count; i++){
+
+
+                    if (listUse[i] == false)
+                    {
+                        iidp = i;
+                        break;
+                    }
+                }
+
+
+
+                object[] dataF = new object[8] ;
+				dataF[0] = (byte)iidp; //playerId
+                int random2 = UnityEngine.Random.Range(0, listNameOfBot.Length);
+                while (existNameOfBot.Contains(random2))
+                {
+                    random2 = UnityEngine.Random.Range(0, listNameOfBot.Length);
+                }
+                dataF[1] = listNameOfBot[random2]; //nameUser
+                int level = UnityEngine.Random.Range(-2, 4) + GameSparksManager.Instance.applicationUser.Level + GameSparksManager.totalTop1;
+                if (level < 1)
+                {
+                    level = 1;
+                }
+                else if (level > 25)
+                {
+                    level = 25;
+                }
+				dataF[2] = (byte)level; //levelUser
+                
+                existNameOfBot.Add(random2);
+
+                ExitGames.Client.Photon.Hashtable h = new ExitGames.Client.Photon.Hashtable();
+                string idP = string.Empty;
+                if (PhotonNetwork.room.CustomProperties.ContainsKey("IDAIPlayer"))
+                {
+
+                    if (PhotonNetwork.room.CustomProperties.TryGetValue("IDAIPlayer", out IDUser))
+                    {
+                        
+                        if (string.IsNullOrEmpty((string)IDUser))
+                        {
+                            
+                            h["IDAIPlayer"] = iidp.ToString();
+                        }
+                        else
+                        {
+                            
+                            idP = (string)IDUser;
+                            idP += "|" + iidp;
+                            h["IDAIPlayer"] = idP;
+                        }
+
+                    }
+                }
+                else
+                {
+                    
+                    h["IDAIPlayer"] = iidp.ToString();
+                }
+                PhotonNetwork.room.SetCustomProperties(h);
+
+                string skill1 = "1|" + UnityEngine.Random.Range(0, 5).ToString();
+                dataF[3] = skill1; // skill 1
+                if (level < 3) {
+                    dataF[4] = "0-3|1-3|2-3"; // skills
+                } else {
+
+
+                    int r1;
+                    do
+                    {
+                        do
+                        {
+                            r1 = UnityEngine.Random.Range(0, totalSkill);
+                        } while (r1 == 8);
+                    } while (r1 == 9 && GameSparksManager.totalTop1 < 4);
+
+                    int r1l = UnityEngine.Random.Range(2, level );
+                    r1l += GameSparksManager.totalTop1 * 2;
+                    if (r1l > 10)
+                    {
+                        r1l = 10;
+                    }
+
+                    int r2 = 0;
+                    do
+                    {
+                        do
+                        {
+                            r2 = UnityEngine.Random.Range(0, totalSkill);
+                        } while (r2 == r1);
+                        if (r2 != 9 && r2 != 8)
+                        {
+                            break;
+                        }
+                    } while (GameSparksManager.totalTop1 < 4);
+                    int r2l = UnityEngine.Random.Range(2, level);
+                    r2l += GameSparksManager.totalTop1 * 2;
+                    if (r2l > 10)
+                    {
+                        r2l = 10;
+                    }
+
+
+                    int r3 = 0;
+                    do
+                    {
+                        do
+                        {
+                            r3 = UnityEngine.Random.Range(0, totalSkill);
+                        } while (r3 == r1 || r3 == r2);
+                        if (r3 != 9 && r3 != 8)
+                        {
+                            break;
+                        }
+                    } while (GameSparksManager.totalTop1 < 4);
+                    int r3l = UnityEngine.Random.Range(2, level);
+                    r3l += GameSparksManager.totalTop1 * 2;
+                    if (r3l > 10)
+                    {
+                        r3l = 10;
+                    }
+
+
+
+
+                    dataF[4] = r1 + "-" + r1l + "|" + r2 + "-" + r2l +"|"+ r3 + "-"+ r3l; // skills
+                }
+				dataF[5] = MaxcoinForDie;
+                int levelTank = level + UnityEngine.Random.Range(-3, (GameSparksManager.totalTop1 +3 )) + 10 - MaxcoinForDie/10;
+                if (levelTank < 1)
+                {
+                    levelTank = UnityEngine.Random.Range(2, 5);
+                }
+                else if (levelTank > 30)
+                {
+                    levelTank = 30;
+                }
+
+
+
+                dataF[7] = (byte)levelTank; // level tank
+
+                int ran2 = UnityEngine.Random.Range(0, 100);
+                if (ran2 < 80)
+                {
+                    
+                    MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
+                    string tankTypeIDForThisBot = mainTankType.childTankTypes[0].tankID;
+
+                    dataF[6] = tankTypeIDForThisBot;// tank
+
+                    GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankTypeIDForThisBot, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                    newBot.transform.SetParent(transform);
+                    newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
+                }
+                else
+                {
+                    string[] listTankType = new string[] { "0a", "0b", "1a", "2a" };
+                    string nTankkId = listTankType[UnityEngine.Random.Range(0,listTankType.Length)];
+                    if (nTankkId == "0a")
+                    {
+
+                        MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
+
+                        dataF[6] = nTankkId;// tank
+
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        newBot.transform.SetParent(transform);
+                        newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
+                      
+                       
+                    }
+                    else if (nTankkId == "0b")
+                    {
+                        MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
+
+                        dataF[6] = nTankkId;// tank
+
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        newBot.transform.SetParent(transform);
+                        newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
+                    }
+                    else if (nTankkId == "1a")
+                    {
+                        MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[1];
+
+                        dataF[6] = nTankkId;// tank
+
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        newBot.transform.SetParent(transform);
+                        newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
+                    }
+                    else if (nTankkId == "2a")
+                    {
+
+                        MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[2];
+
+                        dataF[6] = nTankkId;// tank
+
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        newBot.transform.SetParent(transform);
+                        newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
+                    }
+                }
+            }
+        }
+
+        public void BonusTime()
+        {
+            PawnOBj();
+        }
+
+        private void CreateSmartBot() {
+            StartCoroutine(IECreateSmartBot());
+        }
+
+        private bool isStep4, isStep3, isStep2, isStep1;
+
+        public void Step4() {
+            if (!isStep4 && PhotonNetwork.inRoom) {
+                if (PhotonNetwork.room.CustomProperties.ContainsKey("roomName"))
+                {
+                    isStep4 = true;
+                }
+                else if (PhotonNetwork.room.PlayerCount == 1)
+                {
+                    isStep4 = true;
+                    CreateSmartBot();
+                }
+            }
+        }
+
+        public void Step3() {
+            if (!isStep3 && PhotonNetwork.inRoom) {
+                if (PhotonNetwork.room.CustomProperties.ContainsKey("roomName"))
+                {
+                    isStep3 = true;
+                }
+                else if (PhotonNetwork.room.PlayerCount == 1 || PhotonNetwork.room.PlayerCount == 2)
+                {
+                    isStep3 = true;
+                    CreateSmartBot();
+                }
+            }
+                
+        }
+
+        public void Step2()
+        {
+            if (!isStep2 && PhotonNetwork.inRoom) {
+                if (PhotonNetwork.room.CustomProperties.ContainsKey("roomName"))
+                {
+                    isStep2 = true;
+                }
+                else if (PhotonNetwork.room.PlayerCount == 1 || PhotonNetwork.room.PlayerCount == 2 || PhotonNetwork.room.PlayerCount == 3)
+                {
+                    isStep2 = true;
+                    CreateSmartBot();
+                }
+            }
+        }
+
+        public void Step1()
+        {
+            if (!isStep1 && PhotonNetwork.inRoom)
+            {
+                if (PhotonNetwork.room.CustomProperties.ContainsKey("roomName"))
+                {
+                    isStep1 = true;
+                }
+                else if (PhotonNetwork.room.PlayerCount == 1 || PhotonNetwork.room.PlayerCount == 2 || PhotonNetwork.room.PlayerCount == 3 || PhotonNetwork.room.PlayerCount == 4)
+                {
+                    isStep1 = true;
+                    CreateSmartBot();
+                }
+            }
+        }
+    }//class
+}

@@ -1,0 +1,11 @@
+namespace TankIO
+{
+    using UnityEngine;
+
+    using Debug = UnityEngine.Debug;
+
+    public class ChatManager : MonoBehaviour
+    {
+        public ServerChatManager serverChatManager;
+    }
+}

@@ -1,0 +1,11 @@
+using Facebook.Unity;
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace TankIO
+{
+    public class FriendChatManager : MonoBehaviour
+    {
+
+    }
+}

@@ -1,0 +1,95 @@
+using UnityEngine;
+using UnityEngine.UI;
+using TankIO;
+using TankIO.ClientServerEvents;
+
+namespace TankIO
+{
+	public class SkillButtonRight : MonoBehaviour {
+
+		public Image radialProgress;
+		public static bool isAvaialbe = false;
+		public Sprite unactive_Spr, normal_Spr;
+		public static SkillButtonRight instance;
+		public float timeLeft, delayTime = 45;
+		public Text curDelay_txt;
+		public static bool isShootType = false;
+		public int BulletNum = 0;
+		// Use this for initialization
+		void Start () {
+			instance = this;
+		}
+
+		void OnEnable()
+		{
+			isAvaialbe = true;
+
+			radialProgress.fillAmount = 0;
+
+			GetComponent<Image>().sprite = normal_Spr;
+
+			curDelay_txt.enabled = false;
+		}
+		// Update is called once per frame
+		void Update () {
+			if (isAvaialbe == false) {
+				if (timeLeft < delayTime)
+				{
+					timeLeft += Time.deltaTime;
+
+					float percentage = (timeLeft * 100) / delayTime; // Gets percentage
+					//радиал загрузка
+					float delayTimeRadialfill = delayTime - timeLeft;
+					if (delayTimeRadialfill < 1)
+						curDelay_txt.text = delayTimeRadialfill.ToString("F2");
+					else
+						curDelay_txt.text = delayTimeRadialfill.ToString("F0");
+					radialProgress.fillAmount = 1 - (percentage / 100);
+
+				}
+				else
+				{
+					isAvaialbe = true;
+					
+					curDelay_txt.enabled = false;
+					GetComponent<Image>().sprite = normal_Spr;
+					GetComponent<Animator>().SetTrigger("full_fill");
+					ReloadBulletNum();
+				}
+			}
+		}
+
+
+		public void CallReload () {
+			transform.GetChild (2).GetComponent<Text> ().text = "";
+			GameController.GetInstance().Selected_Skill_eff[1].SetActive (false);
+			curDelay_txt.enabled = true;
+			isAvaialbe = false;
+			timeLeft = 0;
+			GetComponent<Image>().sprite = unactive_Spr;
+		}
+
+		public void ReloadBulletNum(){
+			if(BulletNum != 1)
+				transform.GetChild (2).GetComponent<Text> ().text = BulletNum.ToString ();
+			else
+				transform.GetChild (2).GetComponent<Text> ().text = "";
+		}
+
+		
+		public void ActiveBtn () {
+			GetComponent<Image>().sprite = normal_Spr;
+			
+			GameController.GetInstance().Selected_Skill_eff[1].SetActive (false);
+			if (isAvaialbe == true)
+				return;
+
+			curDelay_txt.enabled = false;
+			radialProgress.fillAmount = 0;
+			ReloadBulletNum();
+			isAvaialbe = true;
+			Debug.Log("full");
+			GetComponent<Animator>().SetTrigger("full_fill");
+		}
+	}
+}

@@ -1,0 +1,11 @@
+using System;
+using UnityEngine;
+
+namespace TankIO
+{
+    [Serializable]
+    public class Team
+    {
+        public Color color;
+    }
+}

@@ -1,0 +1,62 @@
+using UnityEngine;
+
+namespace TankIO
+{
+    public class TutorialRobotOfMatch : MonoBehaviour
+    {
+        public UnityEngine.UI.Image imgRound;
+        private bool isCreateBot;
+        float timer2 = 2f;
+        private float timer = 2f;
+
+        private void OnEnable()
+        {
+            timer = 2f;
+        }
+
+        private void Start()
+        {
+            imgRound.fillAmount = 0;
+        }
+        private void OnTriggerEnter(Collider coll)
+        {
+            if (coll.tag == "Player")
+            {
+                imgRound.fillAmount = 1;
+                timer = timer2;
+            }
+        }
+
+        private void OnTriggerStay(Collider coll)
+        {
+            if (coll.tag == "Player")
+            {
+                TutorialGameManager.Instance.localPlayer.hand.gameObject.SetActive(false);
+                timer -= Time.deltaTime;
+                imgRound.fillAmount = timer / timer2;
+                if (timer <= 0)
+                {
+                    TutorialGameManager.Instance.localPlayer.UpToLV5();
+                    TutorialGameManager.Instance.lvTank.text = "5";
+                    TutorialGameManager.Instance.tutorialRobotOfMatch.gameObject.SetActive(false);
+                    TutorialGameManager.Instance.tutorialRobotOfMatch.transform.parent.GetChild(2).GetChild(0).gameObject.SetActive(false);
+                    TutorialGameManager.Instance.NotifyLastMatch();
+                    if (!isCreateBot)
+                    {
+                        isCreateBot = true;
+                    }
+                }
+            }
+        }
+
+        private void OnTriggerExit(Collider coll)
+        {
+            if (coll.tag == "Player")
+            {
+                TutorialGameManager.Instance.localPlayer.hand.gameObject.SetActive(true);
+                timer = 2f;
+                imgRound.fillAmount = 0;
+            }
+        }
+    }
+}

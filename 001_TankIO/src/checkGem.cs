@@ -1,0 +1,24 @@
+using TankIO;
+using UnityEngine;
+using UnityEngine.UI;
+public class checkGem : MonoBehaviour {
+    // Use this for initialization
+    public Button[] btn_list;
+    void Start () {
+		
+	}
+    private void OnEnable()
+    {
+        if (GameSparksManager.Instance.applicationUser.gem < 1)
+        {
+            btn_list[0].interactable = false;
+            btn_list[1].interactable = false;
+        }
+        
+        
+    }
+    // Update is called once per frame
+    void Update () {
+		
+	}
+}
