@@ -1,5 +1,5 @@
 #region Using Directives
-
+using ExitGames.Client.Photon;
 #endregion
 
 /// <summary>

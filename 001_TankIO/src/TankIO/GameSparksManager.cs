@@ -2,7 +2,6 @@ using Facebook.Unity;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
-using Photon;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

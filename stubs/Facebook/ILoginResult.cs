@@ -1,0 +1,8 @@
+// Stand-in for the Facebook SDK's Facebook.Unity.ILoginResult (a login's answer).
+namespace Facebook.Unity
+{
+    public interface ILoginResult : IResult
+    {
+        AccessToken AccessToken { get; }
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the FanKitLegacy library (namespace FanKitLegacy): imported by the game, nothing used.
+namespace FanKitLegacy
+{
+    public class FanKitLegacy
+    {
+    }
+}

@@ -1,0 +1,7 @@
+// Stand-in for the MasterAudio plugin (namespace DarkTonic.MasterAudio): imported by the game, nothing used.
+namespace DarkTonic.MasterAudio
+{
+    public class MasterAudio
+    {
+    }
+}

@@ -1,0 +1,4 @@
+// Stand-in for PUN classic's PhotonMessageInfo (passed to OnPhotonInstantiate; the game reads nothing from it).
+public struct PhotonMessageInfo
+{
+}

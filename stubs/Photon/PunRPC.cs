@@ -1,0 +1,6 @@
+// Stand-in for PUN classic's PunRPC attribute (marks the methods PhotonView.RPC may call).
+using System;
+
+public class PunRPC : Attribute
+{
+}

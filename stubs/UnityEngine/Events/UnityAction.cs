@@ -1,0 +1,5 @@
+// Stand-in for Unity's UnityEngine.Events.UnityAction (the zero-argument callback of a UnityEvent).
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+}

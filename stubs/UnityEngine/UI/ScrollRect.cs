@@ -1,0 +1,30 @@
+// Stand-in for Unity's UnityEngine.UI.ScrollRect (keeps its scroll position; no content is laid out).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI
+{
+    public class ScrollRect : UIBehaviour
+    {
+        private float m_VerticalNormalizedPosition;
+        private float m_HorizontalNormalizedPosition;
+
+        public ScrollRect()
+        {
+            // A list starts scrolled to its top left: vertical 1, horizontal 0.
+            m_VerticalNormalizedPosition = 1f;
+            m_HorizontalNormalizedPosition = 0f;
+        }
+
+        public float verticalNormalizedPosition
+        {
+            get { return m_VerticalNormalizedPosition; }
+            set { m_VerticalNormalizedPosition = value; }
+        }
+
+        public float horizontalNormalizedPosition
+        {
+            get { return m_HorizontalNormalizedPosition; }
+            set { m_HorizontalNormalizedPosition = value; }
+        }
+    }
+}
