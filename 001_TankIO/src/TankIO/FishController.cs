@@ -489,7 +489,7 @@ namespace TankIO
                     Player player = coll.gameObject.GetComponent<Player>();
                     if (player && player.photonView.isMine)
                     {
-                        photonView.RPC("PunIdle", PhotonTargets.All);
+                        photonView.RPC("PunChangeState", PhotonTargets.All, false);
                         player.TakeFish(this);
                     }
                 }

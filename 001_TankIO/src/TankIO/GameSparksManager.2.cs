@@ -32,7 +32,7 @@ namespace TankIO
                         IsDisconnect = true;
                         return;
                     }
-                    OpenBox(retryTime - 1);
+                    OpenBoxFree(retryTime - 1);
                     return;
                 }
                 Debug.Log(response.ScriptData.JSON);

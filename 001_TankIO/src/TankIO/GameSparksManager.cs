@@ -2,7 +2,9 @@ using Facebook.Unity;
 using GameSparks.Api.Requests;
 using GameSparks.Api.Responses;
 using GameSparks.Core;
+using GameSparks.Api.Messages;
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -13,6 +15,104 @@ namespace TankIO
 {
     public partial class GameSparksManager : MonoBehaviour
     {
+        public static GameSparksManager Instance;
+        public ApplicationUser applicationUser;
+        public ConfigGame configGame;
+        public static int totalCoinCos;
+        public int[] boostSkillNum;
+        public int boostLVTankNum;
+        public List<GameObject> curPopup_obj;
+        public long currentMilitime;
+        public MainTankType.ChildTankType.TankSkin skinUsing;
+        public void ValidatePurchaseGemOnStore(string itemIndex, string signature, string signedData, string receipt, int retryTime, int gem) { } // TODO(skeleton)
+        public void RemoveADs() { } // TODO(skeleton)
+        public void ValidatePurchasePromotionPackageOnStore(string packId, string signature, string signedData, string receipt, int retryTime, string storeId) { } // TODO(skeleton)
+        public void ValidatePurchaseVIPOnStore(int vipId, string signature, string signedData, string receipt, int retryTime, string storeId) { } // TODO(skeleton)
+        public void Purchase(int coin, int gem, int retryTime = 2) { } // TODO(skeleton)
+        public Sprite[] avatarIcon;
+        public Sprite defaultIcon;
+        public void FindPlayers(string name, int count, int offset) { } // TODO(skeleton)
+        public int maxPlayerAndBot;
+        public static int totalTop1;
+        public void CheckAwardDaily(int retryTime = 2) { } // TODO(skeleton)
+        public void GetInfomationUser(UserItem item, int retryTime = 2) { } // TODO(skeleton)
+        public List<UserItem> myListFriends;
+        public string reasonDisconnect;
+        public bool IsDisconnect;
+        public ApplicationUser oldApplicationUser;
+        public static GameSparksManager instance;
+        public void CheckEarnEffect() { } // TODO(skeleton)
+        public void CheckEarnEffectEXP() { } // TODO(skeleton)
+        public void OnOpenMainMenu() { } // TODO(skeleton)
+        public long lastRating;
+        public int countRating;
+        public void ShowNewPromotionWithType(string packType, LogEventResponse response) { } // TODO(skeleton)
+        public List<GiftItem> myReceiveGift;
+        public List<GiftItem> hadReceivedGift;
+        public int giftSceneCount;
+        public void GetAvatar(GiftItem item, string avatar) { } // TODO(skeleton)
+        public List<GiftItem> sendNotacceptGift;
+        public int maxSendC;
+        public int GetArenaIDByScore(long score) { return default(int); } // TODO(skeleton)
+        public void GetAllPlayerInLobby() { } // TODO(skeleton)
+        public void InviteGoToRoom(string uid) { } // TODO(skeleton)
+        public void GetLeaderboardToday() { } // TODO(skeleton)
+        public void GetLeaderboardWeekly() { } // TODO(skeleton)
+        public long HSDTodayMilitime;
+        public long HSDWeekMilitime;
+        public void BonusLevelUp(int coin, int gem, int skillCard, int skinCard, int retryTime = 2) { } // TODO(skeleton)
+        public string appVersion;
+        public string copyRight;
+        public bool connected;
+        public static bool isLoginByFacebook;
+        public void PressLoginByFacebook() { } // TODO(skeleton)
+        public IEnumerator IELoginByFacebook() { yield break; } // TODO(skeleton)
+        public IEnumerator IELoginByDevice(float delay, bool b = false) { yield break; } // TODO(skeleton)
+        public string error;
+        public bool isDeveloper;
+        public static float getVersion(string version) { return default(float); } // TODO(skeleton)
+        public void LoadAchieInfo(int retryTime = 2) { } // TODO(skeleton)
+        public int tutorialCount;
+        public List<UserItem> myListFriendsNotaccept;
+        public void ChangeCoin(int coin, int retryTime = 2) { } // TODO(skeleton)
+        public int gemBonus;
+        public void ChangeGem(int gem, int retryTime = 2) { } // TODO(skeleton)
+        public int coinBonus;
+        public void ChangeDisplayName(string name) { } // TODO(skeleton)
+        public string virtualName;
+        public void ChangeAvatar(string avatar) { } // TODO(skeleton)
+        public int maxEnergy;
+        public long timerReloadOneEnergy;
+        public void ChangeTutorial() { } // TODO(skeleton)
+        public void UseGiftCode(string code) { } // TODO(skeleton)
+        public void UnFriend(UserItem item, int retryTime = 2) { } // TODO(skeleton)
+        public List<UserItem> myListFriendsNotok;
+        public int friendCount;
+        public void AcceptFriends(UserItem item, int retryTime = 2) { } // TODO(skeleton)
+        public void AddFriend(UserItem item, int retryTime = 2) { } // TODO(skeleton)
+        public int maxEnergyC;
+        public void GetAvatar(Player item, string avatar) { } // TODO(skeleton)
+        public void BannedPlayer(string reason, int duration) { } // TODO(skeleton)
+        public void UnFriend(PlayerFindItem item, int retryTime = 2) { } // TODO(skeleton)
+        public void AcceptFriends(PlayerFindItem item, int retryTime = 2) { } // TODO(skeleton)
+        public void AddFriend(PlayerFindItem item, int retryTime = 2) { } // TODO(skeleton)
+        public void GetInfomationUser(PlayerItem item, int retryTime = 2) { } // TODO(skeleton)
+        public void GetAvatar(PlayerItem item, string avatar) { } // TODO(skeleton)
+        public List<ScriptMessage> listDelayChat;
+        public void SendChatRegion(string message) { } // TODO(skeleton)
+        public void UpgradeSkillVer2(Skill skill, int retryTime = 2) { } // TODO(skeleton)
+        public void UpgradeSkill(int idSkill) { } // TODO(skeleton)
+        public double timeOneMatch;
+        public void GetTotalLeaderboard(string type, int count, int offset) { } // TODO(skeleton)
+        public byte lastBattlePosition;
+        public void ChangeEXP(int exp, int retryTime = 2) { } // TODO(skeleton)
+        public void ChangeScore(int score, int retryTime = 2) { } // TODO(skeleton)
+        public int lastScore;
+        public void ChangeBattle(bool isTop1, int galaxyStone, int destroyed, int retryTime = 2) { } // TODO(skeleton)
+        public void ChangeBestStreak(int streak, int retryTime = 2) { } // TODO(skeleton)
+        public void SendAchieInfo(int destroyed, int coin, int galaxyStone, int top1, int aliveMin, int retryTime = 2) { } // TODO(skeleton)
+        public void GetAvatar(UserItem item) { } // TODO(skeleton)
+
         private void InviteFBFriend(GSRequestData gsRequestData, int retryTime = 3)
         {
             new LogEventRequest()

@@ -9,6 +9,8 @@ namespace TankIO
     [Serializable]
     public class GiftItem
     {
+        // Joins the fields of a gift's content (coin, gem, EXP, energy).
+        public const string SPLIT_CHAR = "|";
         public TypeGift typeGift;
         public string UID;
         public string DisplayName;

@@ -1,0 +1,18 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Messages;
+
+namespace TankIO
+{
+    public class GooglePurchaseData
+    {
+            public GooglePurchaseData(string receipt) { } // TODO(skeleton)
+            public string inAppDataSignature;
+            public string inAppPurchaseData;
+    }
+}

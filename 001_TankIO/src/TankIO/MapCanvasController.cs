@@ -1,0 +1,17 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Messages;
+
+namespace TankIO
+{
+    public class MapCanvasController : MonoBehaviour
+    {
+            public static MapCanvasController Instance;
+            public Transform playerTransform;
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Messages;
+
+namespace TankIO
+{
+    [Serializable]
+    public class RegionPing
+    {
+            public int ping;
+            public string region;
+            public string server;
+            public int id;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Messages;
+
+namespace TankIO
+{
+    public class SkillConfigInfo : MonoBehaviour
+    {
+            public int GetWaitTime(int type, int level) { return default(int); } // TODO(skeleton)
+    }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using GameSparks.Core;
+using GameSparks.Api.Responses;
+using GameSparks.Api.Messages;
+
+namespace TankIO
+{
+    public class VIPPurchaseController : MonoBehaviour
+    {
+            public static VIPPurchaseController instance;
+            public List<string> GetListProductStoreId() { return default(List<string>); } // TODO(skeleton)
+            public int GetVipIdFromVipStoreId(string storeId) { return default(int); } // TODO(skeleton)
+            public int GetVipExpiryDays(string storeId) { return default(int); } // TODO(skeleton)
+            public string GetVipStoreIdFromVipId(string vipId) { return default(string); } // TODO(skeleton)
+    }
+}
