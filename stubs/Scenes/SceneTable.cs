@@ -21,6 +21,7 @@ namespace Scenes
         static SceneTable()
         {
             EngineHost.Resetting += () => loadedPrefabs.Clear();
+            AddScene("Loading", BuildBoot);
         }
 
         static void AddScene(string name, Action build)

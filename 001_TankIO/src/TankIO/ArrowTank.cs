@@ -1,17 +1,31 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// The aiming arrow on the local player's turret: red while the gun reloads, its own colour
+    /// otherwise.
+    /// </summary>
     public class ArrowTank : MonoBehaviour
     {
-            public void SetToDefaul() { } // TODO(skeleton)
-            public void SetToRed() { } // TODO(skeleton)
+        public Renderer arrowRenderer;
+        public Material redMaterial;
+
+        private Material defaultMaterial;
+
+        void Awake()
+        {
+            defaultMaterial = arrowRenderer.material;
+        }
+
+        public void SetToRed()
+        {
+            arrowRenderer.material = redMaterial;
+        }
+
+        public void SetToDefaul()
+        {
+            arrowRenderer.material = defaultMaterial;
+        }
     }
 }

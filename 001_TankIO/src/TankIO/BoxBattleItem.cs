@@ -1,18 +1,15 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// One battle-box slot of the player (ApplicationUser.boxBattle): the box kind it holds and the
+    /// server time in milliseconds when its unlock ends, -1 while the unlock has not started.
+    /// </summary>
     [Serializable]
-    public class BoxBattleItem : MonoBehaviour
+    public class BoxBattleItem
     {
-            public int IDBox;
-            public long timeNextOpen;
+        public int IDBox;
+        public long timeNextOpen;
     }
 }

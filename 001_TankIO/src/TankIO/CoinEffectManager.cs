@@ -1,23 +1,33 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// Plays the sound of a coin effect (iTweenPositionTo) when it lands, one clip per kind.
+    /// </summary>
     public class CoinEffectManager : MonoBehaviour
     {
-            public enum TypeOfCoin
-            {
-                Coin,
-                Gem
-            }
+        public enum TypeOfCoin
+        {
+            Coin,
+            Gem
+        }
 
-            public static CoinEffectManager Instance;
-            public void PlaySound(CoinEffectManager.TypeOfCoin type) { } // TODO(skeleton)
+        public static CoinEffectManager Instance;
+
+        public AudioSource audioSource;
+        // One clip per TypeOfCoin, in its order.
+        public AudioClip[] coinSounds = new AudioClip[2];
+
+        void Awake()
+        {
+            Instance = this;
+        }
+
+        public void PlaySound(CoinEffectManager.TypeOfCoin type)
+        {
+            audioSource.clip = coinSounds[(int)type];
+            audioSource.Play();
+        }
     }
 }

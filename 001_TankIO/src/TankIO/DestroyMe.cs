@@ -1,16 +1,25 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// The chat bubble over a tank: shows one quick-chat phrase, then destroys itself.
+    /// </summary>
     public class DestroyMe : MonoBehaviour
     {
-            public void SetIcon(string icon) { } // TODO(skeleton)
+        public Text iconText;
+        // Seconds the bubble stays up.
+        public float lifeTime = 2.5f;
+
+        void Start()
+        {
+            Destroy(gameObject, lifeTime);
+        }
+
+        public void SetIcon(string icon)
+        {
+            iconText.text = icon;
+        }
     }
 }

@@ -1,16 +1,28 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
+using UnityEngine.EventSystems;
 
 namespace TankIO
 {
-    public static class Draggable
+    /// <summary>
+    /// A skill icon the player drags onto the loadout (dropItem): curDragID is the skill being
+    /// dragged, for the drop side to read.
+    /// </summary>
+    public class Draggable : MonoBehaviour, IBeginDragHandler, IDragHandler
     {
-            public static int curDragID;
+        public static int curDragID;
+
+        // The skill this icon stands for.
+        public int skillID;
+
+        public void OnBeginDrag(PointerEventData eventData)
+        {
+            curDragID = skillID;
+        }
+
+        // Needed for the event system to drag this icon at all, and so to send OnDrop to the drop
+        // side when it is released.
+        public void OnDrag(PointerEventData eventData)
+        {
+        }
     }
 }

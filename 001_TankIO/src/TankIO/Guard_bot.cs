@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
-
 namespace TankIO
 {
+    /// <summary>
+    /// While follow is set, the rotating line objects (lineRenderLook) stop spinning and only keep
+    /// their line on its two ends.
+    /// </summary>
     public static class Guard_bot
     {
-            public static bool follow;
+        public static bool follow;
     }
 }

@@ -1,18 +1,43 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// The language picker of the main menu, shown at the first start until a language is chosen
+    /// (PlayerPrefs "mylanguages"), and the display names of the tank skins.
+    /// </summary>
     public class LanguagesController : MonoBehaviour
     {
-            public static string GetSkinNameLocalziation(string skinId) { return default(string); } // TODO(skeleton)
-            public static LanguagesController instance;
-            public void ShowChooseLangPanelAtStart() { } // TODO(skeleton)
+        public static LanguagesController instance;
+
+        public GameObject chooseLangPanel;
+
+        void Awake()
+        {
+            instance = this;
+        }
+
+        public void ShowChooseLangPanelAtStart()
+        {
+            if (!PlayerPrefs.HasKey("mylanguages"))
+            {
+                chooseLangPanel.SetActive(true);
+            }
+        }
+
+        // Button handler of the picker: lang is the name of a text file, e.g. "English".
+        public void ChooseLanguage(string lang)
+        {
+            PlayerPrefs.SetString("mylanguages", lang);
+            LocalizationText.SetLanguage(lang);
+            LocalizationUpdateComponentText.SetBoxNameLocalization();
+            chooseLangPanel.SetActive(false);
+        }
+
+        // The skin's name is its text key; a skin with no text keeps its own name.
+        public static string GetSkinNameLocalziation(string skinName)
+        {
+            return LocalizationText.GetText(skinName);
+        }
     }
 }

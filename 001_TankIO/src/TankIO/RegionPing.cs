@@ -1,20 +1,17 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// One Photon region of the region picker: its id, its name, the server address it is pinged
+    /// at, and the last ping in milliseconds.
+    /// </summary>
     [Serializable]
     public class RegionPing
     {
-            public int ping;
-            public string region;
-            public string server;
-            public int id;
+        public int id;
+        public string region;
+        public string server;
+        public int ping;
     }
 }

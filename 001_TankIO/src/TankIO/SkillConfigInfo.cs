@@ -1,16 +1,19 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// Skill timing config: the wait, in minutes, for a skill of a given type
+    /// (SkillInfomation.TypeSkill) at a given level. MainMenu turns it into seconds.
+    /// </summary>
     public class SkillConfigInfo : MonoBehaviour
     {
-            public int GetWaitTime(int type, int level) { return default(int); } // TODO(skeleton)
+        // Minutes per level, one entry per skill type: DEFAULT, NORMAL, LEGENDARY, EPIC, RARE, LUXURY.
+        public int[] waitTimePerLevel = new int[] { 0, 5, 30, 20, 10, 60 };
+
+        public int GetWaitTime(int type, int level)
+        {
+            return waitTimePerLevel[type] * level;
+        }
     }
 }

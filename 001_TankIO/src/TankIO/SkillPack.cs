@@ -1,16 +1,10 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
-
 namespace TankIO
 {
+    /// <summary>
+    /// The promotion id of the skill pack on offer, sent with its store purchase for validation.
+    /// </summary>
     public static class SkillPack
     {
-            public static string id;
+        public static string id;
     }
 }

@@ -1,16 +1,11 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
-using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
-
 namespace TankIO
 {
+    /// <summary>
+    /// Skill ids (indexes into configGame.skillInfomations) that the code names.
+    /// </summary>
     public static class allSkill
     {
-            public const int fireThrower = 8;
+        // The fire skill: FireBullet reads skillInfomations[9] and the bots cast it as type 9.
+        public const int fireThrower = 9;
     }
 }

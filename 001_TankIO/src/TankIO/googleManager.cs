@@ -1,16 +1,12 @@
-using System;
-using System.Collections;
-using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.UI;
-using GameSparks.Core;
-using GameSparks.Api.Responses;
-using GameSparks.Api.Messages;
 
 namespace TankIO
 {
+    /// <summary>
+    /// The main menu's hook for Google Play services (sign-in, achievements and leaderboards, whose
+    /// ids are in GPGSIds). The game calls nothing on it: MainMenu only holds it.
+    /// </summary>
     public class googleManager : MonoBehaviour
     {
-
     }
 }
