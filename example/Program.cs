@@ -32,8 +32,12 @@ public static class Program
             return 1;
         }
         EngineHost.Reset();
+        // This device played before as a guest: the game logs it in again (PlayerPrefs "typeLogin"
+        // 0); on a new device it would wait on its login choice.
+        PlayerPrefs.SetInt("typeLogin", 0);
         SceneManager.LoadScene(scene);
         EngineHost.Run(seconds);
+        Console.WriteLine("-- after " + seconds + " s of game time the scene is '" + SceneManager.GetActiveScene().name + "'");
         return 0;
     }
 }

@@ -3,7 +3,7 @@
 // type if there is one, else a new blank placeholder (a new inactive child carrying that component;
 // a blank asset for art); an array or List of objects: blank placeholders in the slots the table
 // made, else empty; a string: ""; a value array or List: empty; a [Serializable] class: a new
-// instance, filled the same way. Fields hidden from the inspector get no object.
+// instance if unset, its fields filled the same way. Fields hidden from the inspector get no object.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,11 +107,14 @@ namespace Scenes
                         FillSlots((IList)value, type.GetGenericArguments()[0], owner, f.Name, depth);
                     }
                 }
-                else if (IsSerializableClass(type) && value == null && depth < MaxDepth)
+                else if (IsSerializableClass(type) && depth < MaxDepth)
                 {
-                    object instance = Activator.CreateInstance(type, true);
-                    f.SetValue(target, instance);
-                    FillFields(instance, owner, depth + 1);
+                    if (value == null)
+                    {
+                        value = Activator.CreateInstance(type, true);
+                        f.SetValue(target, value);
+                    }
+                    FillFields(value, owner, depth + 1);
                 }
             }
         }
@@ -129,6 +132,10 @@ namespace Scenes
         {
             for (int i = 0; i < items.Count; i++)
             {
+                if (items[i] != null && IsSerializableClass(element) && depth < MaxDepth)
+                {
+                    FillFields(items[i], owner, depth + 1);
+                }
                 if (items[i] != null && !(items[i] is Object && (Object)items[i] == null))
                 {
                     continue;

@@ -13,8 +13,12 @@ namespace Scenes
             GameObject services = Obj("GameSparksManager", null, typeof(GameSparksUnity), typeof(GameSparksManager));
             GameSparksManager gsm = services.GetComponent<GameSparksManager>();
             gsm.configGame = Data<ConfigGame>("ConfigGame");
+            gsm.configGame.arenaSprite = new Sprite[gsm.configGame.arenaName.Length];
             gsm.appVersion = "1.16";
             gsm.copyRight = "Copyright © TankIO";
+            gsm.tutorialCount = 4;
+            gsm.avatarIcon = Art<Sprite>(12);
+            gsm.earnEffect_obj = Prefab("EarnEffect");
 
             GameObject canvas = UI("Canvas", null, typeof(Canvas));
             LoadingController loading = UI("Loading", canvas.transform, typeof(LoadingController)).GetComponent<LoadingController>();
@@ -22,6 +26,14 @@ namespace Scenes
             loading.toolstip_txt = Comp<Text>("Tip", loading.transform);
             loading.copyRight = Comp<Text>("CopyRight", loading.transform);
             Obj("Main Camera", null, typeof(Camera));
+        }
+
+        // A coin or gem flying to its counter, drawn by one animation per kind of coin.
+        static void BuildEarnEffect()
+        {
+            iTweenPositionTo effect = UI("EarnEffect", null, typeof(Animator), typeof(iTweenPositionTo)).GetComponent<iTweenPositionTo>();
+            effect.anim = effect.GetComponent<Animator>();
+            effect.animList = Art<RuntimeAnimatorController>(2);
         }
     }
 }

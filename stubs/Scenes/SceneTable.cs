@@ -22,6 +22,10 @@ namespace Scenes
         {
             EngineHost.Resetting += () => loadedPrefabs.Clear();
             AddScene("Loading", BuildBoot);
+            AddScene("MainMenu", BuildMainMenu);
+            prefabs["EarnEffect"] = BuildEarnEffect;
+            prefabs["TankModelGroup"] = BuildTankModelGroup;
+            prefabs["ContentArenaGroup"] = BuildContentArenaGroup;
         }
 
         static void AddScene(string name, Action build)

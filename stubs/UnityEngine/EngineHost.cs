@@ -40,6 +40,10 @@ namespace UnityEngine
             foreach (GameObject go in sceneObjects.ToArray())
             {
                 go.destroyed = true;
+                foreach (Component c in go.components)
+                {
+                    c.destroyed = true;
+                }
             }
             sceneObjects.Clear();
             behaviours.Clear();
