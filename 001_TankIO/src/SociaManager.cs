@@ -98,7 +98,6 @@ public class SociaManager : MonoBehaviour
                     PlayerFindItem stempObject =
                         Instantiate(playerItemGSGameObject, playerInfoGSContent).GetComponent<PlayerFindItem>();
                     stempObject.Item = playerFinds[j];
-                    playerItemGSList.Add(stempObject.transform);
                 }
             }
             else

@@ -228,7 +228,7 @@ public class adsManager : MonoBehaviour {
         }
         else if (curGetType == 1)
         {
-            TankIO.GameSparksManager.Instance.ChangeGem(0, 1);
+            TankIO.GameSparksManager.Instance.ChangeGem(1, 0);
         }
         else if (curGetType == 2)
         {

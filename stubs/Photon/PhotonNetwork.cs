@@ -17,6 +17,8 @@ public static class PhotonNetwork
     private static PhotonPlayer localPlayer;
     private static TypedLobby currentLobby;
     private static int lastViewId;
+    // The other players online, by user id, and the room each is in ("" in the lobby): PhotonStandIn sets them.
+    private static Dictionary<string, string> others;
 
     static PhotonNetwork()
     {
@@ -35,6 +37,7 @@ public static class PhotonNetwork
         localPlayer = new PhotonPlayer(true);
         currentLobby = new TypedLobby();
         lastViewId = 0;
+        others = new Dictionary<string, string>();
         AuthValues = null;
         Friends = null;
     }
@@ -237,7 +240,9 @@ public static class PhotonNetwork
         List<FriendInfo> found = new List<FriendInfo>();
         foreach (string id in friendsToFind)
         {
-            found.Add(new FriendInfo { Name = id, IsOnline = false, Room = "" });
+            string roomName;
+            bool online = others.TryGetValue(id, out roomName);
+            found.Add(new FriendInfo { Name = id, IsOnline = online, Room = online ? roomName : "" });
         }
         EngineHost.Post(() =>
         {
@@ -304,6 +309,24 @@ public static class PhotonNetwork
         }
         copy.SendMessage("OnPhotonInstantiate", new PhotonMessageInfo());
         return copy;
+    }
+
+    // Another player comes online, in the lobby (roomName "") or in a room, which is made with the options
+    // when it does not exist yet; he stays in it, so it lives on when the local client leaves it.
+    internal static void AddOther(string userId, string roomName, RoomOptions options)
+    {
+        others[userId] = roomName;
+        if (roomName == "")
+        {
+            return;
+        }
+        Room target = FindRoom(roomName);
+        if (target == null)
+        {
+            target = new Room(roomName, options ?? new RoomOptions());
+            rooms.Add(target);
+        }
+        target.playerCount++;
     }
 
     private static bool ReadyForRoom(string operation)

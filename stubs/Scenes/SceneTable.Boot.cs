@@ -14,11 +14,14 @@ namespace Scenes
             GameSparksManager gsm = services.GetComponent<GameSparksManager>();
             gsm.configGame = Data<ConfigGame>("ConfigGame");
             gsm.configGame.arenaSprite = new Sprite[gsm.configGame.arenaName.Length];
+            gsm.configGame.Supperbullets = SkillBullets();
             gsm.appVersion = "1.16";
             gsm.copyRight = "Copyright © TankIO";
             gsm.tutorialCount = 4;
             gsm.avatarIcon = Art<Sprite>(12);
             gsm.earnEffect_obj = Prefab("EarnEffect");
+            // The levels boosted for each of the three skills of the next battle.
+            gsm.boostSkillNum = new int[3];
 
             GameObject canvas = UI("Canvas", null, typeof(Canvas));
             LoadingController loading = UI("Loading", canvas.transform, typeof(LoadingController)).GetComponent<LoadingController>();

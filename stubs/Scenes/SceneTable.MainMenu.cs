@@ -149,6 +149,11 @@ namespace Scenes
                 menu.treasureManager.mainBoxInGame.Add(Obj("Box" + i, menu.treasureManager.transform, typeof(Animator)).transform);
             }
 
+            BuildMenuProgress(menu, popups);
+            BuildMenuStore(menu, popups);
+            BuildMenuRooms(menu, popups, managers);
+            BuildMenuSocial(menu, popups);
+
             // The badges whose first child shows a rise or a fall.
             menu.myVip_spr = Comp<Image>("Vip", menu.transform);
             Comp<Text>("Label", menu.myVip_spr.transform);
@@ -159,6 +164,15 @@ namespace Scenes
             menu.todayTextInLeaderboard_txt = Comp<Text>("TodayRankBoard", menu.transform);
             Comp<Image>("Arrow", menu.todayTextInLeaderboard_txt.transform);
         }
+
+        // The panels of the menu's jobs, each in its own file: skills, tanks, gear up, boosters,
+        // level up, achievements, gift code and the lobby tutorial; the shop, purchases, VIP,
+        // promotions, chests, battle boxes and energy; friends, gifts, chat and leaderboards;
+        // host rooms and the way into a match.
+        static partial void BuildMenuProgress(MainMenu menu, GameObject popups);
+        static partial void BuildMenuStore(MainMenu menu, GameObject popups);
+        static partial void BuildMenuSocial(MainMenu menu, GameObject popups);
+        static partial void BuildMenuRooms(MainMenu menu, GameObject popups, GameObject managers);
 
         static void BuildTankModelGroup()
         {

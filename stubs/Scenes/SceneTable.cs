@@ -23,9 +23,25 @@ namespace Scenes
             EngineHost.Resetting += () => loadedPrefabs.Clear();
             AddScene("Loading", BuildBoot);
             AddScene("MainMenu", BuildMainMenu);
+            AddSingleModeScenes();
             prefabs["EarnEffect"] = BuildEarnEffect;
             prefabs["TankModelGroup"] = BuildTankModelGroup;
             prefabs["ContentArenaGroup"] = BuildContentArenaGroup;
+            prefabs["Player"] = BuildPlayer;
+            prefabs["HUD"] = BuildHUD;
+            prefabs["TankEff"] = BuildTankEff;
+            prefabs["ArrowTank"] = BuildArrowTank;
+            prefabs["Bullet"] = BuildBullet;
+            prefabs["Cadaver"] = BuildCadaver;
+            prefabs["SmartBot0a"] = BuildSmartBot;
+            prefabs["SmartBot0b"] = BuildSmartBot;
+            prefabs["SmartBot1a"] = BuildSmartBot;
+            prefabs["SmartBot2a"] = BuildSmartBot;
+            prefabs["COIN"] = () => BuildDrop("COIN", 0);
+            prefabs["COIN2"] = () => BuildDrop("COIN2", 1);
+            prefabs["GEM"] = () => BuildDrop("GEM", 2);
+            prefabs["TreasureKey"] = () => BuildDrop("TreasureKey", 3);
+            prefabs["Energy"] = () => BuildDrop("Energy", 4);
         }
 
         static void AddScene(string name, Action build)

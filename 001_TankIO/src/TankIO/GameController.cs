@@ -634,9 +634,10 @@ namespace TankIO
         void SetupLocalPlayer(Player p)
         {
             localPlayer = p;
-            btnskill1ID = MainMenu.skill1;
-            btnskill2ID = MainMenu.skill2;
-            btnskill3ID = MainMenu.skill3;
+            // The loadout the menu keeps (the lobby tutorial writes it just before its match).
+            btnskill1ID = PlayerPrefs.GetInt("sk1", -2);
+            btnskill2ID = PlayerPrefs.GetInt("sk2", -2);
+            btnskill3ID = PlayerPrefs.GetInt("sk3", -2);
             for (int slot = 0; slot < 3; slot++)
             {
                 int id = SlotSkill(slot);

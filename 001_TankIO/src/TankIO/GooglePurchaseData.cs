@@ -1,5 +1,5 @@
-using System;
-using System.Text.Json;
+using System.Collections.Generic;
+using Facebook.MiniJSON;
 using UnityEngine;
 
 namespace TankIO
@@ -18,24 +18,20 @@ namespace TankIO
         // A receipt of another store (or of a fake store) has no such payload: both stay null.
         public GooglePurchaseData(string receipt)
         {
-            try
+            Dictionary<string, object> wrapper = Json.Deserialize(receipt) as Dictionary<string, object>;
+            if (wrapper == null || !(wrapper.ContainsKey("Payload") && wrapper["Payload"] is string))
             {
-                using (JsonDocument wrapper = JsonDocument.Parse(receipt))
-                {
-                    string payload = wrapper.RootElement.GetProperty("Payload").GetString();
-                    using (JsonDocument details = JsonDocument.Parse(payload))
-                    {
-                        string data = details.RootElement.GetProperty("json").GetString();
-                        string signature = details.RootElement.GetProperty("signature").GetString();
-                        inAppPurchaseData = data;
-                        inAppDataSignature = signature;
-                    }
-                }
+                Debug.Log("Not a Google Play receipt: " + receipt);
+                return;
             }
-            catch (Exception e)
+            Dictionary<string, object> details = Json.Deserialize((string)wrapper["Payload"]) as Dictionary<string, object>;
+            if (details == null || !details.ContainsKey("json") || !details.ContainsKey("signature"))
             {
-                Debug.Log("Not a Google Play receipt: " + e.Message);
+                Debug.Log("Not a Google Play receipt: " + receipt);
+                return;
             }
+            inAppPurchaseData = details["json"] as string;
+            inAppDataSignature = details["signature"] as string;
         }
     }
 }

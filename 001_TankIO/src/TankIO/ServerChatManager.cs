@@ -132,8 +132,11 @@ namespace TankIO
             // integer for int.Parse.
             if (transform.GetChild(1).gameObject.activeSelf)
             {
-                notifyTrans.gameObject.SetActive(false);
-                notifyTrans.GetComponentInChildren<Text>().text = "0";
+                if (notifyTrans.gameObject.activeSelf)
+                {
+                    notifyTrans.GetComponentInChildren<Text>().text = "0";
+                    notifyTrans.gameObject.SetActive(false);
+                }
             }
             else
             {
