@@ -57,11 +57,6 @@ namespace Facebook.Unity
             });
         }
 
-        public static void LogOut()
-        {
-            AccessToken.CurrentAccessToken = null;
-        }
-
         public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback = null, IDictionary<string, string> formData = null)
         {
             EngineHost.Post(() =>

@@ -6,24 +6,13 @@ namespace GoogleMobileAds.Api
 {
     public class AdRequest
     {
+        // What the builder was given.
+        internal readonly Builder values;
+
         AdRequest(Builder builder)
         {
-            Keywords = new HashSet<string>(builder.keywords);
-            Gender = builder.gender;
-            Birthday = builder.birthday;
-            TagForChildDirectedTreatment = builder.tagForChildDirectedTreatment;
-            Extras = new Dictionary<string, string>(builder.extras);
+            values = builder;
         }
-
-        public HashSet<string> Keywords { get; private set; }
-
-        public Gender? Gender { get; private set; }
-
-        public DateTime? Birthday { get; private set; }
-
-        public bool? TagForChildDirectedTreatment { get; private set; }
-
-        public Dictionary<string, string> Extras { get; private set; }
 
         public class Builder
         {

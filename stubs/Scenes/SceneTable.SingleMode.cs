@@ -93,7 +93,10 @@ namespace Scenes
 
             // The treasure a tank can reach (TreaSureControl.CallHide disables its collider).
             Obj("Treasure", null, typeof(BoxCollider), typeof(TreaSureControl));
+            BuildBattle(game);
         }
+
+        static partial void BuildBattle(GameController game);
 
         static Transform Point(string name, Transform parent, float x, float z)
         {
@@ -216,7 +219,14 @@ namespace Scenes
             player.mapMarker = tank.GetComponent<MapMarker>();
             player.bullet = Prefab("Bullet");
             player.chat_iCon_obj = Make(BuildChatIcon, true)[0];
+            player.canvas_Exp_obj = Make(BuildExpText, true)[0];
             TankBody(tank, out player.tankObj, out player.turret, out player.shotPos);
+        }
+
+        // The "+n EXP" that rises over the tank; child 0 is the text.
+        static void BuildExpText()
+        {
+            Comp<Text>("Text", UI("ExpText", null, typeof(Canvas)).transform);
         }
 
         static void TankBody(GameObject tank, out GameObject tankObj, out Transform turret, out Transform shotPos)
@@ -256,12 +266,15 @@ namespace Scenes
         }
 
         // The floating HUD over a tank: the reload bar's image sits two levels under the frame
-        // the tank hides, the skill icon under its own frame.
+        // the tank hides, the skill icon under its own frame; the health number and the shots
+        // left have texts of their own.
         static void BuildHUD()
         {
             HUDController hud = Comp<HUDController>("HUD", null);
             hud.label = Comp<Text>("Name", hud.transform);
             hud.healthSlider = Comp<Slider>("Health", hud.transform);
+            hud.healthNum_txt = Comp<Text>("HealthNumber", hud.healthSlider.transform);
+            hud.skillstatus_txt = Comp<Text>("Shots", hud.transform);
             hud.procress_img = Comp<Image>("Progress", Obj("Bar", Obj("Reload", hud.transform).transform).transform);
             hud.icon_skill_img = Comp<Image>("Icon", Inactive(Comp<RectTransform>("Skill", hud.transform)));
         }
@@ -310,24 +323,32 @@ namespace Scenes
             bullet.bomtype = bomb;
         }
 
-        // The slow zone fades out with its child 0's animation.
+        // The slow zone fades out with its child 0's animation. Its size is the level 1 radius of
+        // the skill (SlowPlayerPos scales it for higher levels).
         static void BuildSlowZone()
         {
             GameObject zone = Obj("SlowZone", null, typeof(SphereCollider), typeof(SlowPlayerPos));
+            zone.GetComponent<SphereCollider>().radius = 4f;
             Obj("Zone", zone.transform, typeof(Animator));
         }
 
+        // The frozen area shows where the bomb lands: its trigger (bomTrigger) freezes the tanks
+        // in the skill's level 1 radius.
         static void BuildFrozenBomb()
         {
             FrozenBomb bomb = Obj("FrozenBomb", null, typeof(MeshCollider), typeof(FrozenBomb)).GetComponent<FrozenBomb>();
             bomb.colliderMesh = bomb.GetComponent<MeshCollider>();
             bomb.effExposion = Inactive(Comp<ParticleSystem>("Explosion", bomb.transform)).gameObject;
+            bomb.frozenEff = Inactive(Comp<bomTrigger>("FrozenArea", bomb.transform)).transform;
+            bomb.frozenEff.gameObject.AddComponent<SphereCollider>().radius = 3f;
         }
 
-        // The laser draws its beam; effTemp holds its two hit effects while they show.
+        // The laser draws its beam; effTemp holds its two hit effects while they show. Its ray
+        // hits the tanks' layer (Default).
         static void BuildLaser()
         {
             LazerBullet laser = Obj("Laser", null, typeof(LineRenderer), typeof(LazerBullet)).GetComponent<LazerBullet>();
+            laser.activeLayer = new LayerMask { value = 1 };
             laser.explosionTouch_obj = new GameObject[2];
             laser.effTemp = new GameObject[2];
         }

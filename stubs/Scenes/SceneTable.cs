@@ -24,6 +24,7 @@ namespace Scenes
             AddScene("Loading", BuildBoot);
             AddScene("MainMenu", BuildMainMenu);
             AddSingleModeScenes();
+            AddScene("Tutorial", BuildTutorial);
             prefabs["EarnEffect"] = BuildEarnEffect;
             prefabs["TankModelGroup"] = BuildTankModelGroup;
             prefabs["ContentArenaGroup"] = BuildContentArenaGroup;
@@ -42,6 +43,8 @@ namespace Scenes
             prefabs["GEM"] = () => BuildDrop("GEM", 2);
             prefabs["TreasureKey"] = () => BuildDrop("TreasureKey", 3);
             prefabs["Energy"] = () => BuildDrop("Energy", 4);
+            prefabs["GiftScene"] = BuildGiftScene;
+            prefabs["FrogChild"] = BuildFrogChild;
         }
 
         static void AddScene(string name, Action build)

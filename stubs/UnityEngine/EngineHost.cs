@@ -56,6 +56,7 @@ namespace UnityEngine
             time = 0f;
             FrameCount = 0;
             QuitRequested = false;
+            Input.tapFrame = -1;
             Log.Clear();
             Exceptions.Clear();
             PlayerPrefs.Clear();
@@ -71,6 +72,12 @@ namespace UnityEngine
         internal static void RequestQuit()
         {
             QuitRequested = true;
+        }
+
+        // A tap on the screen: Input's first button ("Fire1") goes down in the next frame and up in the one after.
+        public static void Tap()
+        {
+            Input.tapFrame = FrameCount + 1;
         }
 
         public static void Post(Action action)

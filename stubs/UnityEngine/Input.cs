@@ -1,9 +1,12 @@
-// Stand-in for Unity's UnityEngine.Input (no device attached: nothing is pressed, no touches, mouse at zero).
+// Stand-in for Unity's UnityEngine.Input (no device attached: nothing is pressed, no touches, mouse at
+// zero; the host can tap the screen, EngineHost.Tap, which presses and releases the first button).
 namespace UnityEngine
 {
     public sealed class Input
     {
         static readonly Touch[] noTouches = new Touch[0];
+        // The frame a tap presses "Fire1"; it is released the frame after.
+        internal static int tapFrame = -1;
 
         Input()
         {
@@ -41,12 +44,12 @@ namespace UnityEngine
 
         public static bool GetButtonDown(string buttonName)
         {
-            return false;
+            return buttonName == "Fire1" && EngineHost.FrameCount == tapFrame;
         }
 
         public static bool GetButtonUp(string buttonName)
         {
-            return false;
+            return buttonName == "Fire1" && EngineHost.FrameCount == tapFrame + 1;
         }
     }
 }

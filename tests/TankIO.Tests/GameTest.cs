@@ -15,6 +15,8 @@ namespace TankIO.Tests
         protected GameTest()
         {
             EngineHost.Reset();
+            // The game's count of the player's recent places, kept for the run (it tunes the bots).
+            GameSparksManager.totalTop1 = 0;
         }
 
         public void Dispose()

@@ -1430,7 +1430,6 @@ namespace TankIO
                     }
                     if (typeIDget > 0)
                     {
-                        typeIDget--;
                         photonView.RPC("CreateBonusobj", PhotonTargets.All, typeIDget);
                     }
                 }
@@ -1555,7 +1554,7 @@ namespace TankIO
                 MoveCameraToPlayerWhenSpawn();
                 GameController.GetInstance().cur_dame.text = startBulletdamage + " x " + countOfTurret;
                 myUpdatePoint = 0;
-                SetSpeed();
+                speedGift = 1f;
                 lockShield = false;
                 ChangeTankLV(0);
                 tempStrike = 0;
@@ -1884,7 +1883,7 @@ namespace TankIO
                         {
                             GameController.GetInstance().Selected_Skill_eff[0].SetActive(false);
                         }
-                        else if (GameController.GetInstance().btnskill1ID == 7)
+                        else if (GameController.GetInstance().btnskill2ID == 7)
                         {
                             GameController.GetInstance().Selected_Skill_eff[1].SetActive(false);
                         }

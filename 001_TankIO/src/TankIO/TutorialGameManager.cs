@@ -464,6 +464,7 @@ namespace TankIO
         }
         public void OnChangeBullet(int count)
         {
+            Clock.transform.parent.gameObject.SetActive(true);
             int i = 0;
 
             for(i =0;i<count;i++)

@@ -137,7 +137,7 @@ namespace TankIO
                     TutorialGameManager.Instance.Clock.transform.parent.gameObject.transform.position = Vector3.Lerp(TutorialGameManager.Instance.Clock.transform.parent.gameObject.transform.position, TutorialGameManager.Instance.bulletImgArray[currentBulletCount].transform.position, 5f *Time.deltaTime);
                 }
                 float fillAmount = timeReload / reloadBulletForLV[my_LV];
-                TutorialGameManager.Instance.Clock.GetComponentInChildren<UnityEngine.UI.Image>().fillAmount = 1 - fillAmount;
+                TutorialGameManager.Instance.Clock.fillAmount = 1 - fillAmount;
             }
         }
         private void Move(Vector2 direction = default(Vector2))

@@ -13,20 +13,5 @@ namespace GameSparks.Api.Responses
         {
             get { return response.GetString("userId"); }
         }
-
-        public string DisplayName
-        {
-            get { return response.GetString("displayName"); }
-        }
-
-        public bool? NewPlayer
-        {
-            get
-            {
-                object value;
-                response.data.TryGetValue("newPlayer", out value);
-                return value as bool?;
-            }
-        }
     }
 }
