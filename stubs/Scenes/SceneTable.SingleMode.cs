@@ -143,6 +143,12 @@ namespace Scenes
             ui.loading_panel_obj = Inactive(Comp<RectTransform>("Loading", ui.transform)).gameObject;
             ui.loadProcress = Comp<Image>("Bar", ui.loading_panel_obj.transform);
             Comp<Text>("Percent", ui.loadProcress.transform);
+            // The reconnect panel of a lost connection: child 1's child 1 is its bar, with the percent text.
+            ui.reconnectTrans = Inactive(Comp<RectTransform>("Reconnect", ui.transform));
+            UI("Title", ui.reconnectTrans);
+            Transform reconnectFrame = UI("Frame", ui.reconnectTrans).transform;
+            UI("Back", reconnectFrame);
+            Comp<Text>("Percent", Comp<Image>("Bar", reconnectFrame).transform);
 
             // The local player's buttons: three skills and the shield; a button's child 2 is its
             // shots or seconds left; the highlights of the three skills and the shield.

@@ -1,6 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -333,7 +334,8 @@ namespace TankIO.Tests
 
             tank.transform.position = coin.transform.position;
             Run(0.1f);
-            Assert.Equal(10, game.totalCoinObtained);
+            // Its 10 coins twice over in arena 2 (420 trophies).
+            Assert.Equal(20, game.totalCoinObtained);
             Assert.Empty(Object.FindObjectsOfType<onTouchBonusobj>());
 
             // An EXP orb on the ground where the tank is (there is no gravity here to bring it down).
@@ -350,6 +352,19 @@ namespace TankIO.Tests
             coin = Object.FindObjectsOfType<onTouchBonusobj>().Single();
             Assert.Equal(0, coin.BonusType);
             Assert.Equal(wreck, coin.transform.position);
+        }
+
+        [Fact]
+        public void ACoinPickedUpInArena3IsWorthThreeTimesItsValueInArena1()
+        {
+            ChangeLogin(login => login["scriptData"]["player"]["Score"] = 800);
+            GameController game = EnterBattle(1, 2, 3);
+            Assert.Equal("SingleMode3", SceneManager.GetActiveScene().name);
+
+            // A destroyed tank's drop of 10 coins, where the tank is.
+            game.localPlayer.photonView.RPC("CreateBonusobj", PhotonTargets.All, (byte)1);
+            Run(0.1f);
+            Assert.Equal(30, game.totalCoinObtained);
         }
 
         [Fact]

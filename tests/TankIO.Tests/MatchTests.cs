@@ -193,6 +193,24 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void ALostConnectionInAMatchShowsTheReconnectPanelThenTheMenu()
+        {
+            MainMenu menu = StartWithSkills();
+            menu.gearUpController.SetRoomType(0);
+            menu.gearUpController.PressFightBtn();
+            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
+            UIGame ui = GameController.GetInstance().ui;
+
+            PhotonNetwork.Disconnect();
+            Run(1f);
+            Assert.True(ui.reconnectTrans.gameObject.activeSelf);
+
+            // The room is not back within 10 s.
+            RunUntil(() => SceneManager.GetActiveScene().name == "MainMenu", 10f);
+            Assert.False(PhotonNetwork.inRoom);
+        }
+
+        [Fact]
         public void TheTutorialMatchShowsItsHintsAndEndsWithTheNextTutorialStep()
         {
             ChangeLogin(login => login["scriptData"]["player"]["tutorial"] = 0);

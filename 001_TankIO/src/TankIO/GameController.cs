@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 namespace TankIO
@@ -126,6 +127,10 @@ namespace TankIO
         {
             instance = this;
             aliveMin = 0;
+            // The arena of the scene loaded, "SingleMode" (1) or "SingleMode"+N: a coin picked up
+            // here is worth N times its value.
+            string map = SceneManager.GetActiveScene().name.Substring(MainMenu.SceneNameGame.Length);
+            GifManager.mapindex = map == "" ? 1 : int.Parse(map);
             if (PhotonNetwork.inRoom)
             {
                 string mode = PhotonNetwork.room.Name.Split('|')[0];

@@ -43,6 +43,13 @@ namespace TankIO
             botController.Invoke("OnJoinedRoom", 0f);
         }
 
+        // The connection, and the room with it, was lost during the battle: the reconnect panel,
+        // then the menu if the room is not back in time.
+        void OnDisconnectedFromPhoton()
+        {
+            GameController.GetInstance().ui.Loading();
+        }
+
         // The tank as Player.OnPhotonInstantiate reads it: the data and the owner's properties.
         private void CreatePlayer()
         {
