@@ -16,8 +16,8 @@ public class PromotionController : MonoBehaviour
         public string storeId;          // the Unity IAP product
         public int skillId = -1;        // the skill a skill pack gives
         public string tankId = "";      // the tank a tank pack gives
-        public GameObject panel;        // the pack's popup
-        public Text priceTxt;
+        public GameObject panel;        // the pack's popup, with its time left (TimeLeft_txt); a tank pack's is a ComboPanelController
+        public Text priceTxt;           // the price and buy button of a pack that is not a tank pack
         public Button buyBtn;
     }
 
@@ -52,6 +52,9 @@ public class PromotionController : MonoBehaviour
 
     // Popups waiting to be shown one after another once the login data is in (rewards, then an offer).
     public List<GameObject> popupHaveToShowLst;
+
+    // The menu's small promotion button: it shows the pack last offered.
+    public PromoAndComboMini promoAndComboMini;
 
     // The pack on offer of each type.
     private Dictionary<string, PromotionPack> offeredPacks = new Dictionary<string, PromotionPack>();
@@ -275,19 +278,25 @@ public class PromotionController : MonoBehaviour
         }
         if (pack.tankId != "")
         {
-            foreach (MainTankType mainTankType in GameSparksManager.Instance.configGame.mainTankTypes)
-            {
-                foreach (MainTankType.ChildTankType childTankType in mainTankType.childTankTypes)
-                {
-                    if (childTankType.tankID == pack.tankId)
-                    {
-                        return !childTankType.isMine;
-                    }
-                }
-            }
-            return false;
+            MainTankType.ChildTankType tank = FindTank(pack.tankId);
+            return tank != null && !tank.isMine;
         }
         return true;
+    }
+
+    private MainTankType.ChildTankType FindTank(string tankId)
+    {
+        foreach (MainTankType mainTankType in GameSparksManager.Instance.configGame.mainTankTypes)
+        {
+            foreach (MainTankType.ChildTankType childTankType in mainTankType.childTankTypes)
+            {
+                if (childTankType.tankID == tankId)
+                {
+                    return childTankType;
+                }
+            }
+        }
+        return null;
     }
 
     private bool HasSkill(int skillId)
@@ -302,9 +311,15 @@ public class PromotionController : MonoBehaviour
         return false;
     }
 
+    // The pack's popup shows its price and buys it; the menu's small promotion button shows it, and
+    // follows its time left.
     private void Offer(PromotionPack pack)
     {
         offeredPacks[pack.type] = pack;
+        Text priceTxt = pack.priceTxt;
+        Button buyBtn = pack.buyBtn;
+        string title = "";
+        Sprite tankIcon = null;
         if (pack.type == "skillPack")
         {
             SkillPack.id = pack.id;
@@ -312,12 +327,23 @@ public class PromotionController : MonoBehaviour
         else if (pack.type == "tankPack")
         {
             TankPack.id = pack.id;
+            // The combo view: the tank's name and picture, its price and buy button.
+            ComboPanelController combo = pack.panel.GetComponent<ComboPanelController>();
+            combo.Initilization();
+            MainTankType.ChildTankType tank = FindTank(pack.tankId);
+            combo.tankNameTxt.text = tank.tankName.ToUpper();
+            combo.tankImg.sprite = tank.sprite;
+            priceTxt = combo.priceText;
+            buyBtn = combo.purchaseBtn;
+            title = combo.tankNameTxt.text;
+            tankIcon = tank.sprite;
         }
-        pack.priceTxt.text = ShopInit.instance.GetProductPrice(pack.storeId);
-        pack.buyBtn.onClick.RemoveAllListeners();
-        pack.buyBtn.onClick.AddListener(delegate
+        priceTxt.text = ShopInit.instance.GetProductPrice(pack.storeId);
+        buyBtn.onClick.RemoveAllListeners();
+        buyBtn.onClick.AddListener(delegate
         {
             ShopInit.instance.BuyProduct(pack.storeId);
         });
+        promoAndComboMini.ShowMiniPromotion(pack.type, pack.panel.transform.FindChild("TimeLeft_txt").GetComponent<Text>(), title, tankIcon);
     }
 }

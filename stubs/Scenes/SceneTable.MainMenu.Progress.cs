@@ -1,7 +1,7 @@
 // Part of the scene table: the progress panels of the "MainMenu" scene: the skill list with its
 // three slots and the skill panel, the tank panel (buy, try, upgrade, instant upgrade, skins), gear
-// up with the boosters, the level-up reward and the lobby tutorial. The early unlock, the gift code
-// and the achievements need nothing SceneFill does not give.
+// up with the boosters, the level-up reward, the achievement list and the lobby tutorial. The early
+// unlock and the gift code need nothing SceneFill does not give.
 using System.Collections.Generic;
 using TankIO;
 using UnityEngine;
@@ -29,6 +29,18 @@ namespace Scenes
             levelUp.HPBonus_txt = Comp<Text>("Value", Comp<Image>("HPBonus", levelUp.transform).transform);
             levelUp.speedBonus_txt = Comp<Text>("Value", Comp<Image>("DamageBonus", levelUp.transform).transform);
             levelUp.rewardBonus_txt_list = new List<Text>(new Text[4]);
+
+            // The achievement list: under its content a row per achievement (kills, coins, galaxy
+            // stones, first places, minutes alive), each with its name, level and progress.
+            menu.scrollList[2] = Inactive(Comp<ScrollRect>("Achievements", menu.transform));
+            menu.scrollList[2].content = Comp<RectTransform>("Content", menu.scrollList[2].transform);
+            for (int i = 0; i < 5; i++)
+            {
+                Transform row = UI("Achievement" + i, menu.scrollList[2].content).transform;
+                Comp<Text>("Name", row);
+                Comp<Text>("Level", row);
+                Comp<Text>("Progress", row);
+            }
 
             BuildLobbyTutorial(menu);
         }

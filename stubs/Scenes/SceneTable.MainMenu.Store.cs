@@ -1,5 +1,6 @@
-// Part of the scene table: the store panels of the "MainMenu" scene: the shop tab, VIP, the chests
-// (free, key and bought ones, with the reward reveal), the battle boxes and the out-of-energy panel.
+// Part of the scene table: the store panels of the "MainMenu" scene: the shop tab, VIP, the
+// promotion packs and the small promotion button, the chests (free, key and bought ones, with the
+// reward reveal), the battle boxes and the out-of-energy panel.
 // The box contents and odds and the VIP bonuses are the inspector values of those panels.
 using System.Collections.Generic;
 using TankIO;
@@ -49,6 +50,7 @@ namespace Scenes
             menu.vipManager.coinBonusArr = new int[] { 20, 40, 60 };
             menu.vipManager.prizeArr = new float[] { 4.99f, 9.99f, 19.99f };
 
+            BuildPromotions(menu, popups);
             BuildTreasure(menu, popups);
 
             // The out-of-energy panel: the refill button's child 2 shows its gem price; the rows of
@@ -64,6 +66,41 @@ namespace Scenes
             energy.askFriendsTransfrom = Inactive(Comp<RectTransform>("AskFriendsPanel", energy.transform));
             energy.content = UI("Content", energy.askFriendsTransfrom).transform;
             energy.requestEnergyItem = Inactive(Comp<RequestEnergyController>("RequestEnergyRow", energy.askFriendsTransfrom)).gameObject;
+        }
+
+        static void BuildPromotions(MainMenu menu, GameObject popups)
+        {
+            // The packs' popups, each with its time left; a tank pack's popup is its combo view,
+            // with the children it finds (the price under the buy button).
+            PromotionController promotions = popups.GetComponent<PromotionController>();
+            foreach (List<PromotionController.PromotionPack> packs in new[] { promotions.promotionPacks, promotions.skillPacks, promotions.cardPacks, promotions.tankPacks })
+            {
+                foreach (PromotionController.PromotionPack pack in packs)
+                {
+                    pack.panel = Inactive(Comp<RectTransform>(pack.id, popups.transform)).gameObject;
+                    Comp<Text>("TimeLeft_txt", pack.panel.transform);
+                }
+            }
+            foreach (PromotionController.PromotionPack pack in promotions.tankPacks)
+            {
+                pack.panel.AddComponent<ComboPanelController>();
+                foreach (string text in new[] { "NameTank_", "TypeBonus", "Due_txt", "Dued_text" })
+                {
+                    Comp<Text>(text, pack.panel.transform);
+                }
+                Comp<Text>("Price_txt", Comp<Button>("Buy_btn", pack.panel.transform).transform);
+                Comp<Image>("Tank_img", pack.panel.transform);
+            }
+
+            // The menu's small promotion button: under its child 0 the time left, the title and
+            // the pack's background, with the tank's picture on it; a background per pack type.
+            PromoAndComboMini mini = Comp<PromoAndComboMini>("PromotionMini", menu.transform);
+            Transform face = UI("Face", mini.transform).transform;
+            mini.timeLeftTxt = Comp<Text>("TimeLeft", face);
+            mini.valueTxt = Comp<Text>("Value", face);
+            mini.iconImg = Comp<Image>("Promotion", face);
+            mini.tankIconImg = Comp<Image>("Tank", mini.iconImg.transform);
+            folders["BackgroundPromotionIcon"] = new[] { "welcomPack", "coinPack", "gemPack", "skillPack", "skillCardPack", "skinCardPack", "tankPack" };
         }
 
         static void BuildTreasure(MainMenu menu, GameObject popups)

@@ -608,6 +608,20 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void AnAchievementRowShowsTheAnswersProgress()
+        {
+            MainMenu menu = StartGame();
+            Answer("LogEventRequest.LOADACHIE", "{\"scriptData\":{\"achievements\":{\"0\":{\"name\":\"Reaper\",\"level\":2,\"progress\":120},"
+                + "\"1\":{\"name\":\"Coin Collector\",\"level\":3,\"progress\":25600}}}}");
+
+            menu.PressAchieBtn();
+            Run(0.1f);
+
+            Transform row = menu.scrollList[2].content.GetChild(1);
+            Assert.Equal(new[] { "Coin Collector", "3", "25600" }, new[] { 0, 1, 2 }.Select(i => row.GetChild(i).GetComponent<Text>().text).ToArray());
+        }
+
+        [Fact]
         public void AGiftCodeGivesItsRewards()
         {
             MainMenu menu = StartGame();

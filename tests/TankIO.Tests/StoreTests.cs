@@ -325,6 +325,26 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TheOfferedTankPackShowsOnTheMiniButtonAndItsComboPanelBuysIt()
+        {
+            MainMenu menu = StartGame();
+            PromotionController promotions = PromotionController.instance;
+            PromoAndComboMini mini = promotions.promoAndComboMini;
+            ComboPanelController combo = promotions.ReGetLastRandomPanel("tankPack").GetComponent<ComboPanelController>();
+
+            Assert.Equal("tankPack", mini.iconImg.sprite.name);
+            Assert.Equal("TITAN", mini.valueTxt.text);
+            Assert.True(mini.tankIconImg.gameObject.activeSelf);
+            Assert.Same(Gsm.configGame.mainTankTypes[1].childTankTypes[0].sprite, combo.tankImg.sprite);
+            Assert.Equal("TITAN", combo.tankNameTxt.text);
+            Assert.Equal("$0.99", combo.priceText.text);
+            combo.purchaseBtn.onClick.Invoke();
+            Run(0.1f);
+
+            Assert.Contains("Purchase failed: " + ProductId.titanCombo, EngineHost.Log);
+        }
+
+        [Fact]
         public void APaidTankPackGivesTheTankAndTheNextTankPackTakesItsPlace()
         {
             MainMenu menu = StartGame();

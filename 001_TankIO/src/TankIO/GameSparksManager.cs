@@ -1139,7 +1139,9 @@ namespace TankIO
             }
             );
         }
-        // Answer: the achievement progress, only logged: the panel that showed it is not in the repo.
+        // Answer: achievements, the five that SendAchieInfo counts, in its order (kills, coins, galaxy stones, first
+        // places, minutes alive): {"0": achievement, ...}, each {name (string), level (int), progress (long, the
+        // count so far)}. Each shows on a row of the achievement list: its name, level and progress.
         public void LoadAchieInfo(int retryTime = 2)
         {
             new LogEventRequest()
@@ -1161,7 +1163,15 @@ namespace TankIO
                 }
                 else
                 {
-                    Debug.Log(x.ScriptData.JSON);
+                    GSData achievements = x.ScriptData.GetGSData("achievements");
+                    for (int i = 0; achievements.ContainsKey(i.ToString()); i++)
+                    {
+                        GSData achievement = achievements.GetGSData(i.ToString());
+                        Transform row = MainMenu.instand.scrollList[2].content.GetChild(i);
+                        row.GetChild(0).GetComponent<Text>().text = achievement.GetString("name");
+                        row.GetChild(1).GetComponent<Text>().text = achievement.GetInt("level").ToString();
+                        row.GetChild(2).GetComponent<Text>().text = achievement.GetLong("progress").ToString();
+                    }
                 }
             }
             );
