@@ -64,7 +64,7 @@ namespace Scenes
             TankInfoManager tanks = Inactive(Comp<TankInfoManager>("TankInfo", menu.transform));
             menu.tankInfoManager = tanks;
             tanks.unlockSkinController = unlockWithCards;
-            tanks.setTankController = Comp<SetTankController>("Model", tanks.transform);
+            tanks.setTankController = Preview("Model", tanks.transform);
 
             // A slot per skin: its picture, then (child 1) the lock with the cards it needs.
             tanks.tankSkinItems = new List<TankSkinController>();
@@ -112,8 +112,8 @@ namespace Scenes
         {
             GearUpController gear = Inactive(Comp<GearUpController>("GearUp", menu.transform));
             menu.gearUpController = gear;
-            gear.settankcontroller = Comp<SetTankController>("Model", gear.transform);
-            gear.setTankconroller2 = Comp<SetTankController>("BoosterModel", gear.transform);
+            gear.settankcontroller = Preview("Model", gear.transform);
+            gear.setTankconroller2 = Preview("BoosterModel", gear.transform);
 
             // A slot per tank type, per variant of a type and per skin of a variant; a slot shows
             // it is picked by its own Image.

@@ -28,7 +28,7 @@ namespace Scenes
 
             PopupController popup = popups.GetComponent<PopupController>();
             popup.popupSuccessBuyTank = Inactive(Comp<RectTransform>("PopupSuccessBuyTank", popups.transform)).gameObject;
-            Obj("Model TankUnlock", Obj("Panel", popup.popupSuccessBuyTank.transform).transform, typeof(SetTankController));
+            Preview("Model TankUnlock", Obj("Panel", popup.popupSuccessBuyTank.transform).transform);
             popup.successBuySimpleSprites = Art<Sprite>(4);
 
             menu.TankModelGroup_obj = Prefab("TankModelGroup");
@@ -46,6 +46,8 @@ namespace Scenes
             menu.isBuyItem = new bool[6];
             menu.layer_objList = new GameObject[6];
             menu.main_panel_List = new GameObject[5];
+            // The home tab is on in the scene, as the menu's first entry leaves it.
+            menu.main_panel_List[2] = UI("HomeTab", menu.transform);
             menu.buttonOptions = new Transform[5];
             menu.imgOptions = new Transform[5];
             menu.scrollList = new ScrollRect[6];
@@ -154,6 +156,14 @@ namespace Scenes
             BuildMenuRooms(menu, popups, managers);
             BuildMenuSocial(menu, popups);
 
+            // The notifications switch: under child 2, its background and (child 1) its knob's frame.
+            menu.notificationObj = UI("Notification", menu.transform);
+            Obj("Icon", menu.notificationObj.transform);
+            Obj("Label", menu.notificationObj.transform);
+            Transform notificationSwitch = Obj("Switch", menu.notificationObj.transform).transform;
+            Comp<Image>("Background", notificationSwitch);
+            Obj("Knob", Obj("Slide", notificationSwitch).transform);
+
             // The badges whose first child shows a rise or a fall.
             menu.myVip_spr = Comp<Image>("Vip", menu.transform);
             Comp<Text>("Label", menu.myVip_spr.transform);
@@ -174,9 +184,26 @@ namespace Scenes
         static partial void BuildMenuSocial(MainMenu menu, GameObject popups);
         static partial void BuildMenuRooms(MainMenu menu, GameObject popups, GameObject managers);
 
+        // A blank model per tank of the config; SetTank paints the meshes under its child 0's child 0.
         static void BuildTankModelGroup()
         {
-            Obj("TankModelGroup", null, typeof(TankModelGroup));
+            TankModelGroup group = Comp<TankModelGroup>("TankModelGroup", null);
+            group.childTankObj = new List<GameObject>();
+            foreach (string id in TankIds)
+            {
+                GameObject model = Obj("Tank" + id, group.transform);
+                Obj("Body", Obj("Model", model.transform).transform, typeof(MeshRenderer));
+                group.childTankObj.Add(model);
+            }
+        }
+
+        // A tank preview: it holds TankModelGroup's models itself and lists their tank ids in order.
+        static SetTankController Preview(string name, Transform parent)
+        {
+            SetTankController preview = Comp<SetTankController>(name, parent);
+            preview.childTankID = new List<string>(TankIds);
+            preview.Parent_obj = preview.transform;
+            return preview;
         }
 
         static void BuildContentArenaGroup()
@@ -189,6 +216,8 @@ namespace Scenes
             }
         }
 
+        // The config's tank ids, in the order of TankModelGroup's models (each preview's childTankID).
+        static readonly string[] TankIds = { "0a", "0b", "1a", "2a" };
         static readonly string[] RegionNames = { "eu", "us", "usw", "cae", "asia", "jp", "au", "sa", "in", "kr" };
     }
 }

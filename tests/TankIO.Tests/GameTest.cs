@@ -31,7 +31,7 @@ namespace TankIO.Tests
         // menu has loaded the player.
         protected MainMenu StartGame()
         {
-            return StartGameUntil(() => MainMenu.instand != null && MainMenu.instand.main_panel_List[2].activeSelf);
+            return StartGameUntil(() => MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf);
         }
 
         protected MainMenu StartGameUntil(Func<bool> done)

@@ -45,6 +45,7 @@ namespace TankIO.Tests
             game.ui.btnOKQuitGame.onClick.Invoke();
             RunUntil(() => MainMenu.instand != null && MainMenu.instand != menu && !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
             Assert.Equal((420 + UIGame.GetElo(place - 1, tanks)).ToString("#,##0"), MainMenu.instand.myScore_txt.text);
+            Assert.True(MainMenu.instand.main_panel_List[2].activeSelf);
             Assert.False(GameSparksManager.Instance.IsDisconnect);
         }
 

@@ -411,6 +411,8 @@ namespace TankIO.Tests
             menu.OpenTankInfo();
             tanks.PressSelectSkin(1);
             Assert.Equal("0a0", Gsm.skinUsing.skinID);
+            GameObject shown = tanks.setTankController.childTankObj.Single(model => model.activeSelf);
+            Assert.Same(desert.mainMaterial, shown.GetComponentInChildren<MeshRenderer>().material);
             Assert.True(tanks.unlockSkinBtn.gameObject.activeSelf);
             tanks.PressUnlockSkin();
             Assert.Equal("40/30", tanks.unlockSkinController.skinCard_txt.text);

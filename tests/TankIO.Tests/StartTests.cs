@@ -60,7 +60,7 @@ namespace TankIO.Tests
 
             ChangeLogin(login => { });
             menu.PressErrorWhenLogin();
-            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && MainMenu.instand.main_panel_List[2].activeSelf, 30f);
+            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
             Assert.True(GameSparksManager.Instance.connected);
         }
 
@@ -76,7 +76,7 @@ namespace TankIO.Tests
             Assert.True(GameSparksManager.Instance.IsDisconnect);
 
             menu.PressRetryMainMenu();
-            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && MainMenu.instand.main_panel_List[2].activeSelf, 30f);
+            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
             Assert.False(GameSparksManager.Instance.IsDisconnect);
             Assert.Equal(2, GSStandIn.Sent.Count(r => r.RequestType == "DeviceAuthenticationRequest"));
         }
@@ -137,6 +137,22 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TheNotificationButtonSlidesItsSwitchBothWays()
+        {
+            MainMenu menu = StartGame();
+            Transform notificationSwitch = menu.notificationObj.transform.GetChild(2);
+
+            menu.PressNotification();
+            Assert.True(menu.isNotification);
+            Assert.Equal(0, notificationSwitch.GetChild(0).GetComponent<UnityEngine.UI.Image>().color.a);
+            Assert.Equal(new Vector2(80, 0), notificationSwitch.GetChild(1).GetChild(0).GetComponent<RectTransform>().offsetMin);
+
+            menu.PressNotification();
+            Assert.False(menu.isNotification);
+            Assert.Equal(new Vector2(0, 0), notificationSwitch.GetChild(1).GetChild(0).GetComponent<RectTransform>().offsetMax);
+        }
+
+        [Fact]
         public void ChoosingARegionReconnectsPhotonThere()
         {
             MainMenu menu = StartGame();
@@ -190,7 +206,7 @@ namespace TankIO.Tests
             RunUntil(() => MainMenu.instand != null && MainMenu.instand.panelPrehome.activeSelf, 30f);
 
             MainMenu.instand.LoginByFacebook();
-            RunUntil(() => MainMenu.instand.main_panel_List[2].activeSelf, 30f);
+            RunUntil(() => !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
 
             Assert.False(string.IsNullOrEmpty(Sent("FacebookConnectRequest").GetString("accessToken")));
             Assert.Null(Sent("DeviceAuthenticationRequest"));
