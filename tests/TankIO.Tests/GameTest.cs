@@ -15,8 +15,10 @@ namespace TankIO.Tests
         protected GameTest()
         {
             EngineHost.Reset();
-            // The game's count of the player's recent places, kept for the run (it tunes the bots).
+            // The game's count of the player's recent places, kept for the run (it tunes the bots),
+            // and the coins the booster holds back for the next match.
             GameSparksManager.totalTop1 = 0;
+            GameSparksManager.totalCoinCos = 0;
         }
 
         public void Dispose()

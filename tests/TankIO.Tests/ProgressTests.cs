@@ -43,13 +43,13 @@ namespace TankIO.Tests
             PlayerPrefs.SetInt("sk3", third);
         }
 
-        // A skill icon dragged onto the slots; the scene's event trigger shows the slots again
-        // after the drop.
+        // A skill icon dragged onto the slots and released there.
         static void DropSkill(MainMenu menu, int id)
         {
-            menu.listSkillItem[id].GetComponent<Draggable>().OnBeginDrag(null);
+            Draggable icon = menu.listSkillItem[id].GetComponent<Draggable>();
+            icon.OnBeginDrag(null);
             ((dropItem)UnityEngine.Object.FindObjectOfType(typeof(dropItem))).OnDrop(null);
-            menu.UpdateCheckSkill();
+            icon.OnEndDrag(null);
         }
 
         static int SentCount(string key)
@@ -246,6 +246,19 @@ namespace TankIO.Tests
             Assert.Equal(-2, MainMenu.skill1);
             Assert.Same(none, menu.selected_Img[0].sprite);
             Assert.Equal(3, MainMenu.skill3);
+        }
+
+        [Fact]
+        public void ASkillDroppedTwiceTakesOneSlotOnly()
+        {
+            MainMenu menu = StartAs(player => player["skills"] = "0-1|1-2|2-1|3-1");
+
+            DropSkill(menu, 1);
+            Assert.Equal(1, MainMenu.skill1);
+
+            DropSkill(menu, 1);
+            Assert.False(PlayerPrefs.HasKey("sk2"));
+            Assert.Equal(-2, MainMenu.skill1);
         }
 
         [Fact]
@@ -547,6 +560,28 @@ namespace TankIO.Tests
             Assert.Equal(51, GameSparksManager.totalCoinCos);
             Assert.Equal("-66", tank.coinUp_txt.text);
             Assert.Equal(Color.red, grapeShot.costUp_txt.color);
+        }
+
+        [Fact]
+        public void TheBoostersCoinsArePaidOnceWhenTheMatchStarts()
+        {
+            PickSkills(1, 2, 3);
+            MainMenu menu = StartAs(player => player["skills"] = "0-1|1-2|2-1|3-1");
+            Answer("LogEventRequest.CHANGECOIN", request => "{\"scriptData\":{\"coin\":" + (1500 + request.GetInt("COIN")) + "}}");
+            GearUpController gear = menu.gearUpController;
+            gear.SetRoomType(0);
+            Run(0.5f);
+            gear.OpenBooster();
+            Run(0.1f);
+            gear.boostitemtank_cs.PressUPBTN();
+
+            gear.PressFightBtn();
+            RunUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "SingleMode2" && GameController.GetInstance().localPlayer != null, 10f);
+            Run(1f);
+
+            Assert.Equal(new[] { -51 }, GSStandIn.Sent.Where(r => r.EventKey == "CHANGECOIN").Select(r => r.Data.GetInt("COIN").Value).ToArray());
+            Assert.Equal(0, GameSparksManager.totalCoinCos);
+            Assert.Equal(1449, Gsm.applicationUser.coin);
         }
 
         [Fact]

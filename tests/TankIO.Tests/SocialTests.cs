@@ -610,6 +610,30 @@ namespace TankIO.Tests
             Assert.False(menu.dailyChampionResultManager.gameObject.activeSelf);
             Assert.False(menu.panelLoading.activeSelf);
         }
+
+        [Fact]
+        public void TheTodayRankShowsItsRiseAndFallSinceTheMenuShowedItLast()
+        {
+            MainMenu menu = StartGame();
+            Assert.False(menu.notifyTodayTxt.transform.GetChild(0).gameObject.activeSelf);
+
+            Assert.Equal(Color.green, RankArrowAfterLogin(9).color);
+            Assert.Equal(Color.red, RankArrowAfterLogin(15).color);
+        }
+
+        // The menu loaded again (its retry button) with the login giving this today-rank: the
+        // arrow by the rank.
+        static Image RankArrowAfterLogin(int todayRank)
+        {
+            MainMenu menu = MainMenu.instand;
+            ChangeLogin(login => login["scriptData"]["player"]["todayRank"] = todayRank);
+            menu.PressRetryMainMenu();
+            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && MainMenu.instand.main_panel_List[2].activeSelf, 30f);
+            Assert.Equal("#" + todayRank, MainMenu.instand.notifyTodayTxt.text);
+            Image arrow = MainMenu.instand.notifyTodayTxt.transform.GetChild(0).GetComponent<Image>();
+            Assert.True(arrow.gameObject.activeSelf);
+            return arrow;
+        }
         static string[] Names(Transform list)
         {
             return list.GetComponentsInChildren<FriendItem>().Select(row => row.name_txt.text).ToArray();

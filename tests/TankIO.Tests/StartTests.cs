@@ -101,6 +101,20 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void ARefusedNameGivesBackThePlayersNameAndHisOwnNameSendsNothing()
+        {
+            MainMenu menu = StartGame();
+
+            menu.myProfileUsername_txt.text = "ab";
+            menu.ChangeUsername();
+            Assert.Equal("Tanker", menu.myProfileUsername_txt.text);
+
+            menu.ChangeUsername();
+            Run(0.1f);
+            Assert.Null(Sent("ChangeUserDetailsRequest"));
+        }
+
+        [Fact]
         public void NewPlayerNamesThemselfAndPicksAnAvatar()
         {
             ChangeLogin(login => login["scriptData"]["player"]["displayName"] = "NONAME");

@@ -188,6 +188,9 @@ namespace TankIO
             GSData player = data.GetGSData("player");
             applicationUser = ReadUser(player);
             oldApplicationUser = ReadUser(player);
+            // The today-rank the menu showed last (SetRankNotify keeps it), the same on a first login.
+            oldApplicationUser.todayRank = (byte)PlayerPrefs.GetInt("oldTodayRank", applicationUser.todayRank);
+            MainMenu.instand.displayerNameTemp = applicationUser.displayName;
             GSData rating = player.GetGSData("rating");
             if (rating != null)
             {

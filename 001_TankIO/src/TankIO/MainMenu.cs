@@ -268,6 +268,7 @@ namespace TankIO
 
             notifyTodayTxt.text = "#" + newPos;
             todayTextInLeaderboard_txt.text = "#" + newPos;
+            PlayerPrefs.SetInt("oldTodayRank", newPos);
             if (newPos == oldPos)
             {// Giữ nguyên thứ hạng
                 notifyTodayTxt.transform.GetChild(0).gameObject.SetActive(false);

@@ -65,8 +65,14 @@ namespace TankIO
             data[2] = skinID;
             data[3] = PlayerPrefs.GetString("chatTextInGame", gsm.configGame.promotionStr);
             data[4] = user.vip;
-            // The tank's level with the levels boosted for this battle.
+            // The tank's level with the levels boosted for this battle; the coins the booster
+            // reserved for the boosts are paid now.
             data[5] = (byte)(tank.Level + gsm.boostLVTankNum);
+            if (GameSparksManager.totalCoinCos > 0)
+            {
+                gsm.ChangeCoin(-GameSparksManager.totalCoinCos);
+                GameSparksManager.totalCoinCos = 0;
+            }
 
             PhotonNetwork.Instantiate("Player", GameController.GetInstance().GetSpawnPosition(), Quaternion.identity, 0, data);
             isCreatedPlayer = true;
