@@ -628,12 +628,13 @@ namespace TankIO.Tests
             MainMenu menu = MainMenu.instand;
             ChangeLogin(login => login["scriptData"]["player"]["todayRank"] = todayRank);
             menu.PressRetryMainMenu();
-            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && MainMenu.instand.main_panel_List[2].activeSelf, 30f);
+            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
             Assert.Equal("#" + todayRank, MainMenu.instand.notifyTodayTxt.text);
             Image arrow = MainMenu.instand.notifyTodayTxt.transform.GetChild(0).GetComponent<Image>();
             Assert.True(arrow.gameObject.activeSelf);
             return arrow;
         }
+
         static string[] Names(Transform list)
         {
             return list.GetComponentsInChildren<FriendItem>().Select(row => row.name_txt.text).ToArray();
