@@ -17,6 +17,9 @@ namespace Scenes
     {
         const int MaxDepth = 7;
 
+        // Fields the table leaves None, as a scene does for those the code sets at run time.
+        internal static readonly HashSet<FieldInfo> LeftNone = new HashSet<FieldInfo>();
+
         static List<Component> tableMade;
         static List<Component> placeholders;
 
@@ -79,7 +82,7 @@ namespace Scenes
                 }
                 else if (typeof(Object).IsAssignableFrom(type))
                 {
-                    if (!hidden && (Object)value == null && ReferenceEquals(value, null))
+                    if (!hidden && !LeftNone.Contains(f) && (Object)value == null && ReferenceEquals(value, null))
                     {
                         f.SetValue(target, Reference(type, owner, f.Name, true, depth));
                     }

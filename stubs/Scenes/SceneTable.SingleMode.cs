@@ -91,6 +91,10 @@ namespace Scenes
             photon.timeManager = time;
             photon.botController = bots;
 
+            // The in-battle VIP offer: its benefits popup buys at once from the store.
+            Obj("Store", null, typeof(ShopInit), typeof(VIPPurchaseInGameplayController));
+            Inactive(Comp<UserVipController>("VipBenefits", game.ui.transform));
+
             // The treasure a tank can reach (TreaSureControl.CallHide disables its collider).
             Obj("Treasure", null, typeof(BoxCollider), typeof(TreaSureControl));
             BuildBattle(game);
@@ -137,8 +141,9 @@ namespace Scenes
             reward.rewardPanel = Inactive(Comp<RectTransform>("Panel", reward.transform)).gameObject;
             reward.boxSprs = Art<Sprite>(TreasureManager.nameBoxArr.Length);
 
-            // The kill notice: the streak banner's parent is shown for kills.
+            // The kill notice: the streak banner's parent is shown for kills; a sound per streak.
             ui.killObj = UI("Streak", UI("KillFrame", ui.transform).transform);
+            ui.audioCombostr2 = Art<AudioClip>(UIGame.combostr2.Length);
             // The loading panel of Quit: child 0 of the bar is the percent text.
             ui.loading_panel_obj = Inactive(Comp<RectTransform>("Loading", ui.transform)).gameObject;
             ui.loadProcress = Comp<Image>("Bar", ui.loading_panel_obj.transform);
@@ -256,6 +261,8 @@ namespace Scenes
             bot.chat_iCon_obj = Make(BuildChatIcon, true)[0];
             TankBody(tank, out bot.tankObj, out bot.turret, out bot.shotPos);
             bot.shootPosBody = bot.shotPos;
+            // What it attacks, moves to and picks up the bot sets at run time: the prefab leaves them None.
+            SceneFill.LeftNone.UnionWith(new[] { typeof(SmartBot).GetField("transAttack"), typeof(SmartBot).GetField("transMove"), typeof(SmartBot).GetField("transPick") });
         }
 
         // A quick-chat bubble over a tank.
@@ -284,11 +291,12 @@ namespace Scenes
             Comp<TankEff>("TankEff", null);
         }
 
-        // The local tank's aim arrow.
+        // The local tank's aim arrow, in its own material (red while the gun reloads).
         static void BuildArrowTank()
         {
             ArrowTank arrow = Comp<ArrowTank>("ArrowTank", null);
             arrow.arrowRenderer = Comp<MeshRenderer>("Arrow", arrow.transform);
+            arrow.arrowRenderer.material = Art<Material>(1)[0];
         }
 
         // A tank's normal bullet (Bullet.sphereCol: the radius the hit casts use).

@@ -67,6 +67,22 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TheAimArrowTurnsRedWhileTheGunReloadsAndBackAfter()
+        {
+            GameController game = EnterBattle(1, 2, 3);
+            Player tank = game.localPlayer;
+            ArrowTank arrow = tank.ArrowTank.GetComponent<ArrowTank>();
+
+            // Red from the reload button until the magazine is full, then its own material again.
+            Fingers.Press(game.ui.controls[1]);
+            game.ui.reloadBullet_Btn.onClick.Invoke();
+            Assert.Same(arrow.redMaterial, arrow.arrowRenderer.material);
+            Run(tank.reloadBulletTime + 0.1f);
+            Assert.NotNull(arrow.arrowRenderer.material);
+            Assert.NotSame(arrow.redMaterial, arrow.arrowRenderer.material);
+        }
+
+        [Fact]
         public void ACheatedMagazineOrFireRateBansThePlayerAndQuits()
         {
             GameController game = EnterBattle(1, 2, 3);
@@ -317,6 +333,23 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TwoKillsInAStreakShowTheDoubleKillBanner()
+        {
+            GameController game = EnterBattle(1, 2, 3);
+            Player tank = game.localPlayer;
+            SmartBot bot = WaitForBot(game);
+
+            // The bot destroyed by the tank, then again once it is back, within the streak's time.
+            bot.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)tank.playerId);
+            Assert.False(game.ui.killObj.activeSelf);
+            RunUntil(() => bot.gameObject.activeSelf, game.respawnDelay + 0.1f);
+            bot.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)tank.playerId);
+            Assert.True(game.ui.killObj.activeSelf);
+            Assert.Equal("DOUBLE KILL", game.ui.killTxt.text);
+            Assert.Same(game.ui.audioCombostr2[1], game.ui.audioSource.clip);
+        }
+
+        [Fact]
         public void DestroyedTanksDropLootAndEXPOrbsThatTheTankPicksUp()
         {
             GameController game = EnterBattle(1, 2, 3);
@@ -497,6 +530,18 @@ namespace TankIO.Tests
             tank.transform.position = bot.transform.position + bot.transform.forward * 2f;
             RunUntil(() => tank.currentHealth < health, 5f);
             Assert.Same(tank.transform, bot.transAttack);
+        }
+
+        [Fact]
+        public void ABotRoamingTheMapComesToTheTankThatWaitsOnItsWay()
+        {
+            GameController game = EnterBattle(1, 2, 3);
+            Player tank = game.localPlayer;
+            SmartBot bot = WaitForBot(game);
+
+            // The tank waits at one of the points bots wander between, until the bot comes to fight it.
+            tank.transform.position = game.spawnManager[3].position;
+            RunUntil(() => bot.transAttack == tank.transform, 30f);
         }
 
         [Fact]

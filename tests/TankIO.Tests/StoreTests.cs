@@ -310,6 +310,28 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TheVipOfferInABattleBuysAtOnceAndTheStoreAnswersUnpaid()
+        {
+            PlayerPrefs.SetInt("sk1", 1);
+            PlayerPrefs.SetInt("sk2", 2);
+            PlayerPrefs.SetInt("sk3", 3);
+            MainMenu menu = StartGame();
+            menu.gearUpController.SetRoomType(0);
+            menu.gearUpController.PressFightBtn();
+            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
+            UserVipController benefits = GameController.GetInstance().ui.transform.FindChild("VipBenefits").GetComponent<UserVipController>();
+
+            // The battle's VIP button shows the benefits; buy goes to the store, with no confirm popup.
+            benefits.SetUserVipID(2);
+            Assert.Equal("$0.99", benefits.prize_txt.text);
+            benefits.buyBtn.onClick.Invoke();
+            Run(0.1f);
+            Assert.False(benefits.gameObject.activeSelf);
+            Assert.Contains("Purchase failed: " + Store + "vip2", EngineHost.Log);
+            Assert.Equal(0, Gsm.applicationUser.vip);
+        }
+
+        [Fact]
         public void APromotionPackOpensAfterLoginAndItsBuyButtonGoesToTheStore()
         {
             MainMenu menu = StartGame();
