@@ -48,6 +48,8 @@ namespace Scenes
             fish.damage = 60;
             fish.swim_Eff_obj = new GameObject[2];
             HealthBar(fish.transform, out fish.healthSlider, out fish.healthNum_txt);
+            // Where it swims and whom it bites it picks at run time: the scene leaves them None.
+            LeaveNone(typeof(FishController), "transMove", "transAttack", "tarGet_tran");
 
             // The frog mother hops about and chases near tanks (she is the scene's frogMother).
             FrogControl frog = Obj("FrogMother", null, typeof(BoxCollider), typeof(NavMeshAgent), typeof(Animator), typeof(PhotonView), typeof(FrogControl)).GetComponent<FrogControl>();
@@ -58,6 +60,8 @@ namespace Scenes
             frog.maxHealth = 300;
             frog.health = 300;
             HealthBar(frog.transform, out frog.healthSlider, out frog.healthNum_txt);
+            // The tank she chases she picks at run time.
+            LeaveNone(typeof(FrogControl), "transAttack");
 
             // A zone where shields are blocked.
             BoxCollider noShield = Obj("NoShieldZone", null, typeof(BoxCollider), typeof(turnOffShield)).GetComponent<BoxCollider>();
@@ -108,6 +112,8 @@ namespace Scenes
             child.damage = 100;
             Obj("Body", child.transform, typeof(BoxCollider)).tag = "frog";
             HealthBar(child.transform, out child.healthSlider, out child.healthNum_txt);
+            // The tank it chases it picks at run time.
+            LeaveNone(typeof(FrogChildControl), "transAttack");
         }
     }
 }

@@ -57,6 +57,15 @@ namespace Scenes
             target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
         }
 
+        // Fields of a game type that its scenes and prefabs leave None: the code sets them at run time.
+        static void LeaveNone(Type type, params string[] fields)
+        {
+            foreach (string field in fields)
+            {
+                SceneFill.LeftNone.Add(type.GetField(field));
+            }
+        }
+
         // Blank art, as many as the code needs.
         static T[] Art<T>(int count) where T : Object
         {

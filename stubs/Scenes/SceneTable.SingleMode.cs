@@ -268,7 +268,7 @@ namespace Scenes
             TankBody(tank, out bot.tankObj, out bot.turret, out bot.shotPos);
             bot.shootPosBody = bot.shotPos;
             // What it attacks, moves to and picks up the bot sets at run time: the prefab leaves them None.
-            SceneFill.LeftNone.UnionWith(new[] { typeof(SmartBot).GetField("transAttack"), typeof(SmartBot).GetField("transMove"), typeof(SmartBot).GetField("transPick") });
+            LeaveNone(typeof(SmartBot), "transAttack", "transMove", "transPick");
         }
 
         // A quick-chat bubble over a tank.

@@ -186,6 +186,8 @@ namespace TankIO.Tests
         {
             GameController game = EnterBattle(8, 7, 9);
             Player tank = game.localPlayer;
+            // The fish stays down for the whole test (its bites would end the tank before the flamethrower).
+            ((FishController)Object.FindObjectOfType(typeof(FishController))).Hide(90);
             SmartBot bot = WaitForBot(game);
             SimpleJoystick aim = game.ui.controls[1];
             Button laser = Skill1Controler.instance.GetComponent<Button>();
@@ -197,11 +199,10 @@ namespace TankIO.Tests
             tank.transform.position = bot.transform.position - bot.transform.forward * 3f;
             laser.onClick.Invoke();
             Run(tank.delaySkillTime);
-            Vector3 way = (bot.transform.position - tank.transform.position).normalized;
             short health = bot.health;
-            Fingers.Drag(aim, way.x, way.z);
+            Fingers.Drag(aim, 0f, 1f);
             Assert.True(tank.isUsingLazer);
-            RunUntil(() => bot.health < health, 1f);
+            RunUntil(() => FollowWithStick(aim, tank, bot) && bot.health < health, 1f);
             Fingers.Release(aim);
             Run(3f);
             Assert.False(tank.isUsingLazer);
@@ -618,6 +619,14 @@ namespace TankIO.Tests
             Run(tank.bulletInterval + 0.02f);
             tank.transform.position = bot.transform.position - way * 2f;
             Fingers.Press(game.ui.controls[1]);
+        }
+
+        // The aim stick pushed toward the bot, as a player follows it.
+        static bool FollowWithStick(SimpleJoystick aim, Player tank, SmartBot bot)
+        {
+            Vector3 way = (bot.transform.position - tank.transform.position).normalized;
+            Fingers.Drag(aim, way.x, way.z);
+            return true;
         }
 
         // The first bot, once its spawn shield is down.
