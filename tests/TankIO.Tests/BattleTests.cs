@@ -636,19 +636,6 @@ namespace TankIO.Tests
             return game.listSmartBot[0];
         }
 
-        // A quick battle with these skills in the three buttons, until the local tank is in it.
-        GameController EnterBattle(int skill1, int skill2, int skill3)
-        {
-            PlayerPrefs.SetInt("sk1", skill1);
-            PlayerPrefs.SetInt("sk2", skill2);
-            PlayerPrefs.SetInt("sk3", skill3);
-            MainMenu menu = StartGame();
-            menu.gearUpController.SetRoomType(0);
-            menu.gearUpController.PressFightBtn();
-            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
-            Run(0.1f);
-            return GameController.GetInstance();
-        }
     }
 
     // A finger on an on-screen joystick.

@@ -36,6 +36,20 @@ namespace TankIO.Tests
             return StartGameUntil(() => MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf);
         }
 
+        // A quick battle with these skills in the three buttons, until the local tank is in it.
+        protected GameController EnterBattle(int skill1, int skill2, int skill3)
+        {
+            PlayerPrefs.SetInt("sk1", skill1);
+            PlayerPrefs.SetInt("sk2", skill2);
+            PlayerPrefs.SetInt("sk3", skill3);
+            MainMenu menu = StartGame();
+            menu.gearUpController.SetRoomType(0);
+            menu.gearUpController.PressFightBtn();
+            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
+            Run(0.1f);
+            return GameController.GetInstance();
+        }
+
         protected MainMenu StartGameUntil(Func<bool> done)
         {
             PlayerPrefs.SetInt("typeLogin", 0);

@@ -196,11 +196,7 @@ namespace TankIO.Tests
         [Fact]
         public void ALostConnectionInAMatchShowsTheReconnectPanelThenTheMenu()
         {
-            MainMenu menu = StartWithSkills();
-            menu.gearUpController.SetRoomType(0);
-            menu.gearUpController.PressFightBtn();
-            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
-            UIGame ui = GameController.GetInstance().ui;
+            UIGame ui = EnterBattle(0, 1, 3).ui;
 
             PhotonNetwork.Disconnect();
             Run(1f);

@@ -312,14 +312,7 @@ namespace TankIO.Tests
         [Fact]
         public void TheVipOfferInABattleBuysAtOnceAndTheStoreAnswersUnpaid()
         {
-            PlayerPrefs.SetInt("sk1", 1);
-            PlayerPrefs.SetInt("sk2", 2);
-            PlayerPrefs.SetInt("sk3", 3);
-            MainMenu menu = StartGame();
-            menu.gearUpController.SetRoomType(0);
-            menu.gearUpController.PressFightBtn();
-            RunUntil(() => GameController.GetInstance() != null && GameController.GetInstance().localPlayer != null, 10f);
-            UserVipController benefits = GameController.GetInstance().ui.transform.FindChild("VipBenefits").GetComponent<UserVipController>();
+            UserVipController benefits = EnterBattle(1, 2, 3).ui.transform.FindChild("VipBenefits").GetComponent<UserVipController>();
 
             // The battle's VIP button shows the benefits; buy goes to the store, with no confirm popup.
             benefits.SetUserVipID(2);
