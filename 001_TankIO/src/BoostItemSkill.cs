@@ -168,6 +168,10 @@ public class BoostItemSkill : MonoBehaviour
             {
                 radius_txt.text = radius + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillRadius[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + effect.ToString("F1") + "</color>";
             }
+            else if (TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillRadius[CurSkillLV] > 0)
+            {
+                radius_txt.text = radius + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillRadius[CurSkillLV].ToString();
+            }
             else
             {
                 radius_txt.gameObject.SetActive(false);
@@ -180,6 +184,10 @@ public class BoostItemSkill : MonoBehaviour
                 activetime_txt.text = active + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillActivationtime[CurSkillLV].ToString() + "s" +
                                  "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + effect.ToString("F1") + "</color>";
             }
+            else if (TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillActivationtime[CurSkillLV] > 0)
+            {
+                activetime_txt.text = active + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillActivationtime[CurSkillLV].ToString() + "s";
+            }
             else
             {
                 activetime_txt.gameObject.SetActive(false);
@@ -188,6 +196,10 @@ public class BoostItemSkill : MonoBehaviour
             if (efInt > 0)
             {
                 dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + efInt.ToString("F0") + "</color>";
+            }
+            else if (TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV] > 0)
+            {
+                dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString();
             }
             else
             {

@@ -60,8 +60,8 @@ public class BoostItemTank : MonoBehaviour {
 			GameSparksManager.Instance.boostLVTankNum++;
 
             curLV_txt.text = curTankLV.ToString();
-            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, healthNum) - GetAdditionValue(curTankLV - CurrentBoostLV, healthNum)).ToString("N0"));
-            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, dameNum) - GetAdditionValue(curTankLV - CurrentBoostLV, dameNum)).ToString("N0"));
+            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
+            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
             health_txt.text = healOrigin + str1 + healBonusProfile;
             dame_txt.text = damageOrigin + str2 + damageBonusProfile;
 
@@ -122,8 +122,8 @@ public class BoostItemTank : MonoBehaviour {
 
 			curLV_txt.text = curTankLV.ToString();
 
-            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, healthNum) - GetAdditionValue(curTankLV - CurrentBoostLV, healthNum)).ToString("N0"));
-            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, dameNum) - GetAdditionValue(curTankLV - CurrentBoostLV, dameNum)).ToString("N0"));
+            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
+            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
             health_txt.text = healOrigin + str1 + healBonusProfile;
             dame_txt.text = damageOrigin + str2 + damageBonusProfile;
 

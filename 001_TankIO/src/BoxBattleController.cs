@@ -214,16 +214,16 @@ public class BoxBattleController : MonoBehaviour {
         {
             Debug.Log(boxId);
             byte numberIndex = (byte)(boxId * 2);
-            coinRec_txt.text = (coinArr[numberIndex] - coinArr[numberIndex + 1]) == 0 ? "0" :
+            coinRec_txt.text = (coinArr[numberIndex] - coinArr[numberIndex + 1]) == 0 ? coinArr[numberIndex].ToString("#,##0") :
                 (coinArr[numberIndex]).ToString("#,##0") + " - " + (coinArr[numberIndex + 1]).ToString("#,##0");
-            gemRec_txt.text = (gemArr[numberIndex] - gemArr[numberIndex + 1]) == 0 ? "0" :
+            gemRec_txt.text = (gemArr[numberIndex] - gemArr[numberIndex + 1]) == 0 ? gemArr[numberIndex].ToString("#,##0") :
                 (gemArr[numberIndex]).ToString("#,##0") + " - " + (gemArr[numberIndex + 1]).ToString("#,##0");
-            EXPRec_txt.text = (EXPArr[numberIndex] - EXPArr[numberIndex + 1]) == 0 ? "0" :
+            EXPRec_txt.text = (EXPArr[numberIndex] - EXPArr[numberIndex + 1]) == 0 ? EXPArr[numberIndex].ToString("#,##0") :
                 (EXPArr[numberIndex]).ToString("#,##0") + " - " + (EXPArr[numberIndex + 1]).ToString("#,##0");
 
-            skinCardRec_txt.text = (skinCardArr[numberIndex] - skinCardArr[numberIndex + 1]) == 0 ? "0" :
+            skinCardRec_txt.text = (skinCardArr[numberIndex] - skinCardArr[numberIndex + 1]) == 0 ? skinCardArr[numberIndex].ToString("#,##0") :
                 (skinCardArr[numberIndex]).ToString("#,##0") + " - " + (skinCardArr[numberIndex + 1]).ToString("#,##0");
-            skillCardRec_txt.text = (skillCardArr[numberIndex] - skillCardArr[numberIndex + 1]) == 0 ? "0" :
+            skillCardRec_txt.text = (skillCardArr[numberIndex] - skillCardArr[numberIndex + 1]) == 0 ? skillCardArr[numberIndex].ToString("#,##0") :
                 (skillCardArr[numberIndex]).ToString("#,##0") + " - " + (skillCardArr[numberIndex + 1]).ToString("#,##0");
         }
         DisableAllButton();

@@ -22,15 +22,15 @@ public class ButtonEffect : MonoBehaviour
         rp1.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         rp1.transform.position = transform.position;
 
-        ClickEff.GetComponent<ParticleSystem>().Play();
+        rp1.GetComponent<ParticleSystem>().Play();
         if (size > 0)
         {
-            ClickEff.GetComponent<ParticleSystem>().startSize = size;
+            rp1.GetComponent<ParticleSystem>().startSize = size;
         }
 
         if (speed > 0)
         {
-            ClickEff.GetComponent<ParticleSystem>().startSpeed = speed;
+            rp1.GetComponent<ParticleSystem>().startSpeed = speed;
         }
 
         Destroy(rp1, ClickEff.GetComponent<ParticleSystem>().duration);

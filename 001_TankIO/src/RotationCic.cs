@@ -11,10 +11,9 @@ public class RotationCic : MonoBehaviour {
 	Vector3 _mouseOffset;
 	Vector3 _rotation;
 	/// <summary>
-	/// Because this flag is static, dragging any one instance pauses the automatic spin on every
-	/// instance.
+	/// Set while this model is being dragged; its automatic spin pauses meanwhile.
 	/// </summary>
-	public static bool isDragModel = false;
+	public bool isDragModel = false;
 
 	void Start ()
 	{

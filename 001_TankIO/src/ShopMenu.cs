@@ -58,6 +58,7 @@ public class ShopMenu : MonoBehaviour
                 else
                 {
                     list_Btn[0].interactable = false;
+                    StartCoroutine(reCheckTime());
                 }
                 list_Btn[0].transform.GetChild(3).gameObject.SetActive(true);
                 list_Btn[0].transform.GetChild(4).gameObject.SetActive(false);

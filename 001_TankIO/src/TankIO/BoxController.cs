@@ -31,11 +31,11 @@ public class BoxController : MonoBehaviour
 
 		byte boxLvl = (byte)(GameSparksManager.Instance.applicationUser.typeBoxCard * 2);
 
-        this.coinRec_txt.text = (this.coinArr[boxLvl] - this.coinArr[1 + boxLvl]) == 0 ? "0" : this.coinArr[boxLvl].ToString("#,##0") + " - " + this.coinArr[1 + boxLvl].ToString("#,##0");
-        this.gemRec_txt.text = (this.gemArr[boxLvl] - this.gemArr[1 + boxLvl]) == 0 ? "0" : this.gemArr[boxLvl].ToString("#,##0") + " - " + this.gemArr[1 + boxLvl].ToString("#,##0");
-        this.EXPRec_txt.text = (this.EXPArr[boxLvl] - this.EXPArr[1 + boxLvl]) == 0 ? "0" : this.EXPArr[boxLvl].ToString("#,##0") + " - " + this.EXPArr[1 + boxLvl].ToString("#,##0");
-        this.skinCardRec_txt.text = (this.skinCardArr[boxLvl] - this.skinCardArr[1 + boxLvl]) == 0 ? "0" : this.skinCardArr[boxLvl].ToString("#,##0") + " - " + this.skinCardArr[1 + boxLvl].ToString("#,##0");
-        this.skillCardRec_txt.text = (this.skillCardArr[boxLvl] - this.skillCardArr[1 + boxLvl]) == 0 ? "0" : this.skillCardArr[boxLvl].ToString("#,##0") + " - " + this.skillCardArr[1 + boxLvl].ToString("#,##0");
+        this.coinRec_txt.text = (this.coinArr[boxLvl] - this.coinArr[1 + boxLvl]) == 0 ? this.coinArr[boxLvl].ToString("#,##0") : this.coinArr[boxLvl].ToString("#,##0") + " - " + this.coinArr[1 + boxLvl].ToString("#,##0");
+        this.gemRec_txt.text = (this.gemArr[boxLvl] - this.gemArr[1 + boxLvl]) == 0 ? this.gemArr[boxLvl].ToString("#,##0") : this.gemArr[boxLvl].ToString("#,##0") + " - " + this.gemArr[1 + boxLvl].ToString("#,##0");
+        this.EXPRec_txt.text = (this.EXPArr[boxLvl] - this.EXPArr[1 + boxLvl]) == 0 ? this.EXPArr[boxLvl].ToString("#,##0") : this.EXPArr[boxLvl].ToString("#,##0") + " - " + this.EXPArr[1 + boxLvl].ToString("#,##0");
+        this.skinCardRec_txt.text = (this.skinCardArr[boxLvl] - this.skinCardArr[1 + boxLvl]) == 0 ? this.skinCardArr[boxLvl].ToString("#,##0") : this.skinCardArr[boxLvl].ToString("#,##0") + " - " + this.skinCardArr[1 + boxLvl].ToString("#,##0");
+        this.skillCardRec_txt.text = (this.skillCardArr[boxLvl] - this.skillCardArr[1 + boxLvl]) == 0 ? this.skillCardArr[boxLvl].ToString("#,##0") : this.skillCardArr[boxLvl].ToString("#,##0") + " - " + this.skillCardArr[1 + boxLvl].ToString("#,##0");
 
 		boxLvl *= 2;
 
@@ -53,7 +53,7 @@ public class BoxController : MonoBehaviour
 			probability_2 += Mathf.Round (probability_2 * vipLvl * 5 / 100);
 			probability_3 += Mathf.Round (probability_3 * vipLvl * 5 / 100);
 
-			probability_1 = 100 - (probability_2 + probability_3);
+			probability_1 = 100 - (probability_2 + probability_3 + probability_4);
 			if (probability_1 < 0) {
 				probability_1 = 0;
 			}

@@ -126,7 +126,7 @@ namespace TankIO
             {
                 remainTimeTxt.gameObject.SetActive(true);
                 float remainSecond = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - GameSparksManager.Instance.currentMilitime;
-                int energy = (int)(remainSecond / (GameSparksManager.Instance.timerReloadOneEnergy+1000)) + 1;
+                int energy = (int)(remainSecond / GameSparksManager.Instance.timerReloadOneEnergy) + 1;
                 double timmerChekcing = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - (energy - 1) * GameSparksManager.Instance.timerReloadOneEnergy - GameSparksManager.Instance.currentMilitime;
                 TimeSpan time = TimeSpan.FromMilliseconds(timmerChekcing);
                 remainTimeTxt.text = string.Format("{0:00}:{1:00}:{2:00}", time.Hours, time.Minutes, time.Seconds);
