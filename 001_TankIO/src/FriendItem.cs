@@ -38,7 +38,7 @@ public class FriendItem : MonoBehaviour {
         {
             isCheck = false;
             boxCheck_img.enabled = false;
-            TankIO.MainMenu.instand.socialManager.RemoveInviteIndex(fbid);
+            TankIO.MainMenu.instand.socialManager.RemoveInviteIndex(fbid, name_txt.text);
         }
     }
     public void CheckAll()
@@ -47,7 +47,7 @@ public class FriendItem : MonoBehaviour {
         {
             isCheck = true;
             boxCheck_img.enabled = true;
-            TankIO.MainMenu.instand.socialManager.AddInviteIndex(fbid);
+            TankIO.MainMenu.instand.socialManager.AddInviteIndex(fbid, name_txt.text);
         }
     }
 
@@ -57,13 +57,13 @@ public class FriendItem : MonoBehaviour {
         {
             isCheck = false;
             boxCheck_img.enabled = false;
-            TankIO.MainMenu.instand.socialManager.RemoveInviteIndex(fbid);
+            TankIO.MainMenu.instand.socialManager.RemoveInviteIndex(fbid, name_txt.text);
         }
         else
         {
             isCheck = true;
             boxCheck_img.enabled = true;
-            TankIO.MainMenu.instand.socialManager.AddInviteIndex(fbid);
+            TankIO.MainMenu.instand.socialManager.AddInviteIndex(fbid, name_txt.text);
         }
     }
 
@@ -85,12 +85,13 @@ public class FriendItem : MonoBehaviour {
         {
             Debug.Log(result.Error);
         }
-        else
+        else if (!result.Cancelled)
         {
             fbNameArray.Add(name_txt.text);
             Debug.Log(result.RawResult);
             TankIO.GameSparksManager.Instance.InviteFBFriend(fbNameArray);
             TankIO.MainMenu.instand.socialManager.fbIDArray.Remove(fbid);
+            TankIO.MainMenu.instand.socialManager.friendITem_Cs.Remove(this);
             Destroy(this.gameObject);
         }
     }

@@ -53,7 +53,7 @@ public class SociaManager : MonoBehaviour
 
     public string nextStr;
     public string previous;
-    public static bool isLoad;
+    public bool isLoad;
     private int curindexPage;
 
     public List<int> invitedPage = new List<int>();
@@ -284,16 +284,16 @@ public class SociaManager : MonoBehaviour
         ClearItem();
     }
 
-    public void RemoveInviteIndex(string item)
+    public void RemoveInviteIndex(string item, string name)
     {
         fbIDArray.Remove(item);
-        fbNameArray.Remove(item);
+        fbNameArray.Remove(name);
     }
 
-    public void AddInviteIndex(string item)
+    public void AddInviteIndex(string item, string name)
     {
         fbIDArray.Add(item);
-        fbNameArray.Add(item);
+        fbNameArray.Add(name);
     }
 
     #region Pagination
@@ -350,7 +350,7 @@ public class SociaManager : MonoBehaviour
                 string fbid = entries["id"] as string;
                 if (fbexcludeIds.Contains(fbid))
                 {
-                    if ((count == friendList.Count) && ScrollInvite.childCount == 0)
+                    if ((count == friendList.Count) && friendITem_Cs.Count == 0)
                     {
                         PressNextBtn();
                     }
@@ -416,6 +416,7 @@ public class SociaManager : MonoBehaviour
                 fbNameArray.Add(name);
                 a.LoadAvatar(dataUrl["url"] as string);
                 a.transform.localScale = new Vector3(1, 1, 1);
+                friendITem_Cs.Add(a);
             }
         }
     }
@@ -425,6 +426,7 @@ public class SociaManager : MonoBehaviour
         isCheckAll = true;
         checkAllbtn_img.enabled = true;
         ClearItem();
+            friendITem_Cs.Clear();
             fbIDArray.Clear();
             fbNameArray.Clear();
         

@@ -1,6 +1,7 @@
 // Stand-in for the Facebook SDK's Facebook.Unity.FB: a sign-in stand-in. Init succeeds; logging in
 // signs in the user of stubs/Facebook/user.json; Graph GETs answer that user's invitable friends;
-// app requests succeed. Callbacks come on the next frame, on the main thread.
+// app requests succeed unless FacebookStandIn has the player cancel them. Callbacks come on the
+// next frame, on the main thread.
 using System.Collections.Generic;
 using System.Text.Json;
 using UnityEngine;
@@ -81,13 +82,21 @@ namespace Facebook.Unity
             Request(null, callback);
         }
 
-        // A sent request: its id and the recipients the game named (none when the game names none).
+        // A sent request: its id and the recipients the game named (none when the game names none);
+        // a dialog the player cancels answers only that.
         static void Request(IEnumerable<string> to, FacebookDelegate<IAppRequestResult> callback)
         {
             requestCount++;
             Dictionary<string, object> answer = new Dictionary<string, object>();
-            answer["request"] = (1000000000000000L + requestCount).ToString();
-            answer["to"] = new List<string>(to ?? new string[0]);
+            if (FacebookStandIn.CancelDialogs)
+            {
+                answer["cancelled"] = true;
+            }
+            else
+            {
+                answer["request"] = (1000000000000000L + requestCount).ToString();
+                answer["to"] = new List<string>(to ?? new string[0]);
+            }
             string raw = JsonSerializer.Serialize(answer);
             EngineHost.Post(() =>
             {

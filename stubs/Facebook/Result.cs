@@ -27,9 +27,10 @@ namespace Facebook.Unity
 
         public string RawResult { get; private set; }
 
+        // As the SDK reads it: the answer of a dialog the player closed says "cancelled".
         public bool Cancelled
         {
-            get { return false; }
+            get { return ResultDictionary != null && ResultDictionary.ContainsKey("cancelled"); }
         }
 
         public IDictionary<string, object> ResultDictionary { get; private set; }

@@ -1,5 +1,6 @@
 using System.Linq;
 using ExitGames.Client.Photon;
+using Facebook.Unity;
 using GameSparks.Core;
 using UnityEngine;
 using UnityEngine.UI;
@@ -327,6 +328,7 @@ namespace TankIO.Tests
             MainMenu menu = StartLinkedGame();
             PushSocial(List(Player("p1", "Rocky", 400), Player("p2", "Rose", 900)));
             GiftItemController[] rows = OpenSendGifts(menu);
+            Assert.True(menu.socialManager.giftSocialManager.openSendBtn.gameObject.activeSelf);
             Assert.Equal(new[] { "Rocky", "Rose" }, rows.Select(row => row.nameTxt.text).OrderBy(name => name));
             Answer("LogEventRequest.SENDGIFT", "{}");
 
@@ -676,6 +678,72 @@ namespace TankIO.Tests
             Assert.DoesNotContain("AVkInvite0051", social.fbIDArray);
             Assert.Equal(9, Names(social.SCrollInviteMain).Length);
         }
+
+        // The player links his Facebook account from the social panel, which then lists his friends to invite.
+        static SociaManager LinkFacebook(MainMenu menu)
+        {
+            SociaManager social = OpenSocial(menu);
+            Answer("FacebookConnectRequest", "{\"userId\":\"" + Me + "\",\"scriptData\":{\"FBID\":\"100000000000001\"}}");
+            Answer("LogEventRequest.INVITEFBFRIEND", "{}");
+            social.GetInvite();
+            RunUntil(() => GameSparksManager.Instance.applicationUser.FBID != null, 1f);
+            Run(0.1f);
+            return social;
+        }
+
+        [Fact]
+        public void UncheckedFriendsAreLeftOutOfTheInvite()
+        {
+            SociaManager social = LinkFacebook(StartGame());
+            social.PressCheckAll();
+            Assert.All(social.SCrollInviteMain.GetComponentsInChildren<FriendItem>(), row => Assert.False(row.boxCheck_img.enabled));
+            Assert.Empty(social.fbIDArray);
+
+            // In the invite popup: one friend unchecked, another unchecked and checked again.
+            social.GetInvite();
+            Run(0.1f);
+            FriendItem[] rows = social.ScrollInvite.GetComponentsInChildren<FriendItem>();
+            rows[0].ReCheck();
+            rows[1].ReCheck();
+            rows[1].ReCheck();
+            social.PressInvite();
+            Run(0.1f);
+
+            string invited = Sent("INVITEFBFRIEND").GetGSData("FRIENDLISTS").JSON;
+            Assert.DoesNotContain("\"" + rows[0].name_txt.text + "\"", invited);
+            Assert.Contains("\"" + rows[1].name_txt.text + "\"", invited);
+            Assert.DoesNotContain(rows[1].fbid, invited);
+        }
+
+        [Fact]
+        public void ACancelledInviteLeavesTheFriendInTheList()
+        {
+            SociaManager social = LinkFacebook(StartGame());
+            FriendItem row = social.SCrollInviteMain.GetComponentsInChildren<FriendItem>()[0];
+            FacebookStandIn.CancelDialogs = true;
+
+            row.PressInvite();
+            Run(0.1f);
+
+            Assert.Null(Sent("INVITEFBFRIEND"));
+            Assert.Contains(row.fbid, social.fbIDArray);
+            Assert.Equal(30, Names(social.SCrollInviteMain).Length);
+        }
+
+        [Fact]
+        public void TheFriendsToInviteAreListedAgainWhenTheMenuReloads()
+        {
+            MainMenu menu = StartGame();
+            LinkFacebook(menu);
+
+            menu.PressRetryMainMenu();
+            RunUntil(() => MainMenu.instand != menu && MainMenu.instand != null && !MainMenu.instand.loading_bar1.gameObject.activeSelf, 30f);
+            SociaManager social = OpenSocial(MainMenu.instand);
+            Run(0.1f);
+
+            Assert.Equal(30, Names(social.SCrollInviteMain).Length);
+        }
+
         [Fact]
         public void AcceptingAnInvitationJoinsTheHostsRoom()
         {

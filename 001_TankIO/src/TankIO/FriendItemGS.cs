@@ -85,6 +85,7 @@ namespace TankIO
                 DisplayName.text = item.DisplayName;
                 Level.text = item.Level.ToString();
                 Score.text = item.Score.ToString("#,##0");
+                btnPress.onClick.RemoveAllListeners();
                 btnPress.onClick.AddListener(OnPressBtn);
             }
         }

@@ -1852,6 +1852,8 @@ namespace TankIO
                 if (x.HasErrors)
                 {
                     Debug.Log(x.Errors.JSON);
+                    reasonDisconnect = x.Errors.JSON;
+                    IsDisconnect = true;
                 }
             }
             );
@@ -1969,7 +1971,7 @@ namespace TankIO
 
                     foreach (var item in instance.myReceiveGift)
                     {
-                        if (item.UID == userIDSendTo)
+                        if (item.UID == userIDSendTo && item.typeGift == GiftItem.TypeGift.SENDFROM)
                         {
 
                             instance.myReceiveGift.Remove(item);
@@ -2154,7 +2156,7 @@ namespace TankIO
                         }
                     }
                     MainMenu.instand.panelLoading.SetActive(false);
-                    if (MainMenu.instand.socialManager.gameObject.activeInHierarchy)
+                    if (MainMenu.instand.socialManager.giftSocialManager.gameObject.activeInHierarchy)
                     {
                         MainMenu.instand.socialManager.giftSocialManager.OnEnable();
                     }

@@ -116,7 +116,7 @@ namespace TankIO
         void OnChangeMyGiftReceive()
         {
             // No gifts: show the no-friends view if the friend list is empty, otherwise the
-            // empty-gift view; the send button stays hidden in both cases.
+            // empty-gift view with the send button.
             if (this.GiftReceive.Count == 0)
             {
                 if (GameSparksManager.Instance.myListFriends.Count == 0)
@@ -129,7 +129,7 @@ namespace TankIO
                 else
                 {
                     this.nogiftTrans.gameObject.SetActive(true);
-                    this.openSendBtn.gameObject.SetActive(false);
+                    this.openSendBtn.gameObject.SetActive(true);
                     this.noFriends.gameObject.SetActive(false);
                     this.giftContent.transform.parent.gameObject.SetActive(true);
 

@@ -236,7 +236,7 @@ namespace TankIO
         public GameObject popupErrorNewVersionPanel;
         public Text popupErrorNewVersionTxt;
 
-        Color color;
+        Color color = Color.white;
         float timerAddFriend = 0;
         public Image[] addFriendImg;
         public Text[] addFriendText;
@@ -663,7 +663,7 @@ namespace TankIO
             myProfileNextLevel_txt.text = (GameSparksManager.Instance.applicationUser.Level + 1).ToString();
 
 
-            if (GameSparksManager.Instance.applicationUser.Level + 1 < ApplicationUser.BonusSpeedForOneLevel.Length)
+            if (GameSparksManager.Instance.applicationUser.Level + 1 < ApplicationUser.BonusDamageForOneLevel.Length)
             {
                 int nextspeed = ApplicationUser.BonusDamageForOneLevel[GameSparksManager.Instance.applicationUser.Level + 1];
                 myProfileNextTankSpeed_txt.text = damageHPStr + " : " + "<color=#48c0e7>" + nextspeed + "</color>";
@@ -679,6 +679,7 @@ namespace TankIO
             else
             {
                 myProfileNextTankSpeed_txt.text = damageHPStr + " : " + "<color=#48c0e7>" + comingSoonStr + "</color>";
+                upProfileNextIMG[1].gameObject.SetActive(false);
             }
 
             if (GameSparksManager.Instance.applicationUser.Level + 1 < ApplicationUser.BonusHPForOneLevel.Length)

@@ -231,7 +231,6 @@ namespace TankIO
                                     addfriendBtn.onClick.RemoveAllListeners();
                                     addfriendBtn.onClick.AddListener(() =>
                                     {
-                                        GameSparksManager.Instance.UnFriend(item, 2);
                                     });
                                 }
                             }
