@@ -165,7 +165,7 @@ public class SmartBot : Photon.MonoBehaviour
 
                 maxHealth += (short)bonusCurrentHealth;
 
-                bulletSpeed += (short)(childTankTypeForThisPlayer.bulletSpeed * childTankTypeForThisPlayer.bulletSpeedIndex / 100f);
+                bulletSpeed += childTankTypeForThisPlayer.bulletSpeed * childTankTypeForThisPlayer.bulletSpeedIndex / 100f;
 
                 double bonusCurrentDamage = childTankTypeForThisPlayer.bulletDamage * childTankTypeForThisPlayer.bulletDamageIndex / 100f;
                 bonusCurrentDamage = System.Math.Ceiling(bonusCurrentDamage);
@@ -591,6 +591,7 @@ public class SmartBot : Photon.MonoBehaviour
     void PunChangeScore(short score)
     {
         scoreItem.Destroyed = score;
+        TankIO.GameController.GetInstance().OnChangeScore();
         short a = (short)Random.Range(0, 2);
         if (a == 0)
         {
@@ -624,8 +625,6 @@ public class SmartBot : Photon.MonoBehaviour
         {
             state = State.MOVE;
         }
-
-        TankIO.GameController.GetInstance().OnChangeScore();
     }
     public void AddScore()
     {
@@ -1193,7 +1192,7 @@ public class SmartBot : Photon.MonoBehaviour
 			}
 			if (!isChangePlayer) {
 				foreach (SmartBot a in TankIO.GameController.GetInstance().listSmartBot) {
-					if (a.gameObject.activeSelf && Vector3.Distance (a.transform.position, transform.position) < 3 && !a.isInvisible) {
+					if (a != this && a.gameObject.activeSelf && Vector3.Distance (a.transform.position, transform.position) < 3 && !a.isInvisible) {
 						transAttack = a.transform;
 						isChangePlayer = true;
 						break;
@@ -1469,7 +1468,7 @@ public class SmartBot : Photon.MonoBehaviour
 
         CreateBullet(pos1, rota, id);
         CreateBullet(pos2, rota, id+1);
-        id++;
+        this.id++;
     }
     [PunRPC]
     void CmdShoot3(short y,int id)
@@ -1486,7 +1485,7 @@ public class SmartBot : Photon.MonoBehaviour
         CreateBullet(pos1, rota,id);
         CreateBullet(pos2, rota,id+1);
         CreateBullet(pos3, rota,id+2);
-        id += 2;
+        this.id += 2;
     }
 
 

@@ -149,6 +149,38 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void EveryBulletATwinTurretTankHasInTheAirKeepsItsOwnId()
+        {
+            ChangeLogin(login =>
+            {
+                login["scriptData"]["player"]["tanks"] = "0a-2|0b-1";
+                login["scriptData"]["player"]["skins"] = "0a0|0b0";
+            });
+            PlayerPrefs.SetString("IDSKINUSE", "0b0");
+            GameController game = EnterBattle(1, 2, 3);
+            Player tank = game.localPlayer;
+            SimpleJoystick aim = game.ui.controls[1];
+            Assert.Equal(2, tank.countOfTurret);
+
+            // Two shots in a row, then two volleys of the grape shot: no two flying bullets share an id.
+            Fingers.Press(aim);
+            Run(tank.bulletInterval + 0.02f);
+            Fingers.Press(aim);
+            Assert.Equal(4, Shots(game, tank, "Bullet"));
+            Assert.Distinct(game.listBullet.Select(b => b.id));
+            Skill1Controler.instance.GetComponent<Button>().onClick.Invoke();
+            Fingers.Press(aim);
+            for (int volley = 0; volley < 2; volley++)
+            {
+                Run(tank.delaySkillTime + 0.02f);
+                Fingers.Press(aim);
+            }
+            Run(0.2f);
+            Assert.Equal(6, Shots(game, tank, "GrapeShot"));
+            Assert.Distinct(game.listBullet.Select(b => b.id));
+        }
+
+        [Fact]
         public void InvisibilitySlowZoneAndMirrorShieldWorkFromTheirButtons()
         {
             GameController game = EnterBattle(4, 5, 6);
@@ -242,6 +274,43 @@ namespace TankIO.Tests
             Run(3f);
             Assert.False(tank.isUsingFire);
             Assert.False(Skill3Controler.isAvaialbe);
+
+            // The same flamethrower, put away, serves the bot next: when its time is up the bot's gun is free again.
+            bot.photonView.RPC("CallSkill", PhotonTargets.All, (short)0, (byte)9, (byte)1, bot.id);
+            Assert.True(bot.isUsingFire);
+            Run(3.1f);
+            Assert.False(bot.isUsingFire);
+        }
+
+        [Fact]
+        public void AMirrorShieldBouncesALaserThatMeetsItSlantwise()
+        {
+            GameController game = EnterBattle(8, 6, 1);
+            Player tank = game.localPlayer;
+            ((FishController)Object.FindObjectOfType(typeof(FishController))).Hide(90);
+            SmartBot bot = WaitForBot(game);
+            SimpleJoystick aim = game.ui.controls[1];
+
+            // The tank's laser on the bot's mirror shield bounces back on the tank's side.
+            bot.photonView.RPC("PunMirrorShield", PhotonTargets.All, (byte)1);
+            Skill1Controler.instance.GetComponent<Button>().onClick.Invoke();
+            Run(tank.delaySkillTime);
+            RunUntil(() =>
+            {
+                tank.transform.position = bot.transform.position + new Vector3(-3f, 0f, -1f);
+                return FollowWithStick(aim, tank, bot) && BouncedBack();
+            }, 1f);
+            Fingers.Release(aim);
+            Run(3f);
+
+            // The bot's laser on the tank's mirror shield, the same.
+            Skill2Controler.instance.GetComponent<Button>().onClick.Invoke();
+            bot.photonView.RPC("CallSkill", PhotonTargets.All, (short)0, (byte)8, (byte)1, bot.id);
+            RunUntil(() =>
+            {
+                tank.transform.position = bot.transform.position + new Vector3(2.5f, 0f, 0.8f);
+                return BouncedBack();
+            }, 1f);
         }
 
         [Fact]
@@ -417,9 +486,9 @@ namespace TankIO.Tests
             Assert.True(tank.boostSpeed_obj.activeSelf);
             Assert.True(game.reloadBulletTimes[tank.playerId] > Time.time);
 
-            // 4 gives 40 EXP, 5 halves the reload time, 2 raises the tank's level.
+            // 4 gives 40 EXP, or 50 one time in three (as here), 5 halves the reload time, 2 raises the tank's level.
             TakeGifts(game, 4, 5, 2);
-            Assert.Equal("40/150 XP", game.ui.curExp_txt.text);
+            Assert.Equal("50/150 XP", game.ui.curExp_txt.text);
             Assert.True(tank.isActiveSuperInterVal);
             Assert.Equal(1, tank.TankLV);
             Assert.Equal("2", game.ui.tanklv_txt.text);
@@ -549,6 +618,23 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void ABotThatSightsTheTankJustOutOfReachNeverTakesItselfAsItsTarget()
+        {
+            GameController game = EnterBattle(1, 2, 3);
+            Player tank = game.localPlayer;
+            SmartBot bot = WaitForBot(game);
+
+            // Within the bot's sight (3.5 units) but not its reach (3): it goes for the tank, never for itself.
+            tank.transform.position = bot.transform.position + bot.transform.forward * 3.2f;
+            for (int frame = 0; frame < 25; frame++)
+            {
+                Run(EngineHost.FrameTime);
+                Assert.NotSame(bot.transform, bot.transAttack);
+            }
+            Assert.Same(tank.transform, bot.transAttack);
+        }
+
+        [Fact]
         public void ABotRoamingTheMapComesToTheTankThatWaitsOnItsWay()
         {
             GameController game = EnterBattle(1, 2, 3);
@@ -606,6 +692,19 @@ namespace TankIO.Tests
         static int Shots(GameController game, Player tank, string kind)
         {
             return game.listBullet.Count(b => b.owner == tank.gameObject && b.name.StartsWith(kind));
+        }
+
+        // The laser's beam, coming along +x and +z, met a mirror shield and bounced back along -x
+        // (its spark where it met the shield), going on 7 units as it hits nothing.
+        static bool BouncedBack()
+        {
+            LazerBullet laser = (LazerBullet)Object.FindObjectOfType(typeof(LazerBullet));
+            if (laser == null || laser.effTemp[0] == null || laser.effTemp[1] == null)
+            {
+                return false;
+            }
+            Vector3 bounce = laser.effTemp[0].transform.position - laser.effTemp[1].transform.position;
+            return Mathf.Abs(bounce.magnitude - 7f) < 0.01f && bounce.x < 0f && bounce.z > 0f;
         }
 
         // The stick turned along the bot's way, then a shot from two units behind it: the bullet

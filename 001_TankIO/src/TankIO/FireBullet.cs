@@ -26,6 +26,7 @@ namespace TankIO
             if (isBot) {
                 this.isBot = true;
             }
+            this.owner_Player = null;
             this.owner_Player2 = player;
             PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[(int) lv]);
             this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[(int) lv];

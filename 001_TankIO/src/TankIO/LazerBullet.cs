@@ -36,8 +36,8 @@ namespace TankIO
             }
             owner_Player = null;
             owner_Player2 = player;
-            PoolManager.Despawn(gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv]);
-            damage = (short)GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[lv];
+            PoolManager.Despawn(gameObject, GameSparksManager.Instance.configGame.skillInfomations[8].skillActivationtime[lv]);
+            damage = (short)GameSparksManager.Instance.configGame.skillInfomations[8].skillDamage[lv];
         }
         public void StartSkillUI(byte lv)
         {
@@ -166,6 +166,7 @@ namespace TankIO
                             {
                                 line.numPositions = 3;
                             }
+                            ray2 = new Ray(hit.point, Vector3.Reflect(r.direction, hit.normal));
                             if (Physics.Raycast(ray2.origin, ray2.direction, out hit2, 10f, activeLayer))
                             {
                                 inDirection = Vector3.Reflect(ray2.direction, hit2.normal);
@@ -173,7 +174,7 @@ namespace TankIO
                                 if (hit2.transform.tag == "Player")
                                 {
                                     Player playerPlayer2 = hit2.transform.GetComponent<Player>();
-                                    if (owner_Player.playerId == playerPlayer2.playerId)
+                                    if (owner_Player != null && owner_Player.playerId == playerPlayer2.playerId)
                                     {
                                         return;
                                     }
@@ -214,11 +215,11 @@ namespace TankIO
                                                 timeGetkameDame = 0;
                                                 if (PhotonNetwork.isMasterClient)
                                                 {
-                                                    playerPlayer.currentHealth -= damage;
-                                                    playerPlayer.photonView.RPC("ReduceHealth", PhotonTargets.All, playerPlayer.currentHealth);
-                                                    if (playerPlayer.currentHealth <= 0)
+                                                    playerPlayer2.currentHealth -= damage;
+                                                    playerPlayer2.photonView.RPC("ReduceHealth", PhotonTargets.All, playerPlayer2.currentHealth);
+                                                    if (playerPlayer2.currentHealth <= 0)
                                                     {
-                                                        playerPlayer.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)owner_Player2.playerId);
+                                                        playerPlayer2.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)owner_Player2.playerId);
                                                     }
                                                 }
                                             }
@@ -387,6 +388,7 @@ namespace TankIO
                             {
                                 line.numPositions = 3;
                             }
+                            ray2 = new Ray(hit.point, Vector3.Reflect(r.direction, hit.normal));
                             if (Physics.Raycast(ray2.origin, ray2.direction, out hit2, 10f, activeLayer))
                             {
                                 inDirection = Vector3.Reflect(ray2.direction, hit2.normal);
@@ -394,7 +396,7 @@ namespace TankIO
                                 if (hit2.transform.tag == "Player")
                                 {
                                     Player playerPlayer2 = hit2.transform.GetComponent<Player>();
-                                    if (owner_Player.playerId == playerPlayer2.playerId)
+                                    if (owner_Player != null && owner_Player.playerId == playerPlayer2.playerId)
                                     {
                                         return;
                                     }
@@ -416,13 +418,28 @@ namespace TankIO
                                         if (timeGetkameDame > timeActivedame)
                                         {
                                             timeGetkameDame = 0;
-                                            if (owner_Player.photonView.isMine)
+                                            if (owner_Player != null)
                                             {
-                                                playerPlayer2.currentHealth -= 5;
-                                                playerPlayer2.photonView.RPC("ReduceHealth", PhotonTargets.All, playerPlayer2.currentHealth);
-                                                if (playerPlayer2.currentHealth <= 0)
+                                                if (owner_Player.photonView.isMine)
                                                 {
-                                                    playerPlayer2.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)owner_Player.playerId);
+                                                    playerPlayer2.currentHealth -= damage;
+                                                    playerPlayer2.photonView.RPC("ReduceHealth", PhotonTargets.All, playerPlayer2.currentHealth);
+                                                    if (playerPlayer2.currentHealth <= 0)
+                                                    {
+                                                        playerPlayer2.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)owner_Player.playerId);
+                                                    }
+                                                }
+                                            }
+                                            else if (owner_Player2 != null)
+                                            {
+                                                if (PhotonNetwork.isMasterClient)
+                                                {
+                                                    playerPlayer2.currentHealth -= damage;
+                                                    playerPlayer2.photonView.RPC("ReduceHealth", PhotonTargets.All, playerPlayer2.currentHealth);
+                                                    if (playerPlayer2.currentHealth <= 0)
+                                                    {
+                                                        playerPlayer2.photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)owner_Player2.playerId);
+                                                    }
                                                 }
                                             }
                                         }

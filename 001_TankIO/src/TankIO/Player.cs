@@ -193,7 +193,7 @@ namespace TankIO
                     currentHpTemp += (short)hpUpgradePower;
                     maxHealth += (short)hpUpgrade;
 
-                    bulletSpeed += (short)((childTankTypeForThisPlayer.bulletSpeed * childTankTypeForThisPlayer.bulletSpeedIndex) / 100f);
+                    bulletSpeed += (childTankTypeForThisPlayer.bulletSpeed * childTankTypeForThisPlayer.bulletSpeedIndex) / 100f;
 
                     bulletInterval -= ((childTankTypeForThisPlayer.bulletInterval * childTankTypeForThisPlayer.bulletIntervalIndex) / 100f);
                     double damageUpgradePower = ((childTankTypeForThisPlayer.bulletDamage * childTankTypeForThisPlayer.bulletDamageIndex) / 100f);
@@ -983,7 +983,7 @@ namespace TankIO
         public void TakeGif(byte type)
         {
             Debug.Log("get gif" + type);
-            int positionValue = UnityEngine.Random.Range(-1, 1);
+            int positionValue = UnityEngine.Random.Range(-1, 2);
             if (type == 1)//no copy but turbo for all player
             {
                 GameController.GetInstance().TakeGifActiveSuperSpeed(this);
@@ -995,7 +995,7 @@ namespace TankIO
                     tankeff_cs.heathEff_obj.SetActive(true);
                     StartCoroutine(DisableObject(tankeff_cs.heathEff_obj));
                     float heathHealth = maxHealth * 0.3f;
-                    int currentHealth = (int)heathHealth + this.currentHealth;
+                    int currentHealth = System.Math.Min((int)heathHealth + this.currentHealth, maxHealth);
                     //health here
                     photonView.RPC("ReduceHealth", PhotonTargets.All,(short)currentHealth);
                 }
@@ -2152,7 +2152,7 @@ namespace TankIO
             Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
             CreateBullet(tempPos, qua, id);
             CreateBullet(tempPos2, qua, id + 1);
-            id++;
+            idBullet++;
         }
         [PunRPC]
         void CmdShoot3(short y, int id)
@@ -2167,7 +2167,7 @@ namespace TankIO
             CreateBullet(tempPos, qua, id);
             CreateBullet(tempPos2, qua, id + 1);
             CreateBullet(tempPos3, qua, id + 2);
-            id += 2;
+            idBullet += 2;
         }
 
         [PunRPC]
@@ -2184,7 +2184,7 @@ namespace TankIO
             CreateSuperBullet(tempPos, Quaternion.Euler(0, qua.eulerAngles.y + 5, 0), 1, bulletlv, id);
             CreateSuperBullet(tempPos2, Quaternion.Euler(0, qua.eulerAngles.y, 0), 1, bulletlv, id + 1);
             CreateSuperBullet(tempPos3, Quaternion.Euler(0, qua.eulerAngles.y + -5, 0), 1, bulletlv, id + 2);
-            id += 2;
+            idBullet += 2;
         }
 
         [PunRPC]
