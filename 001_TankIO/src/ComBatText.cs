@@ -26,6 +26,6 @@ public class ComBatText : MonoBehaviour
     {
         float moveSpeed = speed * Time.deltaTime;
 
-        transform.Translate(direction * speed);
+        transform.Translate(direction * moveSpeed);
     }
 }

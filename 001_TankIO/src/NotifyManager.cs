@@ -15,6 +15,7 @@ public class NotifyManager : MonoBehaviour {
 	// Use this for initialization
 
 	float activetime = 16f;
+	Dictionary<GameObject, IEnumerator> hiding = new Dictionary<GameObject, IEnumerator>();
 	void Start () {
 		instant = this;
 	}
@@ -30,7 +31,7 @@ public class NotifyManager : MonoBehaviour {
 		notifyItem [notifyID].gameObject.SetActive (false);
 		notifyItem [notifyID].gameObject.SetActive (true);
 		notifyItem[notifyID].SetParent(parent);
-		StartCoroutine(DelayDisable(notifyItem [notifyID].gameObject, activetime));
+		HideLater(notifyItem [notifyID].gameObject, DelayDisable(notifyItem [notifyID].gameObject, activetime));
 	}
 
 	IEnumerator DelayDisable(GameObject notify, float timeDelay)
@@ -43,7 +44,17 @@ public class NotifyManager : MonoBehaviour {
 
 	public void ShowBonus(int type)
 	{
-		StartCoroutine(showBonusIE(type, 3));
+		HideLater(bonusEffList_obj [type], showBonusIE(type, 3));
+	}
+
+	// A newer showing of the same object replaces the earlier one's wait to hide it.
+	void HideLater(GameObject obj, IEnumerator routine)
+	{
+		if (hiding.ContainsKey(obj)) {
+			StopCoroutine(hiding [obj]);
+		}
+		hiding [obj] = routine;
+		StartCoroutine(routine);
 	}
 
 	IEnumerator showBonusIE(int type, float timeDelay)

@@ -534,6 +534,19 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TheFrogMotherRestsAtHerPointThenHopsOnThreeStepsAheadOfHerself()
+        {
+            FrogControl mother = EnterBattle(1, 2, 3).frogMother;
+
+            // At her point she rests three seconds, then hops on from there, not toward the middle.
+            RunUntil(() => mother.transMove == Vector3.zero, 30f);
+            Vector3 rest = mother.transform.position;
+            RunUntil(() => mother.transMove != Vector3.zero, 3.5f);
+            RunUntil(() => mother.transMove == Vector3.zero, 10f);
+            Assert.InRange(Vector3.Distance(rest, mother.transform.position), 2.3f, 3.7f);
+        }
+
+        [Fact]
         public void ABotJoinsOnTheTimerAndFightsTheTankThatComesNear()
         {
             GameController game = EnterBattle(1, 2, 3);

@@ -50,6 +50,20 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void ThirdPlaceInAQuickBattleLeavesTheCountOfRecentPlacesAsItWas()
+        {
+            // A 150 s round: two bots join, and the tank that never fights back ends last of three.
+            ChangeLogin(login => login["scriptData"]["timeOneMatch"] = 150);
+            AnswerRoundRequests();
+            GameController game = EnterBattle(0, 1, 3);
+            RunUntil(() => game.IsGameOver, 155f);
+
+            Assert.Equal(2, game.listSmartBot.Count);
+            Assert.Equal("3", game.ui.gameOverMenu.GetComponent<GameOver>().fightrank.text);
+            Assert.Equal(0, GameSparksManager.totalTop1);
+        }
+
+        [Fact]
         public void QuickBattleJoinsAnOpenRoomOfThePlayersArenaAndNeedsASkill()
         {
             PhotonStandIn.PlayerOnline("rival1", "RANDOM|55", RandomRoomOptions("2", true));

@@ -97,7 +97,7 @@ namespace TankIO
                     Debug.Log("Load state:" + stateID);
                     stateIDtemp = stateID;
 
-                    if (stateID == 1 || stateID == 2)
+                    if (stateID == 0 || stateID == 1 || stateID == 7)
                     {
                         AttackEff_obj.SetActive(false);
                         swim_Eff_obj[0].SetActive(true);
@@ -141,15 +141,12 @@ namespace TankIO
                             break;
                         case 7:
                             anim.SetTrigger("falldown");
-                            stateID = 3;
                             break;
                         case 8:
                             anim.SetTrigger("takedame1");
-                            stateID = 3;
                             break;
                         case 9:
                             anim.SetTrigger("takedame2");
-                            stateID = 3;
                             break;
 
                     }
@@ -396,6 +393,10 @@ namespace TankIO
         [PunRPC]
         void PunDespawn()
         {
+            if (!gameObject.activeSelf)
+            {
+                return;
+            }
             if (PhotonNetwork.isMasterClient && !GameController.GetInstance().isHostRoom)
             {
                 PhotonNetwork.InstantiateSceneObject("GiftScene", transform.position + new Vector3(0, 0.2f, 0), Quaternion.identity, 0, null);

@@ -30,7 +30,7 @@ namespace TankIO
             if (stream.isWriting)
             {
                 stream.SendNext(this.transform.position);
-                stream.SendNext(realRotation);
+                stream.SendNext((int)transform.rotation.eulerAngles.y);
                 return;
             }
             else
@@ -116,6 +116,10 @@ namespace TankIO
         [PunRPC]
         void PunDespawn()
         {
+            if (this.gameObject.activeSelf == false)
+            {
+                return;
+            }
             this.gameObject.SetActive(false);
             PoolManager.Spawn(GameController.GetInstance().localPlayer.explosionFX.gameObject, transform.position, Quaternion.identity);
             bool allFrogOff = false;

@@ -120,7 +120,7 @@ namespace TankIO
                 if (countMove > 0f)
                 {
                     countMove--;
-                    transMove = transform.TransformDirection(Vector3.forward) * 3f;
+                    transMove = transform.position + transform.TransformDirection(Vector3.forward) * 3f;
                 }
                 else 
                 {
@@ -159,17 +159,21 @@ namespace TankIO
                 stateID = 0;
             }
             nav.speed = normalSpeed * speedFrozen;
-            switch (stateID)
+            if (statIDTemp != stateID)
             {
-                default:
-                    anim.SetTrigger("idle");
-                    break;
-                case 1:
-                    anim.SetTrigger("jump");
-                    break;
-                case 2:
-                    anim.SetTrigger("fight");
-                    break;
+                statIDTemp = stateID;
+                switch (stateID)
+                {
+                    default:
+                        anim.SetTrigger("idle");
+                        break;
+                    case 1:
+                        anim.SetTrigger("jump");
+                        break;
+                    case 2:
+                        anim.SetTrigger("fight");
+                        break;
+                }
             }
         }
         [PunRPC]
@@ -201,6 +205,10 @@ namespace TankIO
         [PunRPC]
         void PunDespawn()
         {
+            if (this.gameObject.activeSelf == false)
+            {
+                return;
+            }
             if (PhotonNetwork.isMasterClient)
             {
                 if(GameController.GetInstance().isHostRoom == false)

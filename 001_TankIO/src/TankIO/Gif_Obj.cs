@@ -4,9 +4,9 @@
  * type at once and destroy themselves. OnTriggerEnter claims the box for the first live tank by
  * storing it in Toucher. For capture boxes, Update then counts timeCanGet down from waitTime,
  * redraws the fill bar through OnGetTimeChange, and every 0.1 s broadcasts an RPC on the
- * GameController's photon view. OnTriggerExit, a disabled toucher and DestroyMe all reset the
- * capture state, and destroying a plain box frees its slot in GifManager's arrays through
- * OnDestroy.
+ * GameController's photon view. A finished capture stops the countdown; OnTriggerExit, a disabled
+ * toucher and DestroyMe all reset the capture state, and destroying a plain box frees its slot in
+ * GifManager's arrays through OnDestroy.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -188,7 +188,7 @@ namespace TankIO
                             {
                                 AudioManager.Play3D(explosionClip, this.transform.position);
                             }
-                       
+                            isStartGet = false;
                         }
                     }
                 }
@@ -235,7 +235,7 @@ namespace TankIO
                                 {
                                     AudioManager.Play3D(explosionClip, this.transform.position);
                                 }
-
+                                isStartGet = false;
                             }
                         }
                     }
@@ -303,10 +303,12 @@ namespace TankIO
                     return;
                 Toucher = other.gameObject;
                 Player player = Toucher.GetComponent<Player>();
-                // Toucher is set before this check, so a dead tank keeps the box claimed until
-                // OnTriggerExit clears it.
+                // A dead tank does not claim the box.
                 if (player.currentHealth <= 0)//die, return
+                {
+                    Toucher = null;
                     return;
+                }
                 if (isLVType == true)
                 {
                     curID = player.playerId;
@@ -340,7 +342,10 @@ namespace TankIO
                 Toucher = other.gameObject;
                 SmartBot player = Toucher.GetComponent<SmartBot>();
                 if (player.health <= 0)//die, return
+                {
+                    Toucher = null;
                     return;
+                }
                 if (isLVType == true)
                 {
                     curID = player.playerId;

@@ -19,7 +19,7 @@ namespace TankIO
         {
             time = timeleft;
         }
-        void OnEnalbe()
+        void OnEnable()
         {
             time = timeleft;
         }

@@ -416,13 +416,18 @@ namespace TankIO
             tutorialRobotOfMatch.imgRound.fillAmount = 0;
         }
         // mot so ham ho tro
+        IEnumerator talkRoutine;
         public void Talk(string msg)
         {
             bossNotify.gameObject.SetActive(true);
-            StopCoroutine("IETalk");
+            if (talkRoutine != null)
+            {
+                StopCoroutine(talkRoutine);
+            }
             bossNotifyTxt.text = string.Empty;
 
-            StartCoroutine(IETalk(msg));
+            talkRoutine = IETalk(msg);
+            StartCoroutine(talkRoutine);
             notifyBotChild.SetTrigger("noi");
 
             if (audioSource != null)

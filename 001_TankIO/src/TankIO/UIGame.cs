@@ -72,6 +72,8 @@ namespace TankIO
 			if (PhotonNetwork.inRoom) {
 				while (processReconnectId < 100) {
 					processReconnectId++;
+					processImg.fillAmount = processReconnectId * 1.0f / 100.0f;
+					processTxt.text = "LOADING..." + processReconnectId + "%";
 					yield return new WaitForSeconds (UnityEngine.Random.Range (0.0005f, 0.004f));
 				}
 				yield return new WaitForSeconds (0.5f);
@@ -111,7 +113,7 @@ namespace TankIO
 			log_txt.text = string.Empty;
 			StopAllCoroutines ();
 			StopCoroutine ("ClearLog");
-			log_txt.color = new Color (229, 229, 229, 255);
+			log_txt.color = new Color32 (229, 229, 229, 255);
 			StartCoroutine (runstring (str));
 		}
 
@@ -519,7 +521,7 @@ namespace TankIO
 					GameSparksManager.totalTop1--;
 				} else if (rank12 == 4) {
 					GameSparksManager.totalTop1 -= 2;
-				} else {
+				} else if (rank12 > 4) {
 					GameSparksManager.totalTop1 -= 3;
 				}
 

@@ -2,7 +2,7 @@
  * Turns touch or mouse drags into a normalized stick vector and broadcasts it. A press either
  * snaps the base and stick graphics under the finger, or jumps the thumb there through OnDrag.
  * OnDrag then moves the thumb to the pointer, clamps it to radius and stores the scaled offset in
- * position. Once OnBeginDrag sets isDragging, Update passes position to onDrag listeners every
+ * position. From OnBeginDrag until OnEndDrag, Update passes position to onDrag listeners every
  * frame, while onDragBegin fires once per drag. HideOnRelease hides the graphics from Awake and
  * shows them again on each press.
  */
@@ -13,7 +13,7 @@ using UnityEngine.UI;
 
 namespace TankIO
 {
-    public class UIJoystick : MonoBehaviour, IBeginDragHandler, IDragHandler, IPointerDownHandler {
+    public class UIJoystick : MonoBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler, IPointerDownHandler {
 
         
         /// <summary>
@@ -110,6 +110,11 @@ namespace TankIO
             isDragging = true;
             if (onDragBegin != null)
                 onDragBegin();
+        }
+
+        public void OnEndDrag(PointerEventData data)
+        {
+            isDragging = false;
         }
 
         public void OnDrag(PointerEventData data) {

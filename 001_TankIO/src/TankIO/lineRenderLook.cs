@@ -37,7 +37,7 @@ namespace TankIO
 
         void OnDisable()
         {
-            StopCoroutine("changerotate");
+            StopAllCoroutines();
         }
 
         // Update is called once per frame

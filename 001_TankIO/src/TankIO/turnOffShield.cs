@@ -2,8 +2,8 @@
  * A trigger zone that blocks shields while a tank is inside it. On entry it hides the tank's spawn
  * and mirror shield effects and sets lockShield. For the locally owned player it also shows the
  * shield alert and switches the shield button and one mirror skill button to their inactive
- * sprites. On exit it clears lockShield, restores button sprites whose skill is available, and
- * shows again the shield effects the tank still has running.
+ * sprites. On exit it clears lockShield, restores the owner's button sprites whose skill is
+ * available, and shows again the shield effects the tank still has running.
  */
 using UnityEngine;
 using UnityEngine.UI;
@@ -92,25 +92,21 @@ namespace TankIO
                            // otherwise the inactive sprite stays.
                            if (ShieldButton.isAvaialbe) ShieldButton.instance.GetComponent<Image>().sprite = ShieldButton.instance.normal_Spr;
                     }
-                        
-                }
 
-
-
-                // Not inside the isMine check, so any Player leaving runs this. It uses the same
-                // first-non-null slot rule as on entry, and each slot is restored only while its
-                // static isAvaialbe flag is true.
-                if (GameController.GetInstance().mirSkillbtn_obj[0] != null)
-                {
-                    if(Skill1Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[0].GetComponent<Skill1Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[0].GetComponent<Skill1Controler>().normal_Spr;
-                }
-                else if (GameController.GetInstance().mirSkillbtn_obj[1] != null)
-                {
-                    if(Skill2Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[1].GetComponent<Skill2Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[1].GetComponent<Skill2Controler>().normal_Spr;
-                }
-                else if (GameController.GetInstance().mirSkillbtn_obj[2] != null)
-                {
-                    if(Skill3Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[2].GetComponent<Skill3Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[2].GetComponent<Skill3Controler>().normal_Spr;
+                    // The same first-non-null slot rule as on entry; each slot is restored only
+                    // while its static isAvaialbe flag is true.
+                    if (GameController.GetInstance().mirSkillbtn_obj[0] != null)
+                    {
+                        if(Skill1Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[0].GetComponent<Skill1Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[0].GetComponent<Skill1Controler>().normal_Spr;
+                    }
+                    else if (GameController.GetInstance().mirSkillbtn_obj[1] != null)
+                    {
+                        if(Skill2Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[1].GetComponent<Skill2Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[1].GetComponent<Skill2Controler>().normal_Spr;
+                    }
+                    else if (GameController.GetInstance().mirSkillbtn_obj[2] != null)
+                    {
+                        if(Skill3Controler.isAvaialbe)GameController.GetInstance().mirSkillbtn_obj[2].GetComponent<Skill3Controler>().GetComponent<Image>().sprite = GameController.GetInstance().mirSkillbtn_obj[2].GetComponent<Skill3Controler>().normal_Spr;
+                    }
                 }
                 
 
