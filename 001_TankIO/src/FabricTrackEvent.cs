@@ -23,6 +23,9 @@ public static class FabricTrackEvent {
 	public static void SendLogEventCustom(string eventName, Dictionary<string, object> customInfoDic = null,bool isAddCustomInfo = false) {
 
 		if(isAddCustomInfo) {
+			if (customInfoDic == null) {
+				customInfoDic = new Dictionary<string, object> ();
+			}
 			Dictionary<string, object> info = GetCustomInfo ();
 			foreach (KeyValuePair<string, object> pair in info) {
 				customInfoDic.Add (pair.Key, pair.Value);

@@ -280,7 +280,7 @@ public class GearUpController : MonoBehaviour
                 }
                 else if (autoSet == false && i == indexskin)
                 {
-                    StartCoroutine(addSkinDelay(mainTank, indexskin));
+                    StartCoroutine(addSkinDelay(mainTank, indexskin, a));
 
                 }
                 tankChild_obj[a].SetActive(true);
@@ -303,10 +303,9 @@ public class GearUpController : MonoBehaviour
     /// <summary>
     /// Fills owned skins into consecutive skin slots, waiting 0.1 s before each skin in the list,
     /// owned or not. The skin matching skinUsing is highlighted and applied to the preview, and it
-    /// sets both labels. The variant highlight uses tankChild_obj[indexskin], which is the config
-    /// index.
+    /// sets both labels. The variant highlight uses tankChild_obj[slot], the variant's packed slot.
     /// </summary>
-    IEnumerator addSkinDelay(MainTankType mainTank, int indexskin)
+    IEnumerator addSkinDelay(MainTankType mainTank, int indexskin, int slot)
     {
 
         int a = 0;
@@ -315,14 +314,14 @@ public class GearUpController : MonoBehaviour
         foreach (var skin in mainTank.childTankTypes[indexskin].tankSkins)
         {
             yield return new WaitForSeconds(0.1f);
-            if (skin.isMine)
+            if (skin.isMine && a < skinItemUI.Length)
             {
 
                 if (skin.skinID == GameSparksManager.Instance.skinUsing.skinID)
                 {
                     curSkin_Select_img = skinItemUI[a].GetComponent<skinItem>().Select_img;
                     curSkin_Select_img.enabled = true;
-                    child_select_img = tankChild_obj[indexskin].GetComponent<Image>();
+                    child_select_img = tankChild_obj[slot].GetComponent<Image>();
                     child_select_img.enabled = true;
                     SetSkin(skin);
 
@@ -342,13 +341,13 @@ public class GearUpController : MonoBehaviour
             }
             // b counts every skin, so the block below runs at the last skin when no match was
             // found and applies that last skin. Example: with three skins and none equipped, at b
-            // == 3 the third skin is selected using slot a.
+            // == 3 the third skin is selected using the last filled slot.
             b++;
             if (b == mainTank.childTankTypes[indexskin].tankSkins.Count && isFoundskin == false)
             {
-                curSkin_Select_img = skinItemUI[a].GetComponent<skinItem>().Select_img;
+                curSkin_Select_img = skinItemUI[a - 1].GetComponent<skinItem>().Select_img;
                 curSkin_Select_img.enabled = true;
-                child_select_img = tankChild_obj[indexskin].GetComponent<Image>();
+                child_select_img = tankChild_obj[slot].GetComponent<Image>();
                 child_select_img.enabled = true;
                 SetSkin(skin);
 

@@ -14,6 +14,11 @@ public class checkGem : MonoBehaviour {
             btn_list[0].interactable = false;
             btn_list[1].interactable = false;
         }
+        else
+        {
+            btn_list[0].interactable = true;
+            btn_list[1].interactable = true;
+        }
         
         
     }

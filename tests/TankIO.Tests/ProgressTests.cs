@@ -449,6 +449,35 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void AnUnlockTheServerRefusesShowsNoSuccessAndKeepsTheSkinInUse()
+        {
+            MainMenu menu = StartAs(player =>
+            {
+                player["skillCard"] = 60;
+                player["skinCard"] = 40;
+            });
+            Answer("LogEventRequest.OPENSKILL", "{\"scriptData\":{\"success\":0}}");
+            Answer("LogEventRequest.OPENSKINBYCARD", "{\"scriptData\":{\"success\":-2}}");
+            string saved = PlayerPrefs.GetString("IDSKINUSE");
+
+            menu.listSkillItem[2].lockItemBtn.onClick.Invoke();
+            menu.skillDetailPanel.unlockSkillBtn.onClick.Invoke();
+            menu.skillDetailPanel.unlockSkinController.unlock_btn.onClick.Invoke();
+            Run(0.1f);
+            Assert.False(PopupController.instance.popupSuccessUnlockSkill.activeSelf);
+            Assert.DoesNotContain(Gsm.applicationUser.SkillUser, skill => skill.IDSkill == 2);
+
+            menu.OpenTankInfo();
+            menu.tankInfoManager.PressSelectSkin(1);
+            menu.tankInfoManager.PressUnlockSkin();
+            menu.tankInfoManager.unlockSkinController.unlock_btn.onClick.Invoke();
+            Run(0.1f);
+            Assert.False(PopupController.instance.popupSuccessUnlockSkin.activeSelf);
+            Assert.Equal(saved, PlayerPrefs.GetString("IDSKINUSE"));
+            Assert.False(menu.panelLoading.activeSelf);
+        }
+
+        [Fact]
         public void GearUpShowsTheOwnedTanksSavesTheSkinAndGoesToTheFight()
         {
             // A skill in a slot, or the fight stops at the pick-a-skill warning.

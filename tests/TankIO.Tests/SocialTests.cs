@@ -566,6 +566,36 @@ namespace TankIO.Tests
         }
 
         [Fact]
+        public void TodaysBoardWithoutThePlayerShowsHimUnrankedNotAtHisWeeklyRank()
+        {
+            MainMenu menu = StartLinkedGame();
+            Answer("LogEventRequest.GETLEADERBOARDWEEKLY", Board(List(Player("p1", "Ace", 9000)), 7, 1234));
+            Answer("LogEventRequest.GETLEADERBOARDTODAY", Board(List(Player("p1", "Ace", 900)), 0, 0));
+            menu.PressOptions(0);
+            Run(0.1f);
+            LeaderboardItem mine = menu.leaderboardManager.leaderboardIsMine;
+            Assert.Equal("7", mine.IDInRank.text);
+
+            menu.leaderboardManager.SelectLeaderboard(true);
+            Run(0.1f);
+
+            Assert.InRange(int.Parse(mine.IDInRank.text), 21, 499);
+            Assert.Equal("0", mine.Score.text);
+        }
+
+        [Fact]
+        public void ABoardRowShowsTheLevelThePlayersEXPHasReached()
+        {
+            MainMenu menu = StartLinkedGame();
+            Answer("LogEventRequest.GETLEADERBOARDWEEKLY", Board(List(Player("p1", "Ace", 9000).Replace("\"EXP\":300", "\"EXP\":299")), 7, 1234));
+
+            menu.PressOptions(0);
+            Run(0.1f);
+
+            Assert.Equal("5", menu.leaderboardManager.LeaderboardItems[0].Level.text);
+        }
+
+        [Fact]
         public void FriendsAreRankedHereAndCountryAndWorldBoardsComeFromTheServer()
         {
             MainMenu menu = StartLinkedGame();

@@ -486,6 +486,7 @@ namespace TankIO
                     {
                         Debug.Log("Error: " + response.Errors.JSON);
                         reasonDisconnect =  response.Errors.JSON;
+                        MainMenu.instand.panelLoading.gameObject.SetActive(false);
                         IsDisconnect = true;
                         return;
                     }
@@ -526,12 +527,12 @@ namespace TankIO
                         MainMenu.instand.skillDetailPanel.PressUpgradeFromListSkill(skill);
                         MainMenu.instand.LoadProfileUser();
                     }
+                    PopupController.instance.ShowSuccessUnlockSkill(ID);
+                    PromotionController.instance.ReCheckSkillPackIfPlayerUnlockBuyCard(ID);
                 }
                 MainMenu.instand.panelLoading.gameObject.SetActive(false);
                 MainMenu.instand.skillDetailPanel.unlockSkinController.gameObject.SetActive(false);
                 MainMenu.instand.LoadInfomationUser2();
-                PopupController.instance.ShowSuccessUnlockSkill(ID);
-                PromotionController.instance.ReCheckSkillPackIfPlayerUnlockBuyCard(ID);
             });
         }
 
@@ -559,6 +560,7 @@ namespace TankIO
                     {
                         Debug.Log("Error: " + response.Errors.JSON);
                         reasonDisconnect =  response.Errors.JSON;
+                        MainMenu.instand.panelLoading.gameObject.SetActive(false);
                         IsDisconnect = true;
                         return;
                     }
@@ -586,6 +588,8 @@ namespace TankIO
                     tankSkin.isMine = true;
                     MainMenu.instand.tankInfoManager.TankSkin = tankSkin;
                     MainMenu.instand.mySkinCard_txt.text = applicationUser.skinCard.ToString("#,##0");
+                    PopupController.instance.ShowSuccessUnlockSkin(tankSkin);
+                    PlayerPrefs.SetString("IDSKINUSE", tankSkin.skinID);
                 }
                 MainMenu.instand.panelLoading.gameObject.SetActive(false);
                 MainMenu.instand.tankInfoManager.ChildTankType = MainMenu.instand.tankInfoManager.ChildTankType;
@@ -595,8 +599,6 @@ namespace TankIO
                 {
                     MainMenu.instand.tankInfoManager.PressSelectSkin(indexSkin);
                 }
-                PopupController.instance.ShowSuccessUnlockSkin(tankSkin);
-                PlayerPrefs.SetString("IDSKINUSE", tankSkin.skinID);
             });
         }
 

@@ -186,7 +186,7 @@ namespace TankIO
             }
             for (int i = 0; i < ApplicationUser.AllEXPForLevel.Length - 1; i++)
             {
-                if (EXP > ApplicationUser.AllEXPForLevel[i] - 1 && EXP < ApplicationUser.AllEXPForLevel[i + 1] - 1)
+                if (EXP > ApplicationUser.AllEXPForLevel[i] - 1 && EXP < ApplicationUser.AllEXPForLevel[i + 1])
                 {
                     newLevel = i + 1;
                     break;
@@ -197,7 +197,7 @@ namespace TankIO
         // Update is called once per frame
         void Update()
         {
-            if (item != null)
+            if (item != null && item.avatarSpr != null)
             {
                 Avatar.sprite = item.avatarSpr;
             }

@@ -109,8 +109,8 @@ namespace TankIO
             }
             // Numbers entries from 1 and stops at the player's own entry, so only entries up to
             // the player get a rankID. If the player is at index 4, that entry gets rankID 5.
-            // myTodayItem is never cleared, so a match from an earlier list stays when the new
-            // list lacks the player.
+            // A list that lacks the player shows him unranked.
+            myTodayItem = null;
             for (i = 0; i < LeaderboardsToday.Count; i++)
             {
                 LeaderboardsToday[i].rankID = i + 1;
@@ -123,6 +123,10 @@ namespace TankIO
             if (myTodayItem != null)
             {
                 SetMine(myTodayItem.rankID, myTodayItem.Score);
+            }
+            else
+            {
+                SetMine(-1, 0);
             }
 
             // After this loop i equals length, so the clearing loop below starts at the first

@@ -27,9 +27,9 @@ namespace TankIO
         {
             this.gameObject.SetActive(true);
             lv_txt.text = Level.ToString();
-            // Always reads index 2, whatever the level, and shows it times ten; a table value of 5
-            // shows "+50 HP". A zero hides both the text and its background image.
-            int hp = ApplicationUser.BonusHPForOneLevel[2];
+            // The HP gained at this level, shown times ten; a gain of 5 shows "+50 HP". A zero
+            // hides both the text and its background image.
+            int hp = ApplicationUser.BonusHPForOneLevel[Level] - ApplicationUser.BonusHPForOneLevel[Level - 1];
             if (hp != 0)
             {
                 HPBonus_txt.transform.parent.GetComponent<Image>().enabled = true;
