@@ -7,6 +7,8 @@ namespace UnityEngine
 
         public AudioClip clip { get; set; }
 
+        public float volume { get; set; } = 1;
+
         public void Play()
         {
             playing = true;

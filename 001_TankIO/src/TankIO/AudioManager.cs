@@ -32,14 +32,14 @@ namespace TankIO
             instance.musicSource.Play();
         }
 
-        // Plays the clip once from a source of its own at position. (The engine stand-in's
-        // AudioSource has no volume yet, so volume is not applied.)
+        // Plays the clip once from a source of its own at position.
         public static void Play3D(AudioClip clip, Vector3 position, float volume = 1)
         {
             GameObject go = new GameObject("One shot audio");
             go.transform.position = position;
             AudioSource source = go.AddComponent<AudioSource>();
             source.clip = clip;
+            source.volume = volume;
             source.Play();
             Destroy(go, OneShotLifetime);
         }

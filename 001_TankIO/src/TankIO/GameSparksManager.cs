@@ -485,7 +485,7 @@ namespace TankIO
 
         #endregion
 
-        #region Requests to write
+        #region Requests
 
         // A player as the social answers and messages carry him: {ID, name, avatar ("1|n" or "2|facebook id"),
         // Score (long), EXP (int), country, vip (int), online (int, 1 online), candel (int, 0 when he cannot be
