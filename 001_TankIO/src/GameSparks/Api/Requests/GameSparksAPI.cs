@@ -12,7 +12,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEAVATAR SetChallengeInstanceId( System.String challengeInstanceId )
@@ -36,7 +36,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEBATTLE Set_RANKNO1( System.Int64 value ) 
@@ -65,7 +65,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEBATTLE SetChallengeInstanceId( System.String challengeInstanceId )
@@ -99,7 +99,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEBESTSTREAK Set_BESTSTREAK( System.Int64 value ) 
@@ -118,7 +118,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEBESTSTREAK SetChallengeInstanceId( System.String challengeInstanceId )
@@ -142,7 +142,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEBOXCARD Set_COUNT( System.Int64 value ) 
@@ -161,7 +161,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEBOXCARD SetChallengeInstanceId( System.String challengeInstanceId )
@@ -185,7 +185,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGECOIN Set_COIN( System.Int64 value ) 
@@ -204,7 +204,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGECOIN SetChallengeInstanceId( System.String challengeInstanceId )
@@ -228,7 +228,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEEXP Set_EXP( System.Int64 value ) 
@@ -247,7 +247,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEEXP SetChallengeInstanceId( System.String challengeInstanceId )
@@ -271,7 +271,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEGEM Set_GEM( System.Int64 value ) 
@@ -290,7 +290,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEGEM SetChallengeInstanceId( System.String challengeInstanceId )
@@ -314,7 +314,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 	}
@@ -328,7 +328,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGERANKNO1 SetChallengeInstanceId( System.String challengeInstanceId )
@@ -347,7 +347,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGESCORE Set_SCORE( System.Int64 value ) 
@@ -366,7 +366,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGESCORE SetChallengeInstanceId( System.String challengeInstanceId )
@@ -390,7 +390,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGESCOREVER2 Set_SCORE( System.Int64 value ) 
@@ -409,7 +409,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGESCOREVER2 SetChallengeInstanceId( System.String challengeInstanceId )
@@ -433,7 +433,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGETUTORIAL Set_TUTORIAL( System.Int64 value ) 
@@ -452,7 +452,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGETUTORIAL SetChallengeInstanceId( System.String challengeInstanceId )
@@ -476,7 +476,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGEENERGY Set_COUNT( System.Int64 value ) 
@@ -495,7 +495,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGEENERGY SetChallengeInstanceId( System.String challengeInstanceId )
@@ -519,7 +519,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHANGESTATE Set_STATE( System.String value )
@@ -548,7 +548,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHANGESTATE SetChallengeInstanceId( System.String challengeInstanceId )
@@ -582,7 +582,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHATLOBBY Set_REGION( System.String value )
@@ -611,7 +611,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHATLOBBY SetChallengeInstanceId( System.String challengeInstanceId )
@@ -645,7 +645,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHATREGION Set_REGION( System.String value )
@@ -669,7 +669,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHATREGION SetChallengeInstanceId( System.String challengeInstanceId )
@@ -698,7 +698,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHATROOM Set_REGION( System.String value )
@@ -727,7 +727,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHATROOM SetChallengeInstanceId( System.String challengeInstanceId )
@@ -761,7 +761,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHATSIMPLE Set_ID( System.String value )
@@ -785,7 +785,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHATSIMPLE SetChallengeInstanceId( System.String challengeInstanceId )
@@ -814,7 +814,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogEventResponse((GSData)response);
+			return new LogEventResponse(response);
 		}
 		
 		public LogEventRequest_CHATWORLD Set_MESSAGE( System.String value )
@@ -833,7 +833,7 @@ namespace GameSparks.Api.Requests{
 		
 		override protected GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new LogChallengeEventResponse((GSData)response);
+			return new LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_CHATWORLD SetChallengeInstanceId( System.String challengeInstanceId )

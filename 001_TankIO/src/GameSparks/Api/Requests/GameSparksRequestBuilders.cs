@@ -13,7 +13,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_INVITEGOTOROOM SetChallengeInstanceId(string challengeInstanceId)
@@ -47,7 +47,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_JOINROOM Set_ID(long value)
@@ -71,7 +71,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_JOINROOM SetChallengeInstanceId(string challengeInstanceId)
@@ -100,7 +100,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 		}
 		public class LogChallengeEventRequest_LOADACHIE : GSTypedRequest<LogChallengeEventRequest_LOADACHIE, LogChallengeEventResponse>
@@ -113,7 +113,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_LOADACHIE SetChallengeInstanceId(string challengeInstanceId)
@@ -132,7 +132,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_OPENSKINBYCARD Set_IDTANK(string value)
@@ -161,7 +161,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_OPENSKINBYCARD SetChallengeInstanceId(string challengeInstanceId)
@@ -195,7 +195,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 		}
 		public class LogChallengeEventRequest_OPENBOX : GSTypedRequest<LogChallengeEventRequest_OPENBOX, LogChallengeEventResponse>
@@ -208,7 +208,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_OPENBOX SetChallengeInstanceId(string challengeInstanceId)
@@ -227,7 +227,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_OPENSKILL Set_ID(long value)
@@ -251,7 +251,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_OPENSKILL SetChallengeInstanceId(string challengeInstanceId)
@@ -280,7 +280,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_PURCHASE Set_COIN(long value)
@@ -304,7 +304,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_PURCHASE SetChallengeInstanceId(string challengeInstanceId)
@@ -333,7 +333,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVEINVITEOK Set_USERID(string value)
@@ -357,7 +357,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVEINVITEOK SetChallengeInstanceId(string challengeInstanceId)
@@ -386,7 +386,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVEREQUESTENERGY Set_USERID(string value)
@@ -410,7 +410,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVEREQUESTENERGY SetChallengeInstanceId(string challengeInstanceId)
@@ -439,7 +439,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIREQUESTENERGYGIFTOK Set_USERID(string value)
@@ -463,7 +463,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIREQUESTENERGYGIFTOK SetChallengeInstanceId(string challengeInstanceId)
@@ -492,7 +492,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVEREQUESTGIFT Set_USERID(string value)
@@ -521,7 +521,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVEREQUESTGIFT SetChallengeInstanceId(string challengeInstanceId)
@@ -555,7 +555,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVEREQUESTOK Set_USERID(string value)
@@ -579,7 +579,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVEREQUESTOK SetChallengeInstanceId(string challengeInstanceId)
@@ -608,7 +608,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVESENDGIFT Set_USERID(string value)
@@ -637,7 +637,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVESENDGIFT SetChallengeInstanceId(string challengeInstanceId)
@@ -671,7 +671,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_RECEIVESENDGIFTOK Set_USERID(string value)
@@ -695,7 +695,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_RECEIVESENDGIFTOK SetChallengeInstanceId(string challengeInstanceId)
@@ -724,7 +724,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 		}
 		public class LogChallengeEventRequest_REFILLALLENERGY : GSTypedRequest<LogChallengeEventRequest_REFILLALLENERGY, LogChallengeEventResponse>
@@ -737,7 +737,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_REFILLALLENERGY SetChallengeInstanceId(string challengeInstanceId)
@@ -756,7 +756,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 
 			public LogEventRequest_REFILLONEENERGY Set_GEM(long value)
@@ -775,7 +775,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_REFILLONEENERGY SetChallengeInstanceId(string challengeInstanceId)
@@ -799,7 +799,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogEventResponse((GSData)response);
+				return new LogEventResponse(response);
 			}
 		}
 		public class LogChallengeEventRequest_REMOVEADS : GSTypedRequest<LogChallengeEventRequest_REMOVEADS, LogChallengeEventResponse>
@@ -812,7 +812,7 @@ namespace GameSparks.Api.Requests{
 
 			protected override GSTypedResponse BuildResponse(GSObject response)
 			{
-				return new LogChallengeEventResponse((GSData)response);
+				return new LogChallengeEventResponse(response);
 			}
 
 			public LogChallengeEventRequest_REMOVEADS SetChallengeInstanceId(string challengeInstanceId)

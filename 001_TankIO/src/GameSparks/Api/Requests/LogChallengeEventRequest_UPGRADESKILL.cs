@@ -10,7 +10,7 @@ namespace GameSparks.Api.Requests{
 		
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new GameSparks.Api.Responses.LogChallengeEventResponse((GSData)response);
+			return new GameSparks.Api.Responses.LogChallengeEventResponse(response);
 		}
 		
 		public LogChallengeEventRequest_UPGRADESKILL SetChallengeInstanceId(string challengeInstanceId)

@@ -10,7 +10,7 @@ namespace GameSparks.Api.Requests{
 		
 		protected override GSTypedResponse BuildResponse(GSObject response)
 		{
-			return new GameSparks.Api.Responses.LogEventResponse((GSData)response);
+			return new GameSparks.Api.Responses.LogEventResponse(response);
 		}
 		
 	}
