@@ -47,35 +47,35 @@ namespace TankIO
                 string gift = response.ScriptData.GetString("result");
                 MainMenu.instand.treasureManager.ListGift = gift;
                 string[] listGift = gift.Split('&');
-                string[] IDItem0 = listGift[0].Split('-');
+                string[] rewards = listGift[0].Split('-');
                 applicationUser.boxFreeTime = response.ScriptData.GetLong("box").GetValueOrDefault();
-                foreach (string IDItem in IDItem0)
+                foreach (string reward in rewards)
                 {
-                    string[] list = IDItem.Split('|');
-                    if (list[0] == "0")
+                    string[] kindAndAmount = reward.Split('|');
+                    if (kindAndAmount[0] == "0")
                     {
-                        applicationUser.coin += int.Parse(list[1]);
+                        applicationUser.coin += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "1")
+                    else if (kindAndAmount[0] == "1")
                     {
-                        applicationUser.gem += int.Parse(list[1]);
+                        applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                     }
-                    else if (list[0] == "2")
+                    else if (kindAndAmount[0] == "2")
                     {
-                        applicationUser.EXP += int.Parse(list[1]);
+                        applicationUser.EXP += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "3")
+                    else if (kindAndAmount[0] == "3")
                     {
-                        applicationUser.skillCard += int.Parse(list[1]);
+                        applicationUser.skillCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "4")
+                    else if (kindAndAmount[0] == "4")
                     {
-                        applicationUser.skinCard += int.Parse(list[1]);
+                        applicationUser.skinCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "5")
+                    else if (kindAndAmount[0] == "5")
                     {
-                        applicationUser.boxCard += int.Parse(list[1]);
+                        applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                     }
                 }
                 MainMenu.instand.LoadProfileUser();
@@ -116,34 +116,34 @@ namespace TankIO
                 MainMenu.instand.treasureManager.ListGift = gift;
                 string[] listGift = gift.Split('&');
                 applicationUser.gem = int.Parse(response.ScriptData.GetString("gem"));
-                string[] IDItem0 = listGift[0].Split('-');
-                foreach (string IDItem in IDItem0)
+                string[] rewards = listGift[0].Split('-');
+                foreach (string reward in rewards)
                 {
-                    string[] list = IDItem.Split('|');
-                    if (list[0] == "0")
+                    string[] kindAndAmount = reward.Split('|');
+                    if (kindAndAmount[0] == "0")
                     {
-                        applicationUser.coin += int.Parse(list[1]);
+                        applicationUser.coin += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "1")
+                    else if (kindAndAmount[0] == "1")
                     {
-                        applicationUser.gem += int.Parse(list[1]);
+                        applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                     }
-                    else if (list[0] == "2")
+                    else if (kindAndAmount[0] == "2")
                     {
-                        applicationUser.EXP += int.Parse(list[1]);
+                        applicationUser.EXP += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "3")
+                    else if (kindAndAmount[0] == "3")
                     {
-                        applicationUser.skillCard += int.Parse(list[1]);
+                        applicationUser.skillCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "4")
+                    else if (kindAndAmount[0] == "4")
                     {
-                        applicationUser.skinCard += int.Parse(list[1]);
+                        applicationUser.skinCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "5")
+                    else if (kindAndAmount[0] == "5")
                     {
-                        applicationUser.boxCard += int.Parse(list[1]);
+                        applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                     }
                 }
                 MainMenu.instand.LoadProfileUser();
@@ -174,34 +174,34 @@ namespace TankIO
                 MainMenu.instand.treasureManager.ListGift = gift;
                 string[] listGift = gift.Split('&');
                 MainMenu.instand.LoadInfomationUser2();
-                string[] IDItem0 = listGift[0].Split('-');
-                foreach (string IDItem in IDItem0)
+                string[] rewards = listGift[0].Split('-');
+                foreach (string reward in rewards)
                 {
-                    string[] list = IDItem.Split('|');
-                    if (list[0] == "0")
+                    string[] kindAndAmount = reward.Split('|');
+                    if (kindAndAmount[0] == "0")
                     {
-                        applicationUser.coin += int.Parse(list[1]);
+                        applicationUser.coin += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "1")
+                    else if (kindAndAmount[0] == "1")
                     {
-                        applicationUser.gem += int.Parse(list[1]);
+                        applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                     }
-                    else if (list[0] == "2")
+                    else if (kindAndAmount[0] == "2")
                     {
-                        applicationUser.EXP += int.Parse(list[1]);
+                        applicationUser.EXP += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "3")
+                    else if (kindAndAmount[0] == "3")
                     {
-                        applicationUser.skillCard += int.Parse(list[1]);
+                        applicationUser.skillCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "4")
+                    else if (kindAndAmount[0] == "4")
                     {
-                        applicationUser.skinCard += int.Parse(list[1]);
+                        applicationUser.skinCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "5")
+                    else if (kindAndAmount[0] == "5")
                     {
-                        applicationUser.boxCard += int.Parse(list[1]);
+                        applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                     }
                 }
                 MainMenu.instand.LoadProfileUser();
@@ -249,34 +249,34 @@ namespace TankIO
                 MainMenu.instand.myBoxCard_txt.text = instance.applicationUser.boxCard.ToString("#,##0");
                 MainMenu.instand.treasureManager.SetID(applicationUser.typeBoxCard);
                 MainMenu.instand.treasureManager.boxController.gameObject.SetActive(false);
-                string[] IDItem0 = listGift[0].Split('-');
-                foreach (string IDItem in IDItem0)
+                string[] rewards = listGift[0].Split('-');
+                foreach (string reward in rewards)
                 {
-                    string[] list = IDItem.Split('|');
-                    if (list[0] == "0")
+                    string[] kindAndAmount = reward.Split('|');
+                    if (kindAndAmount[0] == "0")
                     {
-                        applicationUser.coin += int.Parse(list[1]);
+                        applicationUser.coin += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "1")
+                    else if (kindAndAmount[0] == "1")
                     {
-                        applicationUser.gem += int.Parse(list[1]);
+                        applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                     }
-                    else if (list[0] == "2")
+                    else if (kindAndAmount[0] == "2")
                     {
-                        applicationUser.EXP += int.Parse(list[1]);
+                        applicationUser.EXP += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "3")
+                    else if (kindAndAmount[0] == "3")
                     {
-                        applicationUser.skillCard += int.Parse(list[1]);
+                        applicationUser.skillCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "4")
+                    else if (kindAndAmount[0] == "4")
                     {
-                        applicationUser.skinCard += int.Parse(list[1]);
+                        applicationUser.skinCard += int.Parse(kindAndAmount[1]);
                     }
-                    else if (list[0] == "5")
+                    else if (kindAndAmount[0] == "5")
                     {
-                        applicationUser.boxCard += int.Parse(list[1]);
+                        applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                     }
                 }
                 MainMenu.instand.LoadProfileUser();
@@ -333,34 +333,34 @@ namespace TankIO
                     string gift = response.ScriptData.GetString("result");
                     MainMenu.instand.treasureManager.ListGift = gift;
                     string[] listGift = gift.Split('&');
-                    string[] IDItem0 = listGift[0].Split('-');
-                    foreach (string IDItem in IDItem0)
+                    string[] rewards = listGift[0].Split('-');
+                    foreach (string reward in rewards)
                     {
-                        string[] list = IDItem.Split('|');
-                        if (list[0] == "0")
+                        string[] kindAndAmount = reward.Split('|');
+                        if (kindAndAmount[0] == "0")
                         {
-                            applicationUser.coin += int.Parse(list[1]);
+                            applicationUser.coin += int.Parse(kindAndAmount[1]);
                         }
-                        else if (list[0] == "1")
+                        else if (kindAndAmount[0] == "1")
                         {
-                            applicationUser.gem += int.Parse(list[1]);
+                            applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                         }
-                        else if (list[0] == "2")
+                        else if (kindAndAmount[0] == "2")
                         {
-                            applicationUser.EXP += int.Parse(list[1]);
+                            applicationUser.EXP += int.Parse(kindAndAmount[1]);
                         }
-                        else if (list[0] == "3")
+                        else if (kindAndAmount[0] == "3")
                         {
-                            applicationUser.skillCard += int.Parse(list[1]);
+                            applicationUser.skillCard += int.Parse(kindAndAmount[1]);
                         }
-                        else if (list[0] == "4")
+                        else if (kindAndAmount[0] == "4")
                         {
-                            applicationUser.skinCard += int.Parse(list[1]);
+                            applicationUser.skinCard += int.Parse(kindAndAmount[1]);
                         }
-                        else if (list[0] == "5")
+                        else if (kindAndAmount[0] == "5")
                         {
-                            applicationUser.boxCard += int.Parse(list[1]);
+                            applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                         }
                     }
                     MainMenu.instand.LoadProfileUser();

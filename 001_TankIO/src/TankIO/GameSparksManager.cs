@@ -2443,13 +2443,13 @@ namespace TankIO
                         Debug.Log(x.ScriptData.JSON);
                         string result = x.ScriptData.GetString("result");
                         MainMenu.instand.treasureManager.ListGift = result;
-                        string[] boxCard_result = result.Split('&');
+                        string[] listGift = result.Split('&');
 
                         string boxCard = x.ScriptData.GetString("boxCard");
                         string[] boxcard = boxCard.Split('|');
                         applicationUser.boxCard = int.Parse(boxcard[0]);
                         MainMenu.instand.myBoxCard_txt.text = instance.applicationUser.boxCard.ToString("#,##0");
-                        applicationUser.typeBoxCard = byte.Parse(boxCard_result[1]);
+                        applicationUser.typeBoxCard = byte.Parse(listGift[1]);
 
                         MainMenu.instand.treasureManager.textInScene.text = applicationUser.boxCard + "/" + TreasureManager.intBoxCardToOpen[applicationUser.typeBoxCard];
                         MainMenu.instand.treasureManager.processInScene.fillAmount = applicationUser.boxCard * 1.0f / TreasureManager.intBoxCardToOpen[applicationUser.typeBoxCard];
@@ -2468,38 +2468,38 @@ namespace TankIO
                         }
 
 
-                        string[] reward = boxCard_result[0].Split('-');
-                        foreach (var item in reward)
+                        string[] rewards = listGift[0].Split('-');
+                        foreach (var reward in rewards)
                         {
-                            string[] re = item.Split('|');
-                            if (re[0] == "0")
+                            string[] kindAndAmount = reward.Split('|');
+                            if (kindAndAmount[0] == "0")
                             {
-                                applicationUser.coin += int.Parse(re[1]);
+                                applicationUser.coin += int.Parse(kindAndAmount[1]);
 
                             }
-                            if (re[0] == "1")
+                            if (kindAndAmount[0] == "1")
                             {
-                                applicationUser.gem += int.Parse(re[1]);
+                                applicationUser.gem += int.Parse(kindAndAmount[1]);
 
                             }
-                            if (re[0] == "2")
+                            if (kindAndAmount[0] == "2")
                             {
-                                applicationUser.EXP += int.Parse(re[1]);
+                                applicationUser.EXP += int.Parse(kindAndAmount[1]);
 
                             }
-                            if (re[0] == "3")
+                            if (kindAndAmount[0] == "3")
                             {
-                                applicationUser.skillCard += int.Parse(re[1]);
+                                applicationUser.skillCard += int.Parse(kindAndAmount[1]);
 
                             }
-                            if (re[0] == "4")
+                            if (kindAndAmount[0] == "4")
                             {
-                                applicationUser.skinCard += int.Parse(re[1]);
+                                applicationUser.skinCard += int.Parse(kindAndAmount[1]);
 
                             }
-                            if (re[0] == "5")
+                            if (kindAndAmount[0] == "5")
                             {
-                                applicationUser.boxCard += int.Parse(re[1]);
+                                applicationUser.boxCard += int.Parse(kindAndAmount[1]);
                             }
                         }
                         MainMenu.instand.LoadProfileUser();
