@@ -240,10 +240,10 @@ namespace TankIO
                 applicationUser.gem = int.Parse(response.ScriptData.GetString("gem"));
                 oldApplicationUser.gem = applicationUser.gem;
                 string typeBoxCardString = response.ScriptData.GetString("boxCard");
-                string[] typeBoxCard = typeBoxCardString.Split('|');
+                string[] boxCardAndType = typeBoxCardString.Split('|');
                 MainMenu.instand.myGem_txt.text = applicationUser.gem.ToString();
-                applicationUser.boxCard = int.Parse(typeBoxCard[0]);
-                applicationUser.typeBoxCard = byte.Parse(typeBoxCard[1]);
+                applicationUser.boxCard = int.Parse(boxCardAndType[0]);
+                applicationUser.typeBoxCard = byte.Parse(boxCardAndType[1]);
                 MainMenu.instand.treasureManager.textInScene.text = applicationUser.boxCard + "/" + TreasureManager.intBoxCardToOpen[applicationUser.typeBoxCard];
                 MainMenu.instand.treasureManager.processInScene.fillAmount = (applicationUser.boxCard * 1f) / TreasureManager.intBoxCardToOpen[applicationUser.typeBoxCard];
                 MainMenu.instand.myBoxCard_txt.text = instance.applicationUser.boxCard.ToString("#,##0");
@@ -392,10 +392,10 @@ namespace TankIO
                 else if (success == 1)
                 {
                     GSData boxBattle = response.ScriptData.GetGSData("boxBattleChild");
-                    int ID = response.ScriptData.GetInt("ID").GetValueOrDefault();
-                    applicationUser.boxBattle[ID].IDBox = boxBattle.GetInt("ID").GetValueOrDefault();
-                    applicationUser.boxBattle[ID].timeNextOpen = boxBattle.GetLong("Time").GetValueOrDefault();
-                    Debug.Log("Hộp này được thêm vào vị trí thứ " + ID);
+                    int slot = response.ScriptData.GetInt("ID").GetValueOrDefault();
+                    applicationUser.boxBattle[slot].IDBox = boxBattle.GetInt("ID").GetValueOrDefault();
+                    applicationUser.boxBattle[slot].timeNextOpen = boxBattle.GetLong("Time").GetValueOrDefault();
+                    Debug.Log("Hộp này được thêm vào vị trí thứ " + slot);
                 }
             });
         }

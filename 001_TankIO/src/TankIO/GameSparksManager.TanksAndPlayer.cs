@@ -509,9 +509,9 @@ namespace TankIO
               }
               else
               {
-                GSData data = x.ScriptData.GetGSData("rating");
-                lastRating = data.GetLong("last").GetValueOrDefault();
-                countRating = data.GetInt("count").GetValueOrDefault();
+                GSData rating = x.ScriptData.GetGSData("rating");
+                lastRating = rating.GetLong("last").GetValueOrDefault();
+                countRating = rating.GetInt("count").GetValueOrDefault();
               }
             });
     }

@@ -2392,9 +2392,9 @@ namespace TankIO
                 else
                 {
                     Debug.Log(x.ScriptData.JSON);
-                    string[] boxcard = x.ScriptData.GetString("boxCard").Split('|');
-                    applicationUser.boxCard = int.Parse(boxcard[0]);
-                    applicationUser.typeBoxCard = byte.Parse(boxcard[1]);
+                    string[] boxCardAndType = x.ScriptData.GetString("boxCard").Split('|');
+                    applicationUser.boxCard = int.Parse(boxCardAndType[0]);
+                    applicationUser.typeBoxCard = byte.Parse(boxCardAndType[1]);
                     if (MainMenu.instand != null)
                     {
                         MainMenu.instand.treasureManager.textInScene.text = applicationUser.boxCard + "/" + TreasureManager.intBoxCardToOpen[applicationUser.typeBoxCard];
@@ -2433,12 +2433,12 @@ namespace TankIO
                 }
                 else
                 {
-                    int value = x.ScriptData.GetInt("success").GetValueOrDefault();
-                    if (value == -1)
+                    int success = x.ScriptData.GetInt("success").GetValueOrDefault();
+                    if (success == -1)
                     {
                         MainMenu.instand.treasureManager.gameObject.SetActive(false);
                     }
-                    if (value == 1)
+                    if (success == 1)
                     {
                         Debug.Log(x.ScriptData.JSON);
                         string result = x.ScriptData.GetString("result");
@@ -2446,8 +2446,8 @@ namespace TankIO
                         string[] listGift = result.Split('&');
 
                         string boxCard = x.ScriptData.GetString("boxCard");
-                        string[] boxcard = boxCard.Split('|');
-                        applicationUser.boxCard = int.Parse(boxcard[0]);
+                        string[] boxCardAndType = boxCard.Split('|');
+                        applicationUser.boxCard = int.Parse(boxCardAndType[0]);
                         MainMenu.instand.myBoxCard_txt.text = instance.applicationUser.boxCard.ToString("#,##0");
                         applicationUser.typeBoxCard = byte.Parse(listGift[1]);
 
