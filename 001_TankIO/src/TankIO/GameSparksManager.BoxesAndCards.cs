@@ -239,8 +239,7 @@ namespace TankIO
                 string[] listGift = gift.Split('&');
                 applicationUser.gem = int.Parse(response.ScriptData.GetString("gem"));
                 oldApplicationUser.gem = applicationUser.gem;
-                string typeBoxCardString = response.ScriptData.GetString("boxCard");
-                string[] boxCardAndType = typeBoxCardString.Split('|');
+                string[] boxCardAndType = response.ScriptData.GetString("boxCard").Split('|');
                 MainMenu.instand.myGem_txt.text = applicationUser.gem.ToString();
                 applicationUser.boxCard = int.Parse(boxCardAndType[0]);
                 applicationUser.typeBoxCard = byte.Parse(boxCardAndType[1]);
@@ -502,11 +501,10 @@ namespace TankIO
                 else if (success == 1)
                 {
                     Debug.Log("Mở skill thành công!");
-                    int id = ID;
                     string[] detailSkill = response.ScriptData.GetString("Skill").Split('|');
 
                     int level = int.Parse(detailSkill[0]);
-                    Skill skill = new Skill(id, level);
+                    Skill skill = new Skill(ID, level);
                     applicationUser.SkillUser.Add(skill);
 
                     applicationUser.skillCard = response.ScriptData.GetInt("skillCard").GetValueOrDefault();

@@ -2445,8 +2445,7 @@ namespace TankIO
                         MainMenu.instand.treasureManager.ListGift = result;
                         string[] listGift = result.Split('&');
 
-                        string boxCard = x.ScriptData.GetString("boxCard");
-                        string[] boxCardAndType = boxCard.Split('|');
+                        string[] boxCardAndType = x.ScriptData.GetString("boxCard").Split('|');
                         applicationUser.boxCard = int.Parse(boxCardAndType[0]);
                         MainMenu.instand.myBoxCard_txt.text = instance.applicationUser.boxCard.ToString("#,##0");
                         applicationUser.typeBoxCard = byte.Parse(listGift[1]);
