@@ -278,7 +278,7 @@ namespace TankIO
       MainMenu.instand.panelLoading.gameObject.SetActive(true);
       new LogEventRequest().SetEventKey("UPGRADETANKTOLV")
       .SetEventAttribute("ID", childTankType.tankID)
-      .SetEventAttribute("LV", (int)LV)
+      .SetEventAttribute("LV", LV)
       .SetEventAttribute("GEM", gem)
             .Send((x) =>
             {
