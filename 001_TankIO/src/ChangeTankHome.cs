@@ -43,10 +43,10 @@ public class ChangeTankHome : MonoBehaviour
             tankChange[i + 1].gameObject.SetActive(true);
         }
 
-        StartCoroutine(SetActiveFalse4());
+        StartCoroutine(BackToFirstTank());
     }
 
-    IEnumerator SetActiveFalse4()
+    IEnumerator BackToFirstTank()
     {
         yield return new WaitForSeconds(time);
         tankChange[tankChange.Length - 1].gameObject.SetActive(false);

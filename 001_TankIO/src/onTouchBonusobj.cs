@@ -2,7 +2,7 @@
  * A bonus pickup that sends a nearby bot after it when spawned and removes itself after 15
  * seconds. When a Player or AIPlayer tank touches it, it plays the pickup effect and sound and
  * destroys itself. Only the client that owns the touching player adds the reward and shows the
- * bonus notice. canget marks the pickup as taken, so a later trigger before destruction only
+ * bonus notice. isTaken marks the pickup as taken, so a later trigger before destruction only
  * destroys it again.
  */
 using UnityEngine;
@@ -14,7 +14,7 @@ public class onTouchBonusobj : MonoBehaviour {
     /// Destroy takes effect at the end of the frame, so a second trigger in the same frame finds
     /// this true and gives no second reward.
     /// </summary>
-    bool canget = false;
+    bool isTaken = false;
 
       
     /// <summary>
@@ -59,7 +59,7 @@ public class onTouchBonusobj : MonoBehaviour {
 	}
     void OnTriggerEnter(Collider col)
     {
-        if (canget == true)
+        if (isTaken == true)
         {
             Destroy(this.gameObject);
         }
@@ -69,7 +69,7 @@ public class onTouchBonusobj : MonoBehaviour {
 
             if (other.tag == "Player")
             {
-                canget = true;
+                isTaken = true;
              
                 Player target = other.GetComponent<Player>();
                
@@ -122,7 +122,7 @@ public class onTouchBonusobj : MonoBehaviour {
             else if (other.tag == "AIPlayer")
             {
                 // AI tanks use up the bonus without any reward being recorded.
-                canget = true;
+                isTaken = true;
                 if (explosionFX)
                 {
                     PoolManager.Spawn(explosionFX, this.transform.position, this.transform.rotation);

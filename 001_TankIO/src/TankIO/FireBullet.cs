@@ -73,18 +73,18 @@ namespace TankIO
 
         void OnParticleCollision (GameObject other) {
             if (other.tag == "Player") {
-                Player playerdisable = other.transform.GetComponent<Player> ();
-                if (this.playerId == playerdisable.playerId) {
+                Player hitPlayer = other.transform.GetComponent<Player> ();
+                if (this.playerId == hitPlayer.playerId) {
                     return;
                 }
                 if (tempKameTouchid == -1) {
-                    tempKameTouchid = playerdisable.playerId;
+                    tempKameTouchid = hitPlayer.playerId;
                 }
-                if (tempKameTouchid == playerdisable.playerId) {
-                    if (playerdisable.tankeff_cs.mirrorShieldObj.activeSelf) {
+                if (tempKameTouchid == hitPlayer.playerId) {
+                    if (hitPlayer.tankeff_cs.mirrorShieldObj.activeSelf) {
                         return;
                     }
-                    if (playerdisable.tankeff_cs.spawnEff.activeSelf) {
+                    if (hitPlayer.tankeff_cs.spawnEff.activeSelf) {
                         return;
                     }
 
@@ -94,20 +94,20 @@ namespace TankIO
                             if (this.owner_Player.photonView.isMine) {
                                 timeGetkameDame = 0;
                                 if (this.owner_Player.photonView.isMine) {
-                                    playerdisable.currentHealth -= damage;
-                                    playerdisable.photonView.RPC ("ReduceHealth", PhotonTargets.All, playerdisable.currentHealth);
-                                    if (playerdisable.currentHealth <= 0) {
-                                        playerdisable.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player.playerId);
+                                    hitPlayer.currentHealth -= damage;
+                                    hitPlayer.photonView.RPC ("ReduceHealth", PhotonTargets.All, hitPlayer.currentHealth);
+                                    if (hitPlayer.currentHealth <= 0) {
+                                        hitPlayer.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player.playerId);
                                     }
                                 }
                             }
                         } else if (this.owner_Player2 != null) {
                             timeGetkameDame = 0;
                             if (PhotonNetwork.isMasterClient) {
-                                playerdisable.currentHealth -= damage;
-                                playerdisable.photonView.RPC ("ReduceHealth", PhotonTargets.All, playerdisable.currentHealth);
-                                if (playerdisable.currentHealth <= 0) {
-                                    playerdisable.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player2.playerId);
+                                hitPlayer.currentHealth -= damage;
+                                hitPlayer.photonView.RPC ("ReduceHealth", PhotonTargets.All, hitPlayer.currentHealth);
+                                if (hitPlayer.currentHealth <= 0) {
+                                    hitPlayer.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player2.playerId);
                                 }
                             }
                         }
@@ -118,21 +118,21 @@ namespace TankIO
                 }
 
             } else if (other.tag == "AIPlayer") {
-                SmartBot playerdisable = other.transform.GetComponent<SmartBot> ();
+                SmartBot hitBot = other.transform.GetComponent<SmartBot> ();
                 if (tempKameTouchid == -1) {
-                    tempKameTouchid = playerdisable.playerId;
+                    tempKameTouchid = hitBot.playerId;
                 }
-                if (tempKameTouchid == playerdisable.playerId) {
-                    if (playerdisable.tankeff_cs.mirrorShieldObj.activeSelf) {
-                        var main = this.GetComponent<ParticleSystem> ().collision;
-                        if (main.enableInteriorCollisions) {
-                            var main1 = this.GetComponent<ParticleSystem> ().collision;
-                            main1.enableInteriorCollisions = true;
-                            this.playerId = playerdisable.playerId;
+                if (tempKameTouchid == hitBot.playerId) {
+                    if (hitBot.tankeff_cs.mirrorShieldObj.activeSelf) {
+                        var collision = this.GetComponent<ParticleSystem> ().collision;
+                        if (collision.enableInteriorCollisions) {
+                            var collisionToSet = this.GetComponent<ParticleSystem> ().collision;
+                            collisionToSet.enableInteriorCollisions = true;
+                            this.playerId = hitBot.playerId;
                         }
                         return;
                     }
-                    if (playerdisable.tankeff_cs.spawnEff.activeSelf) {
+                    if (hitBot.tankeff_cs.spawnEff.activeSelf) {
                         return;
                     }
                     timeGetkameDame += Time.deltaTime;
@@ -140,19 +140,19 @@ namespace TankIO
                         timeGetkameDame = 0;
                         if (this.owner_Player != null) {
                             if (this.owner_Player.photonView.isMine) {
-                                playerdisable.health -= damage;
-                                playerdisable.photonView.RPC ("ReduceHealth", PhotonTargets.All, playerdisable.health);
-                                if (playerdisable.health <= 0) {
-                                    playerdisable.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player.playerId);
+                                hitBot.health -= damage;
+                                hitBot.photonView.RPC ("ReduceHealth", PhotonTargets.All, hitBot.health);
+                                if (hitBot.health <= 0) {
+                                    hitBot.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player.playerId);
                                 }
                             }
                         } else if (this.owner_Player2 != null) {
                             timeGetkameDame = 0;
                             if (PhotonNetwork.isMasterClient) {
-                                playerdisable.health -= damage;
-                                playerdisable.photonView.RPC ("ReduceHealth", PhotonTargets.All, playerdisable.health);
-                                if (playerdisable.health <= 0) {
-                                    playerdisable.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player2.playerId);
+                                hitBot.health -= damage;
+                                hitBot.photonView.RPC ("ReduceHealth", PhotonTargets.All, hitBot.health);
+                                if (hitBot.health <= 0) {
+                                    hitBot.photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short) this.owner_Player2.playerId);
                                 }
                             }
                         }
@@ -169,32 +169,32 @@ namespace TankIO
 
             } else if (other.tag == "frog") {
                 if (other.GetComponent<FrogControl> () != null) {
-                    FrogControl playerdisable = other.GetComponent<FrogControl> ();
+                    FrogControl frog = other.GetComponent<FrogControl> ();
                     timeGetkameDame += Time.deltaTime;
-                    if (playerdisable && timeGetkameDame > timeActivedame) {
+                    if (frog && timeGetkameDame > timeActivedame) {
                         timeGetkameDame = 0;
-                        playerdisable.TakeDamage (this);
+                        frog.TakeDamage (this);
                     }
                 } else {
-                    FrogChildControl playerdisable = other.transform.parent.GetComponent<FrogChildControl> ();
+                    FrogChildControl frogChild = other.transform.parent.GetComponent<FrogChildControl> ();
                     timeGetkameDame += Time.deltaTime;
-                    if (playerdisable && timeGetkameDame > timeActivedame) {
+                    if (frogChild && timeGetkameDame > timeActivedame) {
                         timeGetkameDame = 0;
-                        playerdisable.TakeDamage (this);
+                        frogChild.TakeDamage (this);
                     }
 
                 }
 
             } else if (other.tag == "fish") {
 
-                FishController playerdisable = other.GetComponent<FishController> ();
+                FishController fish = other.GetComponent<FishController> ();
                 timeGetkameDame += Time.deltaTime;
-                if (playerdisable) {
-                    if (!playerdisable.isAttack)
+                if (fish) {
+                    if (!fish.isAttack)
                         return;
                     if (timeGetkameDame > timeActivedame) {
                         timeGetkameDame = 0;
-                        playerdisable.TakeDamage (this);
+                        fish.TakeDamage (this);
                     }
 
                 }

@@ -48,13 +48,13 @@ namespace TankIO
                 hasFriends.gameObject.SetActive(true);
                 friendInfoGSContent.transform.parent.gameObject.SetActive(true);
             }
-            int id = FriendInfos.Count;
+            int friendCount = FriendInfos.Count;
             if (friendItemGSList.Count < FriendInfos.Count)
             {
                 int j = 0;
                 for (j = 0; j < friendItemGSList.Count; j++)
                 {
-                    FriendInfos[j].rankID = id - j;
+                    FriendInfos[j].rankID = friendCount - j;
                     friendItemGSList[j].GetComponent<FriendItemGS>().Item = FriendInfos[j];
                 }
                 for (int i = j; i < friendInfos.Count; i++)
@@ -64,7 +64,7 @@ namespace TankIO
                     Vector3 tPos = item.transform.localPosition;
                     tPos.z = -10;
                     item.transform.localPosition = tPos;
-                    friendInfos[i].rankID = id - i;
+                    friendInfos[i].rankID = friendCount - i;
                     item.Item = friendInfos[i];
                 }
             }
@@ -73,7 +73,7 @@ namespace TankIO
                 int j = 0;
                 for (j = 0; j < FriendInfos.Count; j++)
                 {
-                    FriendInfos[j].rankID = id - j;
+                    FriendInfos[j].rankID = friendCount - j;
                     friendItemGSList[j].GetComponent<FriendItemGS>().Item = FriendInfos[j];
                 }
                 for (int i = j; i < friendItemGSList.Count; i++)

@@ -69,9 +69,9 @@ namespace TankIO
                     // hadReceivedGift, or a SENDTO or SENDFROM entry in myReceiveGift. Each later
                     // search runs only if the earlier ones found nothing.
                     bool isHad = false;
-                    foreach(GiftItem item in GameSparksManager.Instance.sendNotacceptGift)
+                    foreach(GiftItem gift in GameSparksManager.Instance.sendNotacceptGift)
                     {
-                        if(item.UID==this.item.UID)
+                        if(gift.UID==this.item.UID)
                         {
                             isHad = true;
                             break;
@@ -79,9 +79,9 @@ namespace TankIO
                     }
                     if (!isHad)
                     {
-                        foreach (GiftItem item in GameSparksManager.Instance.hadReceivedGift)
+                        foreach (GiftItem gift in GameSparksManager.Instance.hadReceivedGift)
                         {
-                            if (item.UID == this.item.UID)
+                            if (gift.UID == this.item.UID)
                             {
                                 isHad = true;
                                 break;
@@ -90,11 +90,11 @@ namespace TankIO
                     }
                     if (!isHad)
                     {
-                        foreach (GiftItem item in GameSparksManager.Instance.myReceiveGift)
+                        foreach (GiftItem gift in GameSparksManager.Instance.myReceiveGift)
                         {
-                            if (item.UID == this.item.UID)
+                            if (gift.UID == this.item.UID)
                             {
-                                if (item.typeGift == GiftItem.TypeGift.SENDTO || item.typeGift == GiftItem.TypeGift.SENDFROM)
+                                if (gift.typeGift == GiftItem.TypeGift.SENDTO || gift.typeGift == GiftItem.TypeGift.SENDFROM)
                                 {
                                     isHad = true;
                                     break;
