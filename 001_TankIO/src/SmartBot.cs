@@ -93,7 +93,7 @@ public class SmartBot : Photon.MonoBehaviour
     float timerMissesBullet;
     float timerSkill2;
     public GameObject chat_iCon_obj;
-    GameObject chat_icon_obj;
+    GameObject shownChatIcon;
     public byte firstUpgradeTankLV;
     int startHP;
 
@@ -592,8 +592,8 @@ public class SmartBot : Photon.MonoBehaviour
     {
         scoreItem.Destroyed = score;
         TankIO.GameController.GetInstance().OnChangeScore();
-        short a = (short)Random.Range(0, 2);
-        if (a == 0)
+        short roll = (short)Random.Range(0, 2);
+        if (roll == 0)
         {
             foreach (Player nextP in GameController.GetInstance().usersInRoom.Values)
             {
@@ -616,8 +616,8 @@ public class SmartBot : Photon.MonoBehaviour
             }
         }
 
-        a = (short)Random.Range(0, 6);
-        if (a < 2)
+        roll = (short)Random.Range(0, 6);
+        if (roll < 2)
         {
             state = State.ATTACK;
         }
@@ -814,10 +814,10 @@ public class SmartBot : Photon.MonoBehaviour
                     {
                         photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)-1);
 
-						if (chat_icon_obj != null) {
-							Vector3 itemPos = chat_icon_obj.transform.position;
-							chat_icon_obj.transform.SetParent (null);
-							chat_icon_obj.transform.position = itemPos;
+						if (shownChatIcon != null) {
+							Vector3 itemPos = shownChatIcon.transform.position;
+							shownChatIcon.transform.SetParent (null);
+							shownChatIcon.transform.position = itemPos;
 						}
                     }
 				}
@@ -851,10 +851,10 @@ public class SmartBot : Photon.MonoBehaviour
 
 					if (health <= 0) {
 						photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short)killerPlayer.playerId);
-						if (chat_icon_obj != null) {
-							Vector3 itemPos = chat_icon_obj.transform.position;
-							chat_icon_obj.transform.SetParent (null);
-							chat_icon_obj.transform.position = itemPos;
+						if (shownChatIcon != null) {
+							Vector3 itemPos = shownChatIcon.transform.position;
+							shownChatIcon.transform.SetParent (null);
+							shownChatIcon.transform.position = itemPos;
 						}
 					}
 				}
@@ -885,10 +885,10 @@ public class SmartBot : Photon.MonoBehaviour
 
 					if (health <= 0) {
 						photonView.RPC ("PunChangePlayerKilled", PhotonTargets.All, (short)botKiller.playerId);
-						if (chat_icon_obj != null) {
-							Vector3 itemPos = chat_icon_obj.transform.position;
-							chat_icon_obj.transform.SetParent (null);
-							chat_icon_obj.transform.position = itemPos;
+						if (shownChatIcon != null) {
+							Vector3 itemPos = shownChatIcon.transform.position;
+							shownChatIcon.transform.SetParent (null);
+							shownChatIcon.transform.position = itemPos;
 						}
 					}
 				}
@@ -1191,9 +1191,9 @@ public class SmartBot : Photon.MonoBehaviour
 				}
 			}
 			if (!isChangePlayer) {
-				foreach (SmartBot a in TankIO.GameController.GetInstance().listSmartBot) {
-					if (a != this && a.gameObject.activeSelf && Vector3.Distance (a.transform.position, transform.position) < 3 && !a.isInvisible) {
-						transAttack = a.transform;
+				foreach (SmartBot bot in TankIO.GameController.GetInstance().listSmartBot) {
+					if (bot != this && bot.gameObject.activeSelf && Vector3.Distance (bot.transform.position, transform.position) < 3 && !bot.isInvisible) {
+						transAttack = bot.transform;
 						isChangePlayer = true;
 						break;
 					}
@@ -1212,8 +1212,8 @@ public class SmartBot : Photon.MonoBehaviour
 	{
 		float time = Random.Range(0.3f, 1.5f);
 		timerCircle = Time.time + time;
-		short tt = ((short)Random.Range(0, 5));
-		while (tt < 2) {
+		short roll = ((short)Random.Range(0, 5));
+		while (roll < 2) {
 			float x = Random.Range (-0.3f, 0.3f);
 			float y = Random.Range (-0.3f, 0.3f);
 			Vector2 direction = new Vector2 (x, y);
@@ -1223,7 +1223,7 @@ public class SmartBot : Photon.MonoBehaviour
 
 				yield return null;
 			}
-			tt = ((short)Random.Range (0, 5));
+			roll = ((short)Random.Range (0, 5));
 		}
 		state = State.PICK;
 
@@ -1287,10 +1287,10 @@ public class SmartBot : Photon.MonoBehaviour
 			}
 		}
 		else {
-			int jRandom = TankIO.GameSparksManager.Instance.configGame.skillBulletNumList [SkillOfBot[skillID]];
+			int shotCount = TankIO.GameSparksManager.Instance.configGame.skillBulletNumList [SkillOfBot[skillID]];
 			isUsingSkill = true;
 			TimerSkillOfBot [skillID] = Time.time + TimeReloadSkill [skillID] + AIIndex / 2;
-			for (int i = 0; i < jRandom; i++) {
+			for (int i = 0; i < shotCount; i++) {
 				if (slowSpeed != 0) {
 					if (transAttack != null) {
 						shootPosBody.LookAt (transAttack);
@@ -1349,12 +1349,12 @@ public class SmartBot : Photon.MonoBehaviour
     void Grapshoot(short y, int id)
     {
         Quaternion rota = Quaternion.Euler(0f, (float)y, 0);
-        short xx = (short)(shotPos.position.x * 10);
-        short zz = (short)(shotPos.position.z * 10);
+        short tenthsX = (short)(shotPos.position.x * 10);
+        short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
-        Vector3 pos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
-        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
-        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
+        Vector3 pos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
+        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
+        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
         CreateSuperBullet(pos, Quaternion.Euler(0, rota.eulerAngles.y + 5, 0), 1, LVSkillOfBot[1], id);
         CreateSuperBullet(pos1, Quaternion.Euler(0f, rota.eulerAngles.y, 0), 1, LVSkillOfBot[1], id + 1);
         CreateSuperBullet(pos2, Quaternion.Euler(0, rota.eulerAngles.y - 5, 0), 1, LVSkillOfBot[1], id + 2);
@@ -1423,16 +1423,16 @@ public class SmartBot : Photon.MonoBehaviour
     {
         if (state != State.PICK && state != State.CIRCLE)
         {
-            short a = (short)Random.Range(0, 100);
-            if (a < 5)
+            short roll = (short)Random.Range(0, 100);
+            if (roll < 5)
             {
                 state = State.STAND;
             }
-            else if (a < 10)
+            else if (roll < 10)
             {
                 state = State.ATTACK;
             }
-			else if (a < 20)
+			else if (roll < 20)
 			{
 				state = State.CIRCLE;
 			}
@@ -1448,23 +1448,23 @@ public class SmartBot : Photon.MonoBehaviour
     {
 
         Quaternion rota = Quaternion.Euler(0, (float)y, 0);
-        short xx = (short)(shotPos.position.x * 10);
-        short zz = (short)(shotPos.position.z * 10);
+        short tenthsX = (short)(shotPos.position.x * 10);
+        short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
 
-        Vector3 pos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
+        Vector3 pos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
         CreateBullet(pos, rota, id);
     }
     [PunRPC]
     void CmdShoot2(short y, int id)
     {
         Quaternion rota = Quaternion.Euler(0, (float)y, 0);
-        short xx = (short)(shotPos.position.x * 10);
-        short zz = (short)(shotPos.position.z * 10);
+        short tenthsX = (short)(shotPos.position.x * 10);
+        short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
 
-        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
-        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
+        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
+        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
 
         CreateBullet(pos1, rota, id);
         CreateBullet(pos2, rota, id+1);
@@ -1475,12 +1475,12 @@ public class SmartBot : Photon.MonoBehaviour
     {
 
         Quaternion rota = Quaternion.Euler(0, (float)y, 0);
-        short xx = (short)(shotPos.position.x * 10);
-        short zz = (short)(shotPos.position.z * 10);
+        short tenthsX = (short)(shotPos.position.x * 10);
+        short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
-        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
-        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
-        Vector3 pos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
+        Vector3 pos1 = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
+        Vector3 pos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
+        Vector3 pos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
 
         CreateBullet(pos1, rota,id);
         CreateBullet(pos2, rota,id+1);
@@ -1492,9 +1492,9 @@ public class SmartBot : Photon.MonoBehaviour
     [PunRPC]
     void CallSkill(short y,byte type,byte bulletlv,int id)
     {
-        short xx = (short)(shotPos.position.x * 10);
-        short zz = (short)(shotPos.position.z * 10);
-        Vector3 pos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(xx / 10.0f, shotPos.position.y, zz / 10.0f), 0.6f);
+        short tenthsX = (short)(shotPos.position.x * 10);
+        short tenthsZ = (short)(shotPos.position.z * 10);
+        Vector3 pos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
         Quaternion rota = Quaternion.Euler(0f, (float)y, 0f);
         CreateSuperBullet(pos, rota, type,bulletlv,id);
     }
@@ -1515,8 +1515,8 @@ public class SmartBot : Photon.MonoBehaviour
 
         timerUseIcon = Time.time + time;
         yield return new WaitForSeconds(time);
-        byte random = (byte)Random.Range(0, 6);
-        photonView.RPC("ShowIcon", PhotonTargets.All, random);
+        byte iconId = (byte)Random.Range(0, 6);
+        photonView.RPC("ShowIcon", PhotonTargets.All, iconId);
     }
 
     [PunRPC]
@@ -1526,11 +1526,11 @@ public class SmartBot : Photon.MonoBehaviour
         Vector3 iconPos = transform.position;
         iconPos.y = 1.5f;
         iconPos.x -= 0.6f;
-        chat_icon_obj = Instantiate(chat_iCon_obj, iconPos, Quaternion.identity) as GameObject;
+        shownChatIcon = Instantiate(chat_iCon_obj, iconPos, Quaternion.identity) as GameObject;
         Transform playerManager = GameController.GetInstance().playerManager;
         Player randomPlayer = playerManager.GetChild(Random.Range(0, playerManager.childCount)).GetComponent<Player>();
-        chat_icon_obj.GetComponent<DestroyMe>().SetIcon(randomPlayer.promotionStringArr[Random.Range(0, 4)]);
-        chat_icon_obj.transform.SetParent(myHud_cs.healthSlider.transform.parent);
+        shownChatIcon.GetComponent<DestroyMe>().SetIcon(randomPlayer.promotionStringArr[Random.Range(0, 4)]);
+        shownChatIcon.transform.SetParent(myHud_cs.healthSlider.transform.parent);
     }
 	bool isUsingSkill = false; 
 	public int id;
@@ -1636,8 +1636,8 @@ public class SmartBot : Photon.MonoBehaviour
         Debug.Log(lvInput);
         maxHealth = childTankTypeForThisPlayer.HP;
         maxHealth = (short)(maxHealth + BoostItemTank.GetAdditionValue(lvInput, childTankTypeForThisPlayer.HP));
-		int f = TankIO.ApplicationUser.BonusHPForOneLevel [myLV]*10;
-		maxHealth += (short)f;
+		int levelBonusHP = TankIO.ApplicationUser.BonusHPForOneLevel [myLV]*10;
+		maxHealth += (short)levelBonusHP;
         startHP = maxHealth;
 		ReduceHealth (maxHealth);
 		Debug.Log (myName+startHP);
@@ -1651,7 +1651,7 @@ public class SmartBot : Photon.MonoBehaviour
 		}
         object[] datas = photonView.instantiationData;
         playerId = (byte)datas[0];
-        string name = (string)datas[1];
+        string botName = (string)datas[1];
         byte TankLV = (byte)datas[2];
         byte tempLV = TankLV;
         if (TankLV < 1)
@@ -1681,7 +1681,7 @@ public class SmartBot : Photon.MonoBehaviour
 
         AIIndex = (int)datas[5];
 
-        myName = name;
+        myName = botName;
         scoreItem = new TankIO.ScoreItem(playerId, myName, tempLV, avatarSprite, gameObject);
 
 		

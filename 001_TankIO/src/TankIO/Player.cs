@@ -74,7 +74,7 @@ namespace TankIO
         private Rigidbody rb;
         private int myLV;
         private bool isAddScore;
-        private GameObject chat_icon_obj;
+        private GameObject shownChatIcon;
         private float nextskillfire;
         private float nextFire;
         private int idBullet;
@@ -367,14 +367,14 @@ namespace TankIO
         {
             var arr = photonView.instantiationData;
             myLV = (byte)arr[0];
-            object pUser;
-            if (photonView.owner.CustomProperties.TryGetValue("IDUser", out pUser))
+            object propertyValue;
+            if (photonView.owner.CustomProperties.TryGetValue("IDUser", out propertyValue))
             {
-                playerId = (byte)pUser;
+                playerId = (byte)propertyValue;
             }
-            if (photonView.owner.CustomProperties.TryGetValue("lv", out pUser))
+            if (photonView.owner.CustomProperties.TryGetValue("lv", out propertyValue))
             {
-                TankLV = (byte)pUser;
+                TankLV = (byte)propertyValue;
             }
             string avatarID = (string)arr[1];
             vipID = (byte)arr[4];
@@ -880,11 +880,11 @@ namespace TankIO
                         if (currentHealth <= 0)
                         {
                             photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)playerOwner.playerId);
-                            if (chat_icon_obj != null)//out text
+                            if (shownChatIcon != null)//out text
                             {
-                                Vector3 posTemp = chat_icon_obj.transform.position;
-                                chat_icon_obj.transform.SetParent(null);
-                                chat_icon_obj.transform.position = posTemp;
+                                Vector3 posTemp = shownChatIcon.transform.position;
+                                shownChatIcon.transform.SetParent(null);
+                                shownChatIcon.transform.position = posTemp;
                             }
                         }
                         return;
@@ -938,11 +938,11 @@ namespace TankIO
                     {
                         killedBy = bullet.owner;
                         photonView.RPC("PunChangePlayerKilled", PhotonTargets.All, (short)Sbot.playerId);
-                        if (chat_icon_obj != null)//out text
+                        if (shownChatIcon != null)//out text
                         {
-                            Vector3 posTemp = chat_icon_obj.transform.position;
-                            chat_icon_obj.transform.SetParent(null);
-                            chat_icon_obj.transform.position = posTemp;
+                            Vector3 posTemp = shownChatIcon.transform.position;
+                            shownChatIcon.transform.SetParent(null);
+                            shownChatIcon.transform.position = posTemp;
                         }
                     }
                 }
@@ -994,10 +994,10 @@ namespace TankIO
                 {
                     tankeff_cs.heathEff_obj.SetActive(true);
                     StartCoroutine(DisableObject(tankeff_cs.heathEff_obj));
-                    float heathHealth = maxHealth * 0.3f;
-                    int currentHealth = System.Math.Min((int)heathHealth + this.currentHealth, maxHealth);
+                    float healAmount = maxHealth * 0.3f;
+                    int healedHealth = System.Math.Min((int)healAmount + this.currentHealth, maxHealth);
                     //health here
-                    photonView.RPC("ReduceHealth", PhotonTargets.All,(short)currentHealth);
+                    photonView.RPC("ReduceHealth", PhotonTargets.All,(short)healedHealth);
                 }
                 else if(type == 2)
                 {
@@ -1326,13 +1326,13 @@ namespace TankIO
             {
                 if (photonView.isMine)
                 {
-                    bool isNotExistInPlayer = false;
+                    bool isKillerPlayer = false;
                     foreach (Transform ply in GameController.GetInstance().playerManager)
                     {
                         if (ply.GetComponent<Player>().playerId == IDUserKill)
                         {
                             killedBy = ply.gameObject;
-                            isNotExistInPlayer = true;
+                            isKillerPlayer = true;
                             if (!isAddScore)
                             {
                                 isAddScore = true;
@@ -1341,7 +1341,7 @@ namespace TankIO
                             break;
                         }
                     }
-                    if (!isNotExistInPlayer)
+                    if (!isKillerPlayer)
                     {
                         foreach (SmartBot smartbot in GameController.GetInstance().listSmartBot)
                         {
@@ -1518,13 +1518,13 @@ namespace TankIO
             Vector3 spawnPos = transform.position;
             spawnPos.y = 1.5f;
             spawnPos.x = spawnPos.x - .6f;
-            if (chat_icon_obj != null)
+            if (shownChatIcon != null)
             {
-                Destroy(chat_icon_obj);
+                Destroy(shownChatIcon);
             }
-            chat_icon_obj = Instantiate(chat_iCon_obj, spawnPos, Quaternion.identity) as GameObject;
-            chat_icon_obj.GetComponent<DestroyMe>().SetIcon(this.promotionStringArr[id]);
-            chat_icon_obj.transform.SetParent(myHud_cs.healthSlider.transform.parent);
+            shownChatIcon = Instantiate(chat_iCon_obj, spawnPos, Quaternion.identity) as GameObject;
+            shownChatIcon.GetComponent<DestroyMe>().SetIcon(this.promotionStringArr[id]);
+            shownChatIcon.transform.SetParent(myHud_cs.healthSlider.transform.parent);
         }
 
         [PunRPC]
@@ -2135,21 +2135,21 @@ namespace TankIO
         void CmdShoot1(short y, int id)
         {
             Quaternion qua = Quaternion.Euler(0, y, 0);
-            short delrotx = (short)(shotPos.position.x * 10);
-            short delroty = (short)(shotPos.position.z * 10);
+            short tenthsX = (short)(shotPos.position.x * 10);
+            short tenthsZ = (short)(shotPos.position.z * 10);
             turretShock();
-            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
+            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
             CreateBullet(tempPos, qua, id);
         }
         [PunRPC]
         void CmdShoot2(short y, int id)
         {
             Quaternion qua = Quaternion.Euler(0, y, 0);
-            short delrotx = (short)(shotPos.position.x * 10);
-            short delroty = (short)(shotPos.position.z * 10);
+            short tenthsX = (short)(shotPos.position.x * 10);
+            short tenthsZ = (short)(shotPos.position.z * 10);
             turretShock();
-            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
-            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
+            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
+            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
             CreateBullet(tempPos, qua, id);
             CreateBullet(tempPos2, qua, id + 1);
             idBullet++;
@@ -2158,12 +2158,12 @@ namespace TankIO
         void CmdShoot3(short y, int id)
         {
             Quaternion qua = Quaternion.Euler(0, y, 0);
-            short delrotx = (short)(shotPos.position.x * 10);
-            short delroty = (short)(shotPos.position.z * 10);
+            short tenthsX = (short)(shotPos.position.x * 10);
+            short tenthsZ = (short)(shotPos.position.z * 10);
             turretShock();
-            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
-            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
-            Vector3 tempPos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
+            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
+            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
+            Vector3 tempPos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
             CreateBullet(tempPos, qua, id);
             CreateBullet(tempPos2, qua, id + 1);
             CreateBullet(tempPos3, qua, id + 2);
@@ -2174,12 +2174,12 @@ namespace TankIO
         void Grapshoot(short y,int id,byte bulletlv)
         {
             Quaternion qua = Quaternion.Euler(0, y, 0);
-            short delrotx = (short)(shotPos.position.x * 10);
-            short delroty = (short)(shotPos.position.z * 10);
+            short tenthsX = (short)(shotPos.position.x * 10);
+            short tenthsZ = (short)(shotPos.position.z * 10);
             turretShock();
-            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
-            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
-            Vector3 tempPos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
+            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(0).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
+            Vector3 tempPos2 = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
+            Vector3 tempPos3 = Vector3.Lerp(shotPos.GetChild(2).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
 
             CreateSuperBullet(tempPos, Quaternion.Euler(0, qua.eulerAngles.y + 5, 0), 1, bulletlv, id);
             CreateSuperBullet(tempPos2, Quaternion.Euler(0, qua.eulerAngles.y, 0), 1, bulletlv, id + 1);
@@ -2195,9 +2195,9 @@ namespace TankIO
                 turretShock();
             }
             Quaternion qua = Quaternion.Euler(0, y, 0);
-            short delrotx = (short)(shotPos.position.x * 10);
-            short delroty = (short)(shotPos.position.z * 10);
-            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(delrotx / 10f, shotPos.position.y, delroty / 10f), 0.6f);
+            short tenthsX = (short)(shotPos.position.x * 10);
+            short tenthsZ = (short)(shotPos.position.z * 10);
+            Vector3 tempPos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10f, shotPos.position.y, tenthsZ / 10f), 0.6f);
             CreateSuperBullet(tempPos, qua, type, bulletlv,id);
         }
 
@@ -2226,7 +2226,7 @@ namespace TankIO
         {
             FrozenBomb frozen = PoolManager.Spawn(GameSparksManager.Instance.configGame.Supperbullets[3], startPos, Quaternion.identity).GetComponent<FrozenBomb>();
             frozen.transform.position = startPos;
-            frozen.m_CurrentVelocity = GetMiddlePos(startPos, endPos);
+            frozen.m_CurrentVelocity = GetThrowVelocity(startPos, endPos);
             frozen.owerID = playerId;
             frozen.OnCreate(lv);
         }
@@ -2258,10 +2258,10 @@ namespace TankIO
         #endregion
 
         public Sprite avatarSprite;
-        private static Vector3 GetMiddlePos(Vector3 startPos, Vector3 endPos)
+        private static Vector3 GetThrowVelocity(Vector3 startPos, Vector3 endPos)
         {
-            float temp = Vector3.Distance(startPos, endPos);
-            return new Vector3(((endPos.x - startPos.x) / (temp / 5)), temp, ((endPos.z - startPos.z) / (temp / 5)));
+            float distance = Vector3.Distance(startPos, endPos);
+            return new Vector3(((endPos.x - startPos.x) / (distance / 5)), distance, ((endPos.z - startPos.z) / (distance / 5)));
         }
 
         private Vector2 moveDir = new Vector2();
