@@ -269,7 +269,7 @@ public class SmartBot : Photon.MonoBehaviour
         if (!PhotonNetwork.isMasterClient)
         {
             OnTurretRotation(turretRotation);
-            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, (float)realRotation, 0), Time.deltaTime * 5f);
+            transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, realRotation, 0), Time.deltaTime * 5f);
             if (Vector3.Distance(transform.position, realPos) < 3.5f)
             {
                 transform.position = Vector3.Lerp(transform.position, new Vector3( realPos.x,0.8f,realPos.z), Time.deltaTime*5f);
@@ -510,7 +510,7 @@ public class SmartBot : Photon.MonoBehaviour
     void OnTurretRotation(int value)
     {
         turretRotation = value;
-        turret.rotation = Quaternion.Lerp(turret.rotation, Quaternion.Euler(0, (float)value, 0), Time.deltaTime * 5f);
+        turret.rotation = Quaternion.Lerp(turret.rotation, Quaternion.Euler(0, value, 0), Time.deltaTime * 5f);
     }
 
     void GetPlayerAttack()
@@ -716,7 +716,7 @@ public class SmartBot : Photon.MonoBehaviour
             if (b.Equals2(idBullet))
             {
                 b.owner = gameObject;
-                b.transform.rotation = Quaternion.Euler(0f, (float)y, 0);
+                b.transform.rotation = Quaternion.Euler(0f, y, 0);
                 b.OnSpawn();
                 break;
             }
@@ -1348,7 +1348,7 @@ public class SmartBot : Photon.MonoBehaviour
     [PunRPC]
     void Grapshoot(short y, int id)
     {
-        Quaternion rota = Quaternion.Euler(0f, (float)y, 0);
+        Quaternion rota = Quaternion.Euler(0f, y, 0);
         short tenthsX = (short)(shotPos.position.x * 10);
         short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
@@ -1447,7 +1447,7 @@ public class SmartBot : Photon.MonoBehaviour
     void CmdShoot1(short y,int id)
     {
 
-        Quaternion rota = Quaternion.Euler(0, (float)y, 0);
+        Quaternion rota = Quaternion.Euler(0, y, 0);
         short tenthsX = (short)(shotPos.position.x * 10);
         short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
@@ -1458,7 +1458,7 @@ public class SmartBot : Photon.MonoBehaviour
     [PunRPC]
     void CmdShoot2(short y, int id)
     {
-        Quaternion rota = Quaternion.Euler(0, (float)y, 0);
+        Quaternion rota = Quaternion.Euler(0, y, 0);
         short tenthsX = (short)(shotPos.position.x * 10);
         short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
@@ -1474,7 +1474,7 @@ public class SmartBot : Photon.MonoBehaviour
     void CmdShoot3(short y,int id)
     {
 
-        Quaternion rota = Quaternion.Euler(0, (float)y, 0);
+        Quaternion rota = Quaternion.Euler(0, y, 0);
         short tenthsX = (short)(shotPos.position.x * 10);
         short tenthsZ = (short)(shotPos.position.z * 10);
         turretShock();
@@ -1495,7 +1495,7 @@ public class SmartBot : Photon.MonoBehaviour
         short tenthsX = (short)(shotPos.position.x * 10);
         short tenthsZ = (short)(shotPos.position.z * 10);
         Vector3 pos = Vector3.Lerp(shotPos.GetChild(1).transform.position, new Vector3(tenthsX / 10.0f, shotPos.position.y, tenthsZ / 10.0f), 0.6f);
-        Quaternion rota = Quaternion.Euler(0f, (float)y, 0f);
+        Quaternion rota = Quaternion.Euler(0f, y, 0f);
         CreateSuperBullet(pos, rota, type,bulletlv,id);
     }
 
@@ -1526,7 +1526,7 @@ public class SmartBot : Photon.MonoBehaviour
         Vector3 iconPos = transform.position;
         iconPos.y = 1.5f;
         iconPos.x -= 0.6f;
-        shownChatIcon = Instantiate(chat_iCon_obj, iconPos, Quaternion.identity) as GameObject;
+        shownChatIcon = Instantiate(chat_iCon_obj, iconPos, Quaternion.identity);
         Transform playerManager = GameController.GetInstance().playerManager;
         Player randomPlayer = playerManager.GetChild(Random.Range(0, playerManager.childCount)).GetComponent<Player>();
         shownChatIcon.GetComponent<DestroyMe>().SetIcon(randomPlayer.promotionStringArr[Random.Range(0, 4)]);

@@ -18,21 +18,21 @@ namespace TankIO
         public void OnCreate (byte lv, Player player) {
             isBot = false;
             this.owner_Player = player;
-            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[(int) lv]);
-            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[(int) lv];
+            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv]);
+            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[lv];
         }
         public void OnCreate (byte lv, SmartBot player, bool isBot = false) {
-            Debug.Log ("active:" + GameSparksManager.Instance.configGame.skillInfomations[5].skillActivationtime[(int) lv]);
+            Debug.Log ("active:" + GameSparksManager.Instance.configGame.skillInfomations[5].skillActivationtime[lv]);
             if (isBot) {
                 this.isBot = true;
             }
             this.owner_Player = null;
             this.owner_Player2 = player;
-            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[(int) lv]);
-            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[(int) lv];
+            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv]);
+            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[lv];
         }
         public void StartSkillUI (byte lv) {
-            GameController.GetInstance ().CallLazeFireUI (GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[(int) lv], allSkill.fireThrower);
+            GameController.GetInstance ().CallLazeFireUI (GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv], allSkill.fireThrower);
         }
         void OnDespawn () {
             if (this.owner_Player != null) {

@@ -94,12 +94,12 @@ namespace TankIO
         /// </summary>
         IEnumerator notiPosAlert(byte pos, byte type)
         {
-            GameObject alert = (GameObject)Instantiate(alertPos_obj.gameObject, spawnPos[pos].transform.GetChild(1).position, Quaternion.identity);
+            GameObject alert = Instantiate(alertPos_obj.gameObject, spawnPos[pos].transform.GetChild(1).position, Quaternion.identity);
             alert.transform.parent = transform;
             Destroy(alert, 6);
             yield return new WaitForSeconds(6);
 
-            GameObject gif = (GameObject)Instantiate(gif_obj.gameObject, spawnPos[pos].transform.GetChild(1).position, Quaternion.identity);
+            GameObject gif = Instantiate(gif_obj.gameObject, spawnPos[pos].transform.GetChild(1).position, Quaternion.identity);
             gif.GetComponent<Gif_Obj>().type = type;
             gif.GetComponent<Gif_Obj>().CheckType();
             gif.GetComponent<Gif_Obj>().index = pos;

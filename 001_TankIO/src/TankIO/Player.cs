@@ -226,7 +226,7 @@ namespace TankIO
 
         public string GetFireRate()
         {
-          return ShopManager.fireRate(childTankTypeForThisPlayer.maxBulletNum, (float)bulletInterval, reloadBulletTime).ToString("F0")+" RPM";
+          return ShopManager.fireRate(childTankTypeForThisPlayer.maxBulletNum, bulletInterval, reloadBulletTime).ToString("F0")+" RPM";
         }
 
         IEnumerator DisableRender()
@@ -863,7 +863,7 @@ namespace TankIO
                     Player playerOwner = bullet.owner.GetComponent<Player>();
                     if (photonView.isMine)
                     {
-                        if (GameController.GetInstance().reloadBulletTimes[(int)playerOwner.playerId] > Time.time)
+                        if (GameController.GetInstance().reloadBulletTimes[playerOwner.playerId] > Time.time)
                         {
                             currentHealth -= (short)(bullet.damage + bullet.damage);
                         }
@@ -893,7 +893,7 @@ namespace TankIO
                     {
                         if (playerOwner.photonView.isMine)
                         {
-                            if (GameController.GetInstance().reloadBulletTimes[(int)playerOwner.playerId] > Time.time)
+                            if (GameController.GetInstance().reloadBulletTimes[playerOwner.playerId] > Time.time)
                             {
                                 currentHealth -= (short)(bullet.damage + bullet.damage);
                             }
@@ -920,7 +920,7 @@ namespace TankIO
                     {
                         return;
                     }
-                    if (GameController.GetInstance().reloadBulletTimes[(int)Sbot.playerId] > Time.time)
+                    if (GameController.GetInstance().reloadBulletTimes[Sbot.playerId] > Time.time)
                     {
                         currentHealth -= (short)(bullet.damage + bullet.damage);
                     }
@@ -1272,7 +1272,7 @@ namespace TankIO
         void PunLostCadaver(int idCadaver)
         {
             IDCadaver = idCadaver;
-            for (byte i = 0; i < countCadaverLost[(int)TankLV]; i++)
+            for (byte i = 0; i < countCadaverLost[TankLV]; i++)
             {
                 Cadaver cad = PoolManager.Spawn(GameController.GetInstance().cadaver.gameObject, transform.position + new Vector3(UnityEngine.Random.Range(-1.5f, 1.5f), 2, UnityEngine.Random.Range(-1.5f, 1.5f)), Quaternion.identity).GetComponent<Cadaver>();
                 cad.rb.AddForce(new Vector3(UnityEngine.Random.Range(-5f, 5f), UnityEngine.Random.Range(1.5f, 5f), UnityEngine.Random.Range(-5f, 5f)) * UnityEngine.Random.Range(20, 50));
@@ -1522,7 +1522,7 @@ namespace TankIO
             {
                 Destroy(shownChatIcon);
             }
-            shownChatIcon = Instantiate(chat_iCon_obj, spawnPos, Quaternion.identity) as GameObject;
+            shownChatIcon = Instantiate(chat_iCon_obj, spawnPos, Quaternion.identity);
             shownChatIcon.GetComponent<DestroyMe>().SetIcon(this.promotionStringArr[id]);
             shownChatIcon.transform.SetParent(myHud_cs.healthSlider.transform.parent);
         }
@@ -1530,8 +1530,8 @@ namespace TankIO
         [PunRPC]
         void ResetPosition()
         {
-            GameController.GetInstance().runSpeedOfPlayerTime[(int)playerId] = 0;
-            GameController.GetInstance().reloadBulletTimes[(int)playerId] = 0;
+            GameController.GetInstance().runSpeedOfPlayerTime[playerId] = 0;
+            GameController.GetInstance().reloadBulletTimes[playerId] = 0;
             isCallMirShield = false;
             isAddScore = false;
             maxHealth = (short)(startHp + ApplicationUser.BonusHPForOneLevel[myLV] * 10);
@@ -1681,7 +1681,7 @@ namespace TankIO
             if(skip)yield break;
             Vector3 pos = transform.position;
             pos.y += 5;
-            GameObject obj = Instantiate(canvas_Exp_obj, pos, Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(canvas_Exp_obj, pos, Quaternion.identity);
             obj.transform.GetChild(0).GetComponent<Text>().text = "+" + dameget + " EXP";
             obj.transform.SetParent(transform.GetChild(0).transform.GetChild(3));
             Destroy(obj, 2f);
@@ -1697,14 +1697,14 @@ namespace TankIO
         void OnChangeExp(int value)
         {
             myUpdatePoint = value;
-            GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / (float)pointRequireNext;
+            GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / pointRequireNext;
         }
 
         void OnChangeEXP(short value)
         {
             myUpdatePoint = value;
             GameController.GetInstance().ui.curExp_txt.text = (myUpdatePoint + "/" + pointRequireNext + " XP");
-            GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / (float)pointRequireNext;
+            GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / pointRequireNext;
             if (myUpdatePoint >= pointRequireNext)
             {
                 myUpdatePoint -= (pointRequireNext);
@@ -1712,7 +1712,7 @@ namespace TankIO
                 ChangeTankLV(nextLV);
                 pointRequireNext = XPRequiredArr;
                 GameController.GetInstance().ui.curExp_txt.text = (myUpdatePoint + "/" + pointRequireNext + " XP");
-                GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / (float)pointRequireNext;
+                GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / pointRequireNext;
             }
         }
 
