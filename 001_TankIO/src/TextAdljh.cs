@@ -15,7 +15,7 @@ public class TextAdljh : MonoBehaviour {
 		float phase = Mathf.Cos(frequency*elapsedTime*2.0f*Mathf.PI);
 		
 		if(elapsedTime > 0){
-			GameObject obj = Instantiate(ahihhi, positionA + (positionB-positionA)*0.5f*(1f-phase), Quaternion.identity) as GameObject;
+			Instantiate(ahihhi, positionA + (positionB-positionA)*0.5f*(1f-phase), Quaternion.identity);
 		}
 		
 	}

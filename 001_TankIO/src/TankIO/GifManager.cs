@@ -26,7 +26,6 @@ namespace TankIO
         public static int mapindex = 1;
         void Start()
         {
-            int activeScene = SceneManager.GetActiveScene().buildIndex;
             instant = this;
 
 

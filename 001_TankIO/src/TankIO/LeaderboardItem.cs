@@ -169,8 +169,7 @@ namespace TankIO
 
         IEnumerator GetAvatar(string avatarLink)
         {
-            string url = avatarLink;
-            WWW www = new WWW(url);
+            WWW www = new WWW(avatarLink);
             yield return www;
             Rect rec = new Rect(0, 0, www.texture.width, www.texture.height);
             this.Avatar.sprite = Sprite.Create(www.texture, rec, new Vector2(0.5f, 0.5f), 100);

@@ -838,7 +838,6 @@ namespace TankIO
                 }
                 else if (bullet.owner.tag == "AIPlayer")
                 {
-                    SmartBot Sbot = bullet.owner.GetComponent<SmartBot>();
                     if (PhotonNetwork.isMasterClient)
                     {
                         if (!bullet.bomtype)//check tank dont spawn
@@ -1609,7 +1608,6 @@ namespace TankIO
         {
             float timeMove = 0;
             float moveCameraSmooth = 10f;
-            float currentDistanceTemp = camFollow.distanceTemp;
             while (timeMove < 0.3f)
             {
                 if (playerGhost == null)
@@ -1992,7 +1990,6 @@ namespace TankIO
             bulletNum = 0;
             GameController.GetInstance().ui.reloadBullet_Btn.interactable = false;
             float targettime = Time.time + reloadtime;
-            float startTime = Time.time;
             while (targettime - Time.time > 0)
             {
                 float curTime = targettime - Time.time;
