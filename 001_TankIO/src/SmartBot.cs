@@ -1599,7 +1599,7 @@ public class SmartBot : Photon.MonoBehaviour
 			b.OnCreate (bulletlv,this,true);
 			b.playerId = playerId;
 		}
-        else if (type == 9) { //FIRE BALL
+        else if (type == allSkill.fireThrower) { //FIRE BALL
 			FireBullet fb = TankIO.PoolManager.Spawn (TankIO.GameSparksManager.Instance.configGame.Supperbullets[5] , pos, rota).GetComponent<FireBullet> ();
 			isUsingFire = true;
 			fb.OnCreate (bulletlv,this,true);

@@ -18,8 +18,8 @@ namespace TankIO
         public void OnCreate (byte lv, Player player) {
             isBot = false;
             this.owner_Player = player;
-            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv]);
-            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[lv];
+            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[allSkill.fireThrower].skillActivationtime[lv]);
+            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[allSkill.fireThrower].skillDamage[lv];
         }
         public void OnCreate (byte lv, SmartBot player, bool isBot = false) {
             Debug.Log ("active:" + GameSparksManager.Instance.configGame.skillInfomations[5].skillActivationtime[lv]);
@@ -28,11 +28,11 @@ namespace TankIO
             }
             this.owner_Player = null;
             this.owner_Player2 = player;
-            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv]);
-            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[9].skillDamage[lv];
+            PoolManager.Despawn (this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[allSkill.fireThrower].skillActivationtime[lv]);
+            this.damage = (short) GameSparksManager.Instance.configGame.skillInfomations[allSkill.fireThrower].skillDamage[lv];
         }
         public void StartSkillUI (byte lv) {
-            GameController.GetInstance ().CallLazeFireUI (GameSparksManager.Instance.configGame.skillInfomations[9].skillActivationtime[lv], allSkill.fireThrower);
+            GameController.GetInstance ().CallLazeFireUI (GameSparksManager.Instance.configGame.skillInfomations[allSkill.fireThrower].skillActivationtime[lv], allSkill.fireThrower);
         }
         void OnDespawn () {
             if (this.owner_Player != null) {

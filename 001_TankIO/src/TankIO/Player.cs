@@ -2114,7 +2114,7 @@ namespace TankIO
                     laze.StartSkillUI(bulletlv);
                 }
             }
-            else if (type == 9)
+            else if (type == allSkill.fireThrower)
             {
                 FireBullet fire = PoolManager.Spawn(GameSparksManager.Instance.configGame.Supperbullets[5], pos, rota).GetComponent<FireBullet>();
                 isUsingFire = true;
