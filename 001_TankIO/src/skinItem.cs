@@ -55,7 +55,7 @@ public class skinItem : MonoBehaviour {
             Select_img.enabled = true;
 
             MainMenu.instand.gearUpController.SetSkin(tankSkinsItem, null);
-            // chi so tank + chi so item se set !!!
+            // The skin id's first digit picks the main tank type and its letter the child type ('a' is 0).
             MainTankType.ChildTankType childTankType = GameSparksManager.Instance.configGame.mainTankTypes[int.Parse(tankSkinsItem.skinID[0].ToString())].childTankTypes[(byte)tankSkinsItem.skinID[1] - 97];
             MainMenu.instand.gearUpController.boostitemtank_cs.LoadTankInfo(childTankType);
 
