@@ -26,9 +26,9 @@ public class FrozenBomb : MonoBehaviour
         Vector3 toSize = basicScale;
         expSize = ExpEffArr[lv-1];
         effExposion.SetActive(false);
-        float x = (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[lv] - GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[1]) / GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[1];
-        toSize.x = basicScale.x + basicScale.x * x;
-        toSize.z = basicScale.z + basicScale.z * x;
+        float radiusGain = (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[lv] - GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[1]) / GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius[1];
+        toSize.x = basicScale.x + basicScale.x * radiusGain;
+        toSize.z = basicScale.z + basicScale.z * radiusGain;
         toSize.y = 1f;
         transform.localScale = toSize;
         colliderMesh.enabled = false;
@@ -52,17 +52,17 @@ public class FrozenBomb : MonoBehaviour
         else if (col.tag == "AIPlayer")
         {
             Debug.Log("Bot slow");
-            SmartBot player = col.gameObject.GetComponent<SmartBot>();
-            if (owerID == player.playerId)
+            SmartBot bot = col.gameObject.GetComponent<SmartBot>();
+            if (owerID == bot.playerId)
                 return;
-            GameController.GetInstance().FrozenPlayer(player);
+            GameController.GetInstance().FrozenPlayer(bot);
         }
         else if (col.tag == "frog")
         {
-            FrogControl player = col.gameObject.GetComponent<FrogControl>();
-            if (player)
+            FrogControl frog = col.gameObject.GetComponent<FrogControl>();
+            if (frog)
             {
-                player.TakeFrozenBomb();
+                frog.TakeFrozenBomb();
             }
         }
     }
@@ -75,12 +75,12 @@ public class FrozenBomb : MonoBehaviour
     void Update()
     {
        
-        Vector3 CurrentVelocity = transform.position;
+        Vector3 position = transform.position;
 
         float gravity = Time.deltaTime;
 
-        ProjectileHelper.UpdateProjectile(ref CurrentVelocity, ref m_CurrentVelocity, m_Gravity, gravity);
-        if (CurrentVelocity.y < 0.5f)
+        ProjectileHelper.UpdateProjectile(ref position, ref m_CurrentVelocity, m_Gravity, gravity);
+        if (position.y < 0.5f)
         {
             effExposion.SetActive(true);
             ParticleSystem particleEx = effExposion.GetComponent<ParticleSystem>();
@@ -93,7 +93,7 @@ public class FrozenBomb : MonoBehaviour
         }
         else
         {
-            transform.position = CurrentVelocity;
+            transform.position = position;
         }
 
     }

@@ -67,10 +67,10 @@ namespace TankIO
             else if (col.tag == "AIPlayer")
             {
                 // Bots get the same effect hiding and lock, with no UI changes.
-                SmartBot player = col.gameObject.GetComponent<SmartBot>();
-                player.tankeff_cs.spawnEff.SetActive(false);
-                player.tankeff_cs.mirrorShieldObj.SetActive(false);
-                player.lockShield = true;
+                SmartBot bot = col.gameObject.GetComponent<SmartBot>();
+                bot.tankeff_cs.spawnEff.SetActive(false);
+                bot.tankeff_cs.mirrorShieldObj.SetActive(false);
+                bot.lockShield = true;
             }
         }
 
@@ -123,14 +123,14 @@ namespace TankIO
             }
             else if (col.tag == "AIPlayer")
             {
-                SmartBot player = col.gameObject.GetComponent<SmartBot>();
+                SmartBot bot = col.gameObject.GetComponent<SmartBot>();
                 
-                player.lockShield = false;
+                bot.lockShield = false;
                 // The mirror shield returns while its timer is still in the future, e.g. timer
                 // 12.0 and Time.time 10.5 show it; playerId must be a valid index into
                 // timerMirrorShield.
-                if (GameController.GetInstance().timerMirrorShield[player.playerId] > Time.time) player.tankeff_cs.mirrorShieldObj.SetActive(true);
-                if(player.isCallShield) player.tankeff_cs.spawnEff.SetActive(true);
+                if (GameController.GetInstance().timerMirrorShield[bot.playerId] > Time.time) bot.tankeff_cs.mirrorShieldObj.SetActive(true);
+                if(bot.isCallShield) bot.tankeff_cs.spawnEff.SetActive(true);
             }
         }
     }
