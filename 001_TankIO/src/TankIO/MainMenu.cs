@@ -304,9 +304,9 @@ namespace TankIO
 
         public void OpenRating()
         {
-            string firstString = LocalizationText.GetText("ratePopupDes");
-            string secondString = LocalizationText.GetText("notReally");
-            string thirString = LocalizationText.GetText("yes");
+            string ratePopupDesStr = LocalizationText.GetText("ratePopupDes");
+            string notReallyStr = LocalizationText.GetText("notReally");
+            string yesStr = LocalizationText.GetText("yes");
             string giveFeedBackStr = LocalizationText.GetText("giveFeedBack");
             string noThanksStr = LocalizationText.GetText("noThanks");
             string okSureStr = LocalizationText.GetText("okSure");
@@ -316,9 +316,9 @@ namespace TankIO
             Button btnLeft = ratingTrans.GetChild(0).GetChild(2).GetComponent<Button>();
             Button btnRight = ratingTrans.GetChild(0).GetChild(1).GetComponent<Button>();
 
-            title.text = firstString;
-            btnLeft.transform.GetChild(0).GetComponent<Text>().text = secondString;
-            btnRight.transform.GetChild(0).GetComponent<Text>().text = thirString;
+            title.text = ratePopupDesStr;
+            btnLeft.transform.GetChild(0).GetComponent<Text>().text = notReallyStr;
+            btnRight.transform.GetChild(0).GetComponent<Text>().text = yesStr;
 
             btnLeft.onClick.RemoveAllListeners();
             btnLeft.onClick.AddListener(delegate
@@ -615,7 +615,7 @@ namespace TankIO
         public void LoadProfileUser()
         {
             string bonusHpStr = LocalizationText.GetText("bonusHp");
-            string damageHPStr = LocalizationText.GetText("bonusDamage");
+            string bonusDamageStr = LocalizationText.GetText("bonusDamage");
             string battleStr = LocalizationText.GetText("battle");
             string rankNo1Str = LocalizationText.GetText("rankNo1");
             string galaxyStoneStr = LocalizationText.GetText("galaxyStone");
@@ -647,8 +647,8 @@ namespace TankIO
             myProfileCurrentLevel_txt.text = GameSparksManager.Instance.applicationUser.Level.ToString();
             int hpCurrent = ApplicationUser.BonusHPForOneLevel[GameSparksManager.Instance.applicationUser.Level];
             myProfileCurrentTankHP_txt.text = bonusHpStr + ": " + "<color=#48c0e7>" + (hpCurrent * 10) + "</color>";
-            int speedCurrent = ApplicationUser.BonusDamageForOneLevel[GameSparksManager.Instance.applicationUser.Level];
-            myProfileCurrentTankSpeed_txt.text = damageHPStr + ": " + "<color=#48c0e7>" + speedCurrent + "</color>";
+            int damageCurrent = ApplicationUser.BonusDamageForOneLevel[GameSparksManager.Instance.applicationUser.Level];
+            myProfileCurrentTankSpeed_txt.text = bonusDamageStr + ": " + "<color=#48c0e7>" + damageCurrent + "</color>";
             if (GameSparksManager.Instance.applicationUser.Level + 1 < ApplicationUser.AllEXPForLevel.Length)
             {
                 myProfileCurrentProcess_txt.text = "" + GameSparksManager.Instance.applicationUser.EXPForNextLv.ToString("#,##0") + " / " + ApplicationUser.EXPForOneLevel[GameSparksManager.Instance.applicationUser.Level].ToString("#,##0") + "";
@@ -665,9 +665,9 @@ namespace TankIO
 
             if (GameSparksManager.Instance.applicationUser.Level + 1 < ApplicationUser.BonusDamageForOneLevel.Length)
             {
-                int nextspeed = ApplicationUser.BonusDamageForOneLevel[GameSparksManager.Instance.applicationUser.Level + 1];
-                myProfileNextTankSpeed_txt.text = damageHPStr + " : " + "<color=#48c0e7>" + nextspeed + "</color>";
-                if (nextspeed > speedCurrent)
+                int nextDamage = ApplicationUser.BonusDamageForOneLevel[GameSparksManager.Instance.applicationUser.Level + 1];
+                myProfileNextTankSpeed_txt.text = bonusDamageStr + " : " + "<color=#48c0e7>" + nextDamage + "</color>";
+                if (nextDamage > damageCurrent)
                 {
                     upProfileNextIMG[1].gameObject.SetActive(true);
                 }
@@ -678,7 +678,7 @@ namespace TankIO
             }
             else
             {
-                myProfileNextTankSpeed_txt.text = damageHPStr + " : " + "<color=#48c0e7>" + comingSoonStr + "</color>";
+                myProfileNextTankSpeed_txt.text = bonusDamageStr + " : " + "<color=#48c0e7>" + comingSoonStr + "</color>";
                 upProfileNextIMG[1].gameObject.SetActive(false);
             }
 
@@ -1744,10 +1744,10 @@ namespace TankIO
                 else
                 {
                     float temp = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - GameSparksManager.Instance.currentMilitime;
-                    int nextLv = (int)(temp / GameSparksManager.Instance.timerReloadOneEnergy) + 1;
-                    double currentWaitTime = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - 1000 - (nextLv - 1) * GameSparksManager.Instance.timerReloadOneEnergy - GameSparksManager.Instance.currentMilitime;
+                    int missingEnergy = (int)(temp / GameSparksManager.Instance.timerReloadOneEnergy) + 1;
+                    double currentWaitTime = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - 1000 - (missingEnergy - 1) * GameSparksManager.Instance.timerReloadOneEnergy - GameSparksManager.Instance.currentMilitime;
                     TimeSpan realTime = TimeSpan.FromMilliseconds(currentWaitTime);
-                    GameSparksManager.Instance.applicationUser.energy = GameSparksManager.Instance.maxEnergy - nextLv;
+                    GameSparksManager.Instance.applicationUser.energy = GameSparksManager.Instance.maxEnergy - missingEnergy;
                     myEnergy_txt.text = GameSparksManager.Instance.applicationUser.energy + " <color=#"
                         + ColorUtility.ToHtmlStringRGB(Color.yellow) + ">" +
                      String.Format("{0:00}:{1:00}:{2:00}",
@@ -1804,22 +1804,22 @@ namespace TankIO
                 string[] temp = PhotonNetwork.room.Name.Split(new char[] { '|' });
                 if (temp[0] == "HOST")
                 {
-                    byte getMapID = (byte)PhotonNetwork.room.CustomProperties["mapID"];
+                    byte mapID = (byte)PhotonNetwork.room.CustomProperties["mapID"];
                     try
                     {
-                        Debug.Log ("mapID: " + getMapID);
+                        Debug.Log ("mapID: " + mapID);
                         foreach (Transform arena in arenaShips)
                         {
                             arena.gameObject.SetActive(false);
                         }
-                        arenaShips[getMapID - 1].gameObject.SetActive(true);
+                        arenaShips[mapID - 1].gameObject.SetActive(true);
                     }
                     catch (Exception e)
                     {
                         Debug.Log(e.ToString());
                     }
                     loading_bar.gameObject.SetActive(true);
-                    CallSingleMod(getMapID);
+                    CallSingleMod(mapID);
                 }
                 else if (temp[0] == "RANDOM")
                 {
@@ -2256,25 +2256,25 @@ namespace TankIO
 
             if (timerAddFriend < Time.time)
             {
-                foreach (Image addFriendImg in addFriendImg)
+                foreach (Image image in addFriendImg)
                 {
-                    addFriendImg.gameObject.SetActive(true);
+                    image.gameObject.SetActive(true);
                 }
 
                 timerAddFriend = Time.time + 4;
                 while (timerAddFriend > Time.time)
                 {
                     color.a = (timerAddFriend - Time.time) / 4f;
-                    foreach (Image addFriendImg in addFriendImg)
+                    foreach (Image image in addFriendImg)
                     {
-                        addFriendImg.color = color;
+                        image.color = color;
                     }
 
                     yield return null;
                 }
-                foreach (Image addFriendImg in addFriendImg)
+                foreach (Image image in addFriendImg)
                 {
-                    addFriendImg.gameObject.SetActive(false);
+                    image.gameObject.SetActive(false);
                 }
             }
             else
@@ -2392,11 +2392,11 @@ namespace TankIO
 
         IEnumerator IEDelayNoSend(float timer)
         {
-            float timer1 = Time.time + timer;
+            float endTime = Time.time + timer;
             chatManager.serverChatManager.sendChatBtn.interactable = false;
-            while (timer1 > Time.time)
+            while (endTime > Time.time)
             {
-                chatManager.serverChatManager.nosendImg.fillAmount = (timer1 - Time.time) / (timer);
+                chatManager.serverChatManager.nosendImg.fillAmount = (endTime - Time.time) / (timer);
                 yield return null;
             }
 

@@ -104,9 +104,9 @@ namespace TankIO
                 profileDestroy.text = destroy + ": <color=#48c0e7>" + item.destroy.ToString("#,##0") + "</color>";
 
                 
-                int i = GameSparksManager.Instance.GetArenaIDByScore(item.Score);
-                otherProfileArenaImg.sprite = GameSparksManager.Instance.configGame.arenaSprite[i];
-                otherProfileArena.text = arena + " " + i + ":\n<color=#48c0e7>" + GameSparksManager.Instance.configGame.arenaName[i] + " </color>";
+                int arenaId = GameSparksManager.Instance.GetArenaIDByScore(item.Score);
+                otherProfileArenaImg.sprite = GameSparksManager.Instance.configGame.arenaSprite[arenaId];
+                otherProfileArena.text = arena + " " + arenaId + ":\n<color=#48c0e7>" + GameSparksManager.Instance.configGame.arenaName[arenaId] + " </color>";
                 if (item.isOnline)
                 {
                     onlineText.text = LocalizationText.GetText("online");
@@ -269,15 +269,15 @@ namespace TankIO
             string playerNotOnlineInServer = LocalizationText.GetText("playerNotOnlineInServer");
             List<FriendInfo> friendData = PhotonNetwork.Friends;
             MainMenu.instand.panelLoading.gameObject.SetActive(false);
-            foreach (var item in friendData)
+            foreach (var friend in friendData)
             {
-                if (item.Name == this.item.UID)
+                if (friend.Name == this.item.UID)
                 {
-                    if (item.IsOnline)
+                    if (friend.IsOnline)
                     {
-                        if (item.IsInRoom)
+                        if (friend.IsInRoom)
                         {
-                            string[] roomCheck = item.Room.Split('|');
+                            string[] roomCheck = friend.Room.Split('|');
                             if (roomCheck[0] == "RANDOM")
                             {
                                 RoomInfo[] Rooms = PhotonNetwork.GetRoomList();
@@ -290,7 +290,7 @@ namespace TankIO
                                     bool roomFind = false;
                                     foreach (var room in Rooms)
                                     {
-                                        if (room.Name == item.Room)
+                                        if (room.Name == friend.Room)
                                         {
                                             string aiInRoom = (string)room.CustomProperties["IDAIPlayer"];
 
@@ -301,14 +301,14 @@ namespace TankIO
                                                 if (count < room.MaxPlayers)
                                                 {
                                                     roomFind = true;
-                                                    PhotonNetwork.JoinRoom(item.Room);
+                                                    PhotonNetwork.JoinRoom(friend.Room);
                                                 }
                                             }
                                             else {
                                                 if (room.PlayerCount < room.MaxPlayers)
                                                 {
                                                     roomFind = true;
-                                                    PhotonNetwork.JoinRoom(item.Room);
+                                                    PhotonNetwork.JoinRoom(friend.Room);
                                                 }
                                             }
                                             break;
