@@ -79,7 +79,7 @@ public class BoxBattleController : MonoBehaviour {
         originOpenButtonTxt = LocalizationText.GetText("unlock") + " #NAME";
         openBox_txt.text = originOpenButtonTxt.Replace("#NAME", timeUpgrade);
 
-        long remainTimeMilisecond = ConverStringToMilisecond(timeUpgrade);
+        ConverStringToMilisecond(timeUpgrade);
 
         open_btn.onClick.RemoveAllListeners();
         open_btn.onClick.AddListener(() =>

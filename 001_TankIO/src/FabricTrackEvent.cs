@@ -48,8 +48,7 @@ public static class FabricTrackEvent {
 
 	/* PRIVATE FUNTION */
 	private static string GetDayFromMilisecond(double milisecond){
-		DateTime time = new DateTime (1970, 1, 1).AddMilliseconds (milisecond);
-		return time.ToString ();
+		return new DateTime (1970, 1, 1).AddMilliseconds (milisecond).ToString ();
 	}
 	private static Dictionary<string, object> GetCustomInfo() {
 		TankIO.ApplicationUser scriptApplicationUser = TankIO.GameSparksManager.Instance.applicationUser;

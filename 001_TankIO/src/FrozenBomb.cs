@@ -77,9 +77,7 @@ public class FrozenBomb : MonoBehaviour
        
         Vector3 position = transform.position;
 
-        float gravity = Time.deltaTime;
-
-        ProjectileHelper.UpdateProjectile(ref position, ref m_CurrentVelocity, m_Gravity, gravity);
+        ProjectileHelper.UpdateProjectile(ref position, ref m_CurrentVelocity, m_Gravity, Time.deltaTime);
         if (position.y < 0.5f)
         {
             effExposion.SetActive(true);

@@ -420,7 +420,6 @@ namespace TankIO
 
         void UpdateListImgOfArena()
         {
-            long currentScore = GameSparksManager.Instance.applicationUser.Score;
             int IdArena = GameSparksManager.Instance.GetArenaIDByScore(GameSparksManager.Instance.applicationUser.Score);
             foreach (Transform item in listTransfromOfArena)
             {
@@ -462,7 +461,6 @@ namespace TankIO
                 deltaTransformOfArena = listTransfromOfArena.Count - 1;
             }
 
-            long currentScore = GameSparksManager.Instance.applicationUser.Score;
             int IdArena = GameSparksManager.Instance.GetArenaIDByScore(GameSparksManager.Instance.applicationUser.Score);
             listTransfromOfArena[deltaTransformOfArena].gameObject.SetActive(true);
             if (deltaTransformOfArena < IdArena)
@@ -1725,8 +1723,7 @@ namespace TankIO
 
             if (GameSparksManager.Instance.applicationUser.nextUpdateEnergy == -10)
             {
-                string unlimited = LocalizationText.GetText("unlimited");
-                myEnergy_txt.text = unlimited;
+                myEnergy_txt.text = LocalizationText.GetText("unlimited");
                 myEnergy_img.fillAmount = 1;
                 GameSparksManager.Instance.applicationUser.energy = GameSparksManager.Instance.maxEnergy;
                 myEnergy_img.transform.parent.parent.GetComponent<Button>().interactable = false;
@@ -1771,8 +1768,7 @@ namespace TankIO
             }
             else
             {
-                string ready = LocalizationText.GetText("ready");
-                treasureManager.boxFreeText.text = ready;
+                treasureManager.boxFreeText.text = LocalizationText.GetText("ready");
                 modelBox.GetComponent<Animator>().enabled = true;
                 treasureManager.processBoxFreeInScene.color = new Color32(0x00, 0xff, 0x2c, 0xff);
                 treasureManager.processBoxFreeInScene.fillAmount = 1.0f;
@@ -1948,7 +1944,6 @@ namespace TankIO
             layer_objList[0].SetActive(false);
             SetAnalyticsLog("PressBtn", "Play");
 
-            long myScore = GameSparksManager.Instance.applicationUser.Score;
             byte armID = (byte)GameSparksManager.Instance.GetArenaIDByScore(GameSparksManager.Instance.applicationUser.Score);
             if (armID > 3)
             {
@@ -2213,38 +2208,32 @@ namespace TankIO
         #region FriendManager
         public void RequestSentSuccessfully()
         {
-            string requestSendOkStr = LocalizationText.GetText("requestSendOk");
-            StartCoroutine(IEPopupAddFriend(requestSendOkStr));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("requestSendOk")));
         }
 
         public void RequestAddFriendSuccessfully()
         {
-            string requestAddFriendOkStr = LocalizationText.GetText("requestAddFriendOk");
-            StartCoroutine(IEPopupAddFriend(requestAddFriendOkStr));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("requestAddFriendOk")));
         }
 
         public void RequestSenddingFailed()
         {
-            string requestSendFailStr = LocalizationText.GetText("requestSendFail");
-            StartCoroutine(IEPopupAddFriend(requestSendFailStr));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("requestSendFail")));
         }
 
         public void HasBeenAddToYourFriendList(string who)
         {
-            string addFriendNotifyStr = LocalizationText.GetText("addFriendNotify");
-            StartCoroutine(IEPopupAddFriend(addFriendNotifyStr.Replace("#NAME", who)));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("addFriendNotify").Replace("#NAME", who)));
         }
 
         public void TargetFullFriendList(string who)
         {
-            string notifyTargetFullFriendStr = LocalizationText.GetText("notifyTargetFullFriend");
-            StartCoroutine(IEPopupAddFriend(notifyTargetFullFriendStr.Replace("#NAME", who)));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("notifyTargetFullFriend").Replace("#NAME", who)));
         }
 
         public void OwnFullFriendList(string who)
         {
-            string notifyOwnFullFriendStr = LocalizationText.GetText("notifyOwnFullFriend");
-            StartCoroutine(IEPopupAddFriend(notifyOwnFullFriendStr.Replace("#NAME", who)));
+            StartCoroutine(IEPopupAddFriend(LocalizationText.GetText("notifyOwnFullFriend").Replace("#NAME", who)));
         }
 
         IEnumerator IEPopupAddFriend(string content)
