@@ -128,8 +128,8 @@ public class iTweenPositionTo  : iTweenEditor {
         // throws IndexOutOfRangeException here.
         anim.runtimeAnimatorController = animList[(int)type];
 
-        // Coin type 0 is drawn slightly smaller (0.4) than every other type (0.5).
-        if ((int)type == 0)
+        // A coin is drawn slightly smaller (0.4) than every other type (0.5).
+        if (type == CoinEffectManager.TypeOfCoin.Coin)
             transform.localScale = new Vector3(0.4f, 0.4f, 0.4f);
         else
             transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
