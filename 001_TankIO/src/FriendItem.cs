@@ -71,8 +71,8 @@ public class FriendItem : MonoBehaviour {
     {
         if (FB.IsLoggedIn)
         {
-            string[] toMail = new string[] { fbid };
-            FB.AppRequest(TankIO.MainMenu.instand.socialManager.inviteStr, toMail, null, null, 200, null, "Tank Raid", appRequestCallback);
+            string[] recipients = new string[] { fbid };
+            FB.AppRequest(TankIO.MainMenu.instand.socialManager.inviteStr, recipients, null, null, 200, null, "Tank Raid", appRequestCallback);
         }
         else
         {
