@@ -19,7 +19,7 @@ public class curveFly : MonoBehaviour {
     {
         while (true)
         {
-            GameObject newBullet = (GameObject)Instantiate(bulletObj, transform.position, transform.rotation);
+            GameObject newBullet = Instantiate(bulletObj, transform.position, transform.rotation);
 
             // Parent the bullet to the Bullets container game object
             newBullet.transform.parent = bulletParent;

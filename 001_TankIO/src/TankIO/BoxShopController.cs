@@ -21,7 +21,7 @@ namespace TankIO
 
             nameBox_txt.text = TreasureManager.nameBoxArr[id];
 
-            byte a = (byte)(id * (byte)2);
+            byte a = (byte)(id * 2);
 
             coinRec_txt.text = MainMenu.instand.treasureManager.boxController.coinArr[a]
                                - MainMenu.instand.treasureManager.boxController.coinArr[1 + a] == 0

@@ -277,8 +277,8 @@ namespace TankIO
 		{
 			if (GameSparksManager.Instance.applicationUser.boxCard >= 10)
 			{
-				string text = originNameBoxArr[(int)GameSparksManager.Instance.applicationUser.typeBoxCard];
-				OpenBox((int)GameSparksManager.Instance.applicationUser.typeBoxCard);
+				string text = originNameBoxArr[GameSparksManager.Instance.applicationUser.typeBoxCard];
+				OpenBox(GameSparksManager.Instance.applicationUser.typeBoxCard);
 				base.gameObject.SetActive(true);
 				GameSparksManager.Instance.OpenBox(0);
 				Dictionary<string, object> dictionary = new Dictionary<string, object>();

@@ -63,7 +63,7 @@ namespace TankIO
 		{
 			if (explosionFX) 
 			{
-				GameObject explosion = Instantiate (explosionFX, transform.position, transform.rotation) as GameObject;
+				GameObject explosion = Instantiate (explosionFX, transform.position, transform.rotation);
 				Destroy (explosion, 1.0f);
 			}
 			if (explosionClip)

@@ -125,7 +125,7 @@ namespace TankIO
             {
                 lvTank.text = (lv+1).ToString();
                 expTank.text = exp.ToString() + "/" + TutorialPlayerController.EXPForLV[lv];
-                imgExpTank.fillAmount = (float)exp / (float)TutorialPlayerController.EXPForLV[lv];
+                imgExpTank.fillAmount = (float)exp / TutorialPlayerController.EXPForLV[lv];
             }
             else
             {

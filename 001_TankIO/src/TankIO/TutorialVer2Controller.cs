@@ -107,7 +107,7 @@ namespace TankIO
 				img.gameObject.SetActive (false);
 			}
 			tapImgOptions [id].gameObject.SetActive (true);
-			tapImgOptions [id].color =new  Color32 ((byte)0, (byte)0, (byte)0, (byte)0);
+			tapImgOptions [id].color =new  Color32 (0, 0, 0, 0);
 
 		}
 
