@@ -111,7 +111,7 @@ namespace TankIO
 
 		private void OnChangeListGift()
 		{
-			string[] array = listGift.Split(new char[]
+			string[] sections = listGift.Split(new char[]
 			{
 				'&'
 			});
@@ -123,44 +123,43 @@ namespace TankIO
 					break;
 				}
 			}
-			string[] array2 = array[0].Split(new char[]
+			string[] gifts = sections[0].Split(new char[]
 			{
 				'-'
 			});
-			List<TreasureOneItem> list = new List<TreasureOneItem>();
-			string[] array3 = array2;
-			foreach (string s in array3)
+			List<TreasureOneItem> items = new List<TreasureOneItem>();
+			foreach (string s in gifts)
 			{
-				string[] array4 = s.Split(new char[]
+				string[] typeAndCount = s.Split(new char[]
 				{
 					'|'
 				});
 				TreasureOneItem treasureOneItem = new TreasureOneItem();
-				treasureOneItem.typeTreasure = int.Parse(array4[0]);
-				treasureOneItem.count = int.Parse(array4[1]);
-				treasureOneItem.spriteTreasure = spriteBasics[int.Parse(array4[0])];
-				list.Add(treasureOneItem);
+				treasureOneItem.typeTreasure = int.Parse(typeAndCount[0]);
+				treasureOneItem.count = int.Parse(typeAndCount[1]);
+				treasureOneItem.spriteTreasure = spriteBasics[int.Parse(typeAndCount[0])];
+				items.Add(treasureOneItem);
 			}
-			int num = 0;
-			stepDone = array2.Length;
-			for (num = 0; num < stepDone; num++)
+			int i = 0;
+			stepDone = gifts.Length;
+			for (i = 0; i < stepDone; i++)
 			{
-				treasureItemList[num].SetItem(list[num]);
-				if (num == 0)
+				treasureItemList[i].SetItem(items[i]);
+				if (i == 0)
 				{
 					isAniRunning = true;
 					Debug.Log("Add first item!!!");
-					treasureItemList[num].gameObject.SetActive(true);
-					objTemp = treasureItemList[num].gameObject;
+					treasureItemList[i].gameObject.SetActive(true);
+					objTemp = treasureItemList[i].gameObject;
 					objTemp.transform.GetChild(0).GetComponent<CheckAniTreasu>().isconFirm = false;
-					ItemListTemp2.Add(treasureItemList[num]);
+					ItemListTemp2.Add(treasureItemList[i]);
 				}
 				else
 				{
-					ItemListTemp.Add(treasureItemList[num]);
+					ItemListTemp.Add(treasureItemList[i]);
 				}
 			}
-			for (int j = num; j < treasureItemList.Count; j++)
+			for (int j = i; j < treasureItemList.Count; j++)
 			{
 				treasureItemList[j].SetItem(null);
 			}
@@ -239,13 +238,13 @@ namespace TankIO
 					}
 					return;
 				}
-				foreach (TreasureItem treasureSubItem2 in ItemListTemp)
+				foreach (TreasureItem nextItem in ItemListTemp)
 				{
 					isAniRunning = true;
-					treasureSubItem2.gameObject.SetActive(true);
-					objTemp = treasureSubItem2.gameObject;
-					ItemListTemp2.Add(treasureSubItem2);
-					ItemListTemp.Remove(treasureSubItem2);
+					nextItem.gameObject.SetActive(true);
+					objTemp = nextItem.gameObject;
+					ItemListTemp2.Add(nextItem);
+					ItemListTemp.Remove(nextItem);
 					objTemp.transform.GetChild(0).GetComponent<CheckAniTreasu>().isconFirm = true;
 					break;
 				}
@@ -254,10 +253,9 @@ namespace TankIO
 
 		public void SetID(int id)
 		{
-			Transform[] array = treasureBoxList;
-			foreach (Transform transform in array)
+			foreach (Transform box in treasureBoxList)
 			{
-				transform.gameObject.SetActive(false);
+				box.gameObject.SetActive(false);
 			}
 			treasureBoxList[id].gameObject.SetActive(true);
 		}
@@ -277,14 +275,14 @@ namespace TankIO
 		{
 			if (GameSparksManager.Instance.applicationUser.boxCard >= 10)
 			{
-				string text = originNameBoxArr[GameSparksManager.Instance.applicationUser.typeBoxCard];
+				string boxName = originNameBoxArr[GameSparksManager.Instance.applicationUser.typeBoxCard];
 				OpenBox(GameSparksManager.Instance.applicationUser.typeBoxCard);
 				base.gameObject.SetActive(true);
 				GameSparksManager.Instance.OpenBox(0);
-				Dictionary<string, object> dictionary = new Dictionary<string, object>();
-				dictionary.Add("Type", "Open With Chest Card");
-				dictionary.Add("Box Name", text);
-				FabricTrackEvent.SendLogEventCustom("Open Box", dictionary, false);
+				Dictionary<string, object> parameters = new Dictionary<string, object>();
+				parameters.Add("Type", "Open With Chest Card");
+				parameters.Add("Box Name", boxName);
+				FabricTrackEvent.SendLogEventCustom("Open Box", parameters, false);
 			}
 		}
 
@@ -293,14 +291,14 @@ namespace TankIO
 			if (GameSparksManager.Instance.applicationUser.boxFreeTime < GameSparksManager.Instance.currentMilitime)
 			{
 				base.gameObject.SetActive(false);
-				string text = originNameBoxArr[6];
+				string boxName = originNameBoxArr[6];
 				GameSparksManager.Instance.OpenBoxFree(2);
 				nameBoxTxt.text = nameBoxArr[nameBoxArr.Length - 1];
 				OpenBox(6);
-				Dictionary<string, object> dictionary = new Dictionary<string, object>();
-				dictionary.Add("Type", "Open Free");
-				dictionary.Add("Box Name", text);
-				FabricTrackEvent.SendLogEventCustom("Open Box", dictionary, false);
+				Dictionary<string, object> parameters = new Dictionary<string, object>();
+				parameters.Add("Type", "Open Free");
+				parameters.Add("Box Name", boxName);
+				FabricTrackEvent.SendLogEventCustom("Open Box", parameters, false);
 			}
 		}
 
