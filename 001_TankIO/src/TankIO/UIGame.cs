@@ -38,7 +38,7 @@ namespace TankIO
 		public GameObject loading_panel_obj;
 		public GameObject reconnect;
 		public GameObject Ready_obj;
-		int processReconnectId;
+		int reconnectPercent;
 		public Transform reconnectTrans;
 		float timeOutReconnect;
 
@@ -58,22 +58,22 @@ namespace TankIO
 			reconnectTrans.gameObject.SetActive (true);
 			Image processImg = reconnectTrans.GetChild (1).GetChild (1).GetComponent<Image> ();
 			Text processTxt = reconnectTrans.GetChild (1).GetChild (1).GetComponentInChildren<Text> ();
-			processReconnectId = 0;
+			reconnectPercent = 0;
 			timeOutReconnect = Time.time + 10.0f;
-			while (processReconnectId < 50) {
-				processReconnectId++;
-				processImg.fillAmount = processReconnectId * 1.0f / 100.0f;
-				processTxt.text = "LOADING..." + processReconnectId + "%";
+			while (reconnectPercent < 50) {
+				reconnectPercent++;
+				processImg.fillAmount = reconnectPercent * 1.0f / 100.0f;
+				processTxt.text = "LOADING..." + reconnectPercent + "%";
 				yield return new WaitForSeconds (UnityEngine.Random.Range (0.0005f, 0.004f));
 			}
 			while (!PhotonNetwork.inRoom && Time.time < timeOutReconnect) {
 				yield return null;
 			}
 			if (PhotonNetwork.inRoom) {
-				while (processReconnectId < 100) {
-					processReconnectId++;
-					processImg.fillAmount = processReconnectId * 1.0f / 100.0f;
-					processTxt.text = "LOADING..." + processReconnectId + "%";
+				while (reconnectPercent < 100) {
+					reconnectPercent++;
+					processImg.fillAmount = reconnectPercent * 1.0f / 100.0f;
+					processTxt.text = "LOADING..." + reconnectPercent + "%";
 					yield return new WaitForSeconds (UnityEngine.Random.Range (0.0005f, 0.004f));
 				}
 				yield return new WaitForSeconds (0.5f);
@@ -108,19 +108,19 @@ namespace TankIO
 			}
 		}
 
-		public void SetLog (string str)
+		public void SetLog (string message)
 		{
 			log_txt.text = string.Empty;
 			StopAllCoroutines ();
 			StopCoroutine ("ClearLog");
 			log_txt.color = new Color32 (229, 229, 229, 255);
-			StartCoroutine (runstring (str));
+			StartCoroutine (runstring (message));
 		}
 
-		IEnumerator runstring (string str2)
+		IEnumerator runstring (string message)
 		{
 			log_txt.text = string.Empty;
-			foreach (char mychar in str2.ToCharArray()) {
+			foreach (char mychar in message.ToCharArray()) {
 				log_txt.text += mychar;
 				yield return new WaitForSeconds (0.03f);
 			}
@@ -181,7 +181,7 @@ namespace TankIO
 
 		public void SetDeathText (short IDPlayerKill, short IDPlayerDead)
 		{
-			string str1 = LocalizationText.GetText ("you");
+			string youText = LocalizationText.GetText ("you");
 			if (GameController.GetInstance ().localPlayer.playerId == IDPlayerDead) {
 				if (GameController.GetInstance ().localPlayer.tempStrike > GameController.GetInstance ().localPlayer.scoreItem.Strike) {
 					GameController.GetInstance ().localPlayer.scoreItem.Strike = GameController.GetInstance ().localPlayer.tempStrike;
@@ -191,20 +191,20 @@ namespace TankIO
 					avatarKill.sprite = GameSparksManager.Instance.defaultIcon;
 					avatarDead.sprite = GameController.GetInstance ().localPlayer.avatarSprite;
 					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">BOT</color>";
-					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + str1 + "</color>";
+					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + youText + "</color>";
 				} else {
-					bool flag = false;
+					bool found = false;
 					string strName = string.Empty;
 					Sprite sprite = null;
 					foreach (Player player in GameController.GetInstance().usersInRoom.Values) {
 						if (player.playerId == IDPlayerKill) {
 							strName = player.myName;
 							sprite = player.avatarSprite;
-							flag = true;
+							found = true;
 							break;
 						}
 					}
-					if (!flag) {
+					if (!found) {
 						foreach (SmartBot bot in GameController.GetInstance().listSmartBot) {
 							if (bot.playerId == IDPlayerKill) {
 								strName = bot.myName;
@@ -216,7 +216,7 @@ namespace TankIO
 					avatarKill.sprite = sprite;
 					avatarDead.sprite = GameController.GetInstance ().localPlayer.avatarSprite;
 					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (GameController.GetInstance().teams [IDPlayerKill].color) + ">" + strName + "</color>";
-					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + str1 + "</color>";
+					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + youText + "</color>";
 				}
 				if (!GameController.GetInstance ().localPlayer.gameObject.activeSelf) {
 					ToggleControls (false);
@@ -231,7 +231,7 @@ namespace TankIO
 					avatarDead.sprite = GameSparksManager.Instance.defaultIcon;
 					avatarKill.sprite = GameController.GetInstance ().localPlayer.avatarSprite;
 					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">BOT</color>";
-					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + str1 + "</color>";
+					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + youText + "</color>";
 					if (GameController.GetInstance ().localPlayer.tempStrike < 2) {
 						killObj.SetActive (false);
 					} else {
@@ -248,23 +248,23 @@ namespace TankIO
 					}
 					GameController.GetInstance().localPlayer.scoreItem.Botsdestroyed++;
 				} else {
-					bool flag = false;
+					bool found = false;
 					string strName = string.Empty;
 					Sprite sprite = null;
 					foreach (Player player in GameController.GetInstance().usersInRoom.Values) {
 						if (player.playerId == IDPlayerDead) {
 							strName = player.myName;
 							sprite = player.avatarSprite;
-							flag = true;
+							found = true;
 							break;
 						}
 					}
-					if (!flag) {
+					if (!found) {
 						foreach (SmartBot bot in GameController.GetInstance().listSmartBot) {
 							if (bot.playerId == IDPlayerDead) {
 								strName = bot.myName;
 								sprite = bot.avatarSprite;
-								flag = true;
+								found = true;
 								break;
 							}
 						}
@@ -272,7 +272,7 @@ namespace TankIO
 					avatarKill.sprite = GameController.GetInstance ().localPlayer.avatarSprite;
 					avatarDead.sprite = sprite;
 					nameDead.text = "<color=#" + ColorUtility.ToHtmlStringRGB (GameController.GetInstance().teams [IDPlayerDead].color) + ">" + strName + "</color>";
-					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + str1 + "</color>";
+					nameKill.text = "<color=#" + ColorUtility.ToHtmlStringRGB (Color.white) + ">" + youText + "</color>";
 					if (GameController.GetInstance ().localPlayer.tempStrike < 2) {
 						killObj.SetActive (false);
 					} else {
@@ -385,8 +385,8 @@ namespace TankIO
 			string strDestroyed = LocalizationText.GetText ("destroy");
 			string strDied = LocalizationText.GetText ("beDestroyed");
 			PhotonNetworkManager.oldRoom = string.Empty;
-			string[] strroom = PhotonNetwork.room.Name.Split ('|');
-			string strmode = strroom [0];
+			string[] roomNameParts = PhotonNetwork.room.Name.Split ('|');
+			string roomMode = roomNameParts [0];
 			AudioManager.GetInstance ().musicSource.Stop ();
 			GameController.GetInstance().IsGameOver = true;
 			GameSparksManager.Instance.boostSkillNum [0] = 0; // reset số lần boost
@@ -414,7 +414,7 @@ namespace TankIO
 			int rewardRankID = 0;   // Vi tri xep hang
 			#region Single Game Server
 
-			if (strmode == "HOST") {
+			if (roomMode == "HOST") {
 				btnOKQuitGame.onClick.AddListener (() => {
 					GameController.GetInstance().RestartGame();
 
@@ -428,33 +428,33 @@ namespace TankIO
 				foreach (Transform child in GameController.GetInstance().playerManager) {
 					child.gameObject.GetComponent<Player> ().enabled = false;
 				}
-				byte rank11 = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
-				GameSparksManager.Instance.lastBattlePosition = rank11;
-				rewardRankID = rank11;
+				byte rank = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
+				GameSparksManager.Instance.lastBattlePosition = rank;
+				rewardRankID = rank;
 				GameOver go = gameOverMenu.GetComponent<GameOver> ();    
-				go.fightrank.text = (rank11 + 1).ToString ();
-				go.SetRankSpr (rank11);
+				go.fightrank.text = (rank + 1).ToString ();
+				go.SetRankSpr (rank);
 				if (GameController.GetInstance ().localPlayer.tempStrike > GameController.GetInstance ().localPlayer.scoreItem.Strike) {
 					GameController.GetInstance ().localPlayer.scoreItem.Strike = GameController.GetInstance ().localPlayer.tempStrike;
 				}
-				int numBefore = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
-				int scoreone = (numBefore + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80) / 2;
-				int olneScore = playerCount2;
-				int olneio = 0; go.curElo.text = olneio.ToString ();
-				int olneExp = (scoreone) / 100 / 2;
-				olneExp += Mathf.CeilToInt (olneExp * GameSparksManager.Instance.applicationUser.vip * 1f * 20f / 100f);
-				rewardExp = olneExp;
-				GameSparksManager.Instance.ChangeEXP (olneExp, 2);
-				go.exp.text = olneExp.ToString ();
+				int noDeathBonus = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
+				int matchScore = (noDeathBonus + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80) / 2;
+				int playerCount = playerCount2;
+				int eloChange = 0; go.curElo.text = eloChange.ToString ();
+				int expGained = (matchScore) / 100 / 2;
+				expGained += Mathf.CeilToInt (expGained * GameSparksManager.Instance.applicationUser.vip * 1f * 20f / 100f);
+				rewardExp = expGained;
+				GameSparksManager.Instance.ChangeEXP (expGained, 2);
+				go.exp.text = expGained.ToString ();
 
-				int olneCoin = GetCoin (rank11, olneScore) / 2;
-				olneCoin += Mathf.CeilToInt (olneCoin * GameSparksManager.Instance.applicationUser.vip * 1f * 20f / 100f);
-				rewardCoin = olneCoin;
-				if (olneCoin > 2000)
-					GameSparksManager.Instance.BannedPlayer ("BANNED CODE[U726]" + olneCoin + "???",5592000);
-				GameSparksManager.Instance.ChangeCoin (olneCoin, 2);
-				go.coin.text = olneCoin.ToString ();
-				go.score.text = scoreone.ToString ();
+				int coinGained = GetCoin (rank, playerCount) / 2;
+				coinGained += Mathf.CeilToInt (coinGained * GameSparksManager.Instance.applicationUser.vip * 1f * 20f / 100f);
+				rewardCoin = coinGained;
+				if (coinGained > 2000)
+					GameSparksManager.Instance.BannedPlayer ("BANNED CODE[U726]" + coinGained + "???",5592000);
+				GameSparksManager.Instance.ChangeCoin (coinGained, 2);
+				go.coin.text = coinGained.ToString ();
+				go.score.text = matchScore.ToString ();
 				gameOverText.gameObject.SetActive (false);
 				gameOverMenu.SetActive (true);
 				go.stone_txt.text = strGalaxyFrag + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone.ToString () + "</color> ";
@@ -471,7 +471,7 @@ namespace TankIO
 				}
 
 				go.bot_destroyed_txt.text = strBotKill + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed.ToString () + "</color> ";
-				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + numBefore + ")";
+				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + noDeathBonus + ")";
 				go.strike_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + ")";
 				go.stone_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + ")";
 				go.destroyed_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80 + ")";
@@ -482,7 +482,7 @@ namespace TankIO
 				UnityEveryplayManager.StopRecord ();
 				ToggleControls (false);
 				StartCoroutine (IELeaveRoom (1.0f));
-			} else if (strmode == "RANDOM") {
+			} else if (roomMode == "RANDOM") {
 				if (GameController.GetInstance().localPlayer.isSuperRobo)
                 {
                     btnOKQuitGame.onClick.AddListener(() => 
@@ -510,60 +510,58 @@ namespace TankIO
 				foreach (Transform child in GameController.GetInstance().playerManager) {
 					child.gameObject.GetComponent<Player> ().enabled = false;
 				}
-				byte rank12 = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
-				GameSparksManager.Instance.lastBattlePosition = rank12;
-				rewardRankID = rank12;
-				if (rank12 == 0) {
+				byte rank = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
+				GameSparksManager.Instance.lastBattlePosition = rank;
+				rewardRankID = rank;
+				if (rank == 0) {
 					GameSparksManager.totalTop1 += 2;
-				} else if (rank12 == 1) {
+				} else if (rank == 1) {
 					GameSparksManager.totalTop1++;
-				} else if (rank12 == 3) {
+				} else if (rank == 3) {
 					GameSparksManager.totalTop1--;
-				} else if (rank12 == 4) {
+				} else if (rank == 4) {
 					GameSparksManager.totalTop1 -= 2;
-				} else if (rank12 > 4) {
+				} else if (rank > 4) {
 					GameSparksManager.totalTop1 -= 3;
 				}
 
 				GameOver go = gameOverMenu.GetComponent<GameOver> ();    // show gameover 
-				go.fightrank.text = (rank12 + 1).ToString ();
-				go.SetRankSpr (rank12);
+				go.fightrank.text = (rank + 1).ToString ();
+				go.SetRankSpr (rank);
 				if (GameController.GetInstance ().localPlayer.tempStrike > GameController.GetInstance ().localPlayer.scoreItem.Strike) {
 					GameController.GetInstance ().localPlayer.scoreItem.Strike = GameController.GetInstance ().localPlayer.tempStrike;
 				}
-				int numBefore2 = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
-				int scoreOne2 = numBefore2 + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80;
-				long scoreinGame = GameSparksManager.Instance.applicationUser.Score;
-				int olneScore2 = playerCount2;
-				int olneElo = GetElo (rank12, olneScore2);
+				int noDeathBonus = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
+				int matchScore = noDeathBonus + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80;
+				int playerCount = playerCount2;
+				int eloChange = GetElo (rank, playerCount);
 
-				if (olneElo > 100)
-					GameSparksManager.Instance.BannedPlayer ("BANNED CODE[U859]" + olneElo + "???",5592000);
+				if (eloChange > 100)
+					GameSparksManager.Instance.BannedPlayer ("BANNED CODE[U859]" + eloChange + "???",5592000);
 				
-				go.curElo.text = olneElo.ToString ();
-				GameSparksManager.Instance.ChangeScore (olneElo, 2);
-                int olneExp2 = scoreOne2 / 100;
-                olneExp2 += Mathf.CeilToInt(olneExp2 * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
-                rewardExp = olneExp2;
-				GameSparksManager.Instance.ChangeEXP (olneExp2, 2);
-				long newElo = olneElo + scoreinGame;
-				go.exp.text = olneExp2.ToString ();
+				go.curElo.text = eloChange.ToString ();
+				GameSparksManager.Instance.ChangeScore (eloChange, 2);
+                int expGained = matchScore / 100;
+                expGained += Mathf.CeilToInt(expGained * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
+                rewardExp = expGained;
+				GameSparksManager.Instance.ChangeEXP (expGained, 2);
+				go.exp.text = expGained.ToString ();
 
-				int olneCoin2 = GetCoin (rank12, olneScore2);
-                olneCoin2 += Mathf.CeilToInt(olneCoin2 * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
-                rewardCoin = olneCoin2;
-				GameSparksManager.Instance.ChangeCoin (olneCoin2, 2);
-				GameSparksManager.Instance.lastScore += GetEloInThisMatch (olneScore2, rank12);
-				go.coin.text = olneCoin2.ToString ();
-				go.score.text = scoreOne2.ToString ();
+				int coinGained = GetCoin (rank, playerCount);
+                coinGained += Mathf.CeilToInt(coinGained * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
+                rewardCoin = coinGained;
+				GameSparksManager.Instance.ChangeCoin (coinGained, 2);
+				GameSparksManager.Instance.lastScore += GetEloInThisMatch (playerCount, rank);
+				go.coin.text = coinGained.ToString ();
+				go.score.text = matchScore.ToString ();
 				gameOverText.gameObject.SetActive (false);
 				gameOverMenu.SetActive (true);
-				GameSparksManager.Instance.ChangeBattle (rank12 == 0, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, GameController.GetInstance().localPlayer.scoreItem.Destroyed, 2);
+				GameSparksManager.Instance.ChangeBattle (rank == 0, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, GameController.GetInstance().localPlayer.scoreItem.Destroyed, 2);
 				if (GameController.GetInstance ().localPlayer.scoreItem.Strike > GameSparksManager.Instance.applicationUser.beststreak) {
 					GameSparksManager.Instance.ChangeBestStreak (GameController.GetInstance ().localPlayer.scoreItem.Strike, 2);
 
 				}
-				GameSparksManager.Instance.SendAchieInfo (GameController.GetInstance ().localPlayer.scoreItem.Destroyed, olneCoin2, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, rank12 == 0 ? 1 : 0, GameController.aliveMin, 2);
+				GameSparksManager.Instance.SendAchieInfo (GameController.GetInstance ().localPlayer.scoreItem.Destroyed, coinGained, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, rank == 0 ? 1 : 0, GameController.aliveMin, 2);
 				go.stone_txt.text = strGalaxyFrag + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone.ToString () + "</color> ";
 				go.destroyed_txt.text = strDestroyed + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Destroyed.ToString () + "</color> ";
 				go.beDestroy_txt.text = strDied + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed.ToString () + "</color> ";
@@ -578,25 +576,25 @@ namespace TankIO
 				}
 
 				go.bot_destroyed_txt.text = strBotKill + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed.ToString () + "</color> ";
-				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + numBefore2 + ")";
+				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + noDeathBonus + ")";
 				go.strike_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + ")";
 				go.stone_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + ")";
 				go.destroyed_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80 + ")";
 
 				go.bot_destroyed_txt.text = strBotKill + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed.ToString () + "</color> ";
 				go.bot_destroyed_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + ")";
-				int number = GameSparksManager.Instance.giftSceneCount;
-				if (BattleRewardWithVip.instance.IsPlayerInTop (rank12, playerCount2)) {
-					number++;
+				int treasureCards = GameSparksManager.Instance.giftSceneCount;
+				if (BattleRewardWithVip.instance.IsPlayerInTop (rank, playerCount2)) {
+					treasureCards++;
 				}
-				go.treasurecard_txt.text = number.ToString ();
-				rewardCard = number;
-				GameSparksManager.Instance.ChangeBoxCard (number, 2);
+				go.treasurecard_txt.text = treasureCards.ToString ();
+				rewardCard = treasureCards;
+				GameSparksManager.Instance.ChangeBoxCard (treasureCards, 2);
 				AddDropItemCollected ();
 				UnityEveryplayManager.StopRecord ();
 				ToggleControls (false);
 				StartCoroutine (IELeaveRoom (1.0f));
-			} else if (strmode == "TUTORIAL") {
+			} else if (roomMode == "TUTORIAL") {
 				btnOKQuitGame.onClick.AddListener (() => {
 					GameController.GetInstance().RestartGame();
 				});
@@ -622,42 +620,40 @@ namespace TankIO
 				foreach (Transform child in GameController.GetInstance().playerManager) {
 					child.gameObject.GetComponent<Player> ().enabled = false;
 				}
-				byte rank13 = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
-				GameSparksManager.Instance.lastBattlePosition = rank13;
-				rewardRankID = rank13;
+				byte rank = GameController.GetInstance().ScoreMG.GetRank (GameController.GetInstance().localPlayer.playerId);
+				GameSparksManager.Instance.lastBattlePosition = rank;
+				rewardRankID = rank;
 				GameOver go = gameOverMenu.GetComponent<GameOver> ();    // show gameover 
-				go.fightrank.text = (rank13 + 1).ToString ();
-				go.SetRankSpr (rank13);
+				go.fightrank.text = (rank + 1).ToString ();
+				go.SetRankSpr (rank);
 				if (GameController.GetInstance ().localPlayer.tempStrike > GameController.GetInstance ().localPlayer.scoreItem.Strike) {
 					GameController.GetInstance ().localPlayer.scoreItem.Strike = GameController.GetInstance ().localPlayer.tempStrike;
 				}
-				int numBefore3 = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
-				int scoreOne3 = numBefore3 + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80;
-				long scoreinGame3 = GameSparksManager.Instance.applicationUser.Score;
-				int olneScore3 = playerCount2;
-				int olneElo3 = GetElo (rank13, olneScore3);
+				int noDeathBonus = GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed > 0 ? 0 : 200;
+				int matchScore = noDeathBonus + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80;
+				int playerCount = playerCount2;
+				int eloChange = GetElo (rank, playerCount);
 
-				go.curElo.text = olneElo3.ToString ();
-				GameSparksManager.Instance.ChangeScore (olneElo3, 2);
-				int olneExp3 = scoreOne3 / 100;
-				olneExp3 += Mathf.CeilToInt (olneExp3 * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
-				rewardExp = olneExp3;
-				long newElo3 = olneElo3 + scoreinGame3;
-				go.exp.text = olneExp3.ToString ();
+				go.curElo.text = eloChange.ToString ();
+				GameSparksManager.Instance.ChangeScore (eloChange, 2);
+				int expGained = matchScore / 100;
+				expGained += Mathf.CeilToInt (expGained * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
+				rewardExp = expGained;
+				go.exp.text = expGained.ToString ();
 
-				int olneCoin3 = GetCoin (rank13, olneScore3);
-				olneCoin3 += Mathf.CeilToInt (olneCoin3 * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
-				rewardCoin = olneCoin3;
-				go.coin.text = olneCoin3.ToString ();
-				go.score.text = scoreOne3.ToString ();
+				int coinGained = GetCoin (rank, playerCount);
+				coinGained += Mathf.CeilToInt (coinGained * GameSparksManager.Instance.applicationUser.vip * 20 / 100);
+				rewardCoin = coinGained;
+				go.coin.text = coinGained.ToString ();
+				go.score.text = matchScore.ToString ();
 				gameOverText.gameObject.SetActive (false);
 				gameOverMenu.SetActive (true);
-				GameSparksManager.Instance.ChangeBattle (rank13 == 0, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, GameController.GetInstance().localPlayer.scoreItem.Destroyed, 2);
+				GameSparksManager.Instance.ChangeBattle (rank == 0, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, GameController.GetInstance().localPlayer.scoreItem.Destroyed, 2);
 				if (GameController.GetInstance ().localPlayer.scoreItem.Strike > GameSparksManager.Instance.applicationUser.beststreak) {
 					GameSparksManager.Instance.ChangeBestStreak (GameController.GetInstance ().localPlayer.scoreItem.Strike, 2);
 
 				}
-				GameSparksManager.Instance.SendAchieInfo (GameController.GetInstance ().localPlayer.scoreItem.Destroyed, olneCoin3, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, rank13 == 0 ? 1 : 0, GameController.aliveMin, 2);
+				GameSparksManager.Instance.SendAchieInfo (GameController.GetInstance ().localPlayer.scoreItem.Destroyed, coinGained, GameController.GetInstance().localPlayer.scoreItem.GalaxyStone, rank == 0 ? 1 : 0, GameController.aliveMin, 2);
 				go.stone_txt.text = strGalaxyFrag + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone.ToString () + "</color> ";
 				go.destroyed_txt.text = strDestroyed + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Destroyed.ToString () + "</color> ";
 				go.beDestroy_txt.text = strDied + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Bedestroyed.ToString () + "</color> ";
@@ -672,20 +668,20 @@ namespace TankIO
 				}
 
 				go.bot_destroyed_txt.text = strBotKill + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed.ToString () + "</color> ";
-				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + numBefore3 + ")";
+				go.beDestroy_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + noDeathBonus + ")";
 				go.strike_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + bonusScore (GameController.GetInstance ().localPlayer.scoreItem.Strike) + ")";
 				go.stone_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.GalaxyStone * 250 + ")";
 				go.destroyed_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.Destroyed * 80 + ")";
 
 				go.bot_destroyed_txt.text = strBotKill + ": <color=#aed7f1>" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed.ToString () + "</color> ";
 				go.bot_destroyed_txt.transform.GetChild (0).GetComponent<Text>().text = "(" + GameController.GetInstance ().localPlayer.scoreItem.Botsdestroyed * 35 + ")";
-				int number = GameSparksManager.Instance.giftSceneCount;
-				if (BattleRewardWithVip.instance.IsPlayerInTop (rank13, playerCount2)) {
-					number++;
+				int treasureCards = GameSparksManager.Instance.giftSceneCount;
+				if (BattleRewardWithVip.instance.IsPlayerInTop (rank, playerCount2)) {
+					treasureCards++;
 				}
-				go.treasurecard_txt.text = number.ToString ();
-				rewardCard = number;
-				GameSparksManager.Instance.ChangeBoxCard (number, 2);
+				go.treasurecard_txt.text = treasureCards.ToString ();
+				rewardCard = treasureCards;
+				GameSparksManager.Instance.ChangeBoxCard (treasureCards, 2);
 				UnityEveryplayManager.StopRecord ();
 				ToggleControls (false);
 				StartCoroutine (IELeaveRoom (1.0f));
