@@ -104,8 +104,8 @@ namespace TankIO
 			TutorialGameManager.Instance.listBot.Remove (this);
 			if (explosionFX)
 			{
-				GameObject gameObject = Instantiate(explosionFX, transform.position, Quaternion.identity);
-				Destroy(gameObject, 2f);
+				GameObject explosion = Instantiate(explosionFX, transform.position, Quaternion.identity);
+				Destroy(explosion, 2f);
 			}
 		}
 	}

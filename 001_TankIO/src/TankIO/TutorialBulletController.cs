@@ -27,30 +27,30 @@ namespace TankIO
 
 		void OnTriggerEnter(Collider col)
 		{			
-			GameObject gameObject = col.gameObject;
-			if (gameObject.tag == "bullet") {				
-				if (gameObject.gameObject.GetComponent<TutorialBulletController>().owner == owner)
+			GameObject hitObject = col.gameObject;
+			if (hitObject.tag == "bullet") {				
+				if (hitObject.gameObject.GetComponent<TutorialBulletController>().owner == owner)
 					return;
 				Destroy(this.gameObject);
 				return;
 			}
 
-			if (gameObject.tag == "ene") {
+			if (hitObject.tag == "ene") {
 				if (owner != null) {
 					if (owner.tag == "ene")
 						return;
 				}
 				
-				TutorialBotController tankHealth = gameObject.GetComponent<TutorialBotController>();
-				tankHealth.TakeDamage(this);
+				TutorialBotController bot = hitObject.GetComponent<TutorialBotController>();
+				bot.TakeDamage(this);
 				Destroy(this.gameObject);
 			} 
-			else if (gameObject.tag == "Player" && owner != null) {
+			else if (hitObject.tag == "Player" && owner != null) {
 
 				if (owner.tag == "Player")
 					return;
-				TutorialPlayerController tankHealth2 = gameObject.GetComponent<TutorialPlayerController>();
-				tankHealth2.TakeDamage(this);
+				TutorialPlayerController player = hitObject.GetComponent<TutorialPlayerController>();
+				player.TakeDamage(this);
 				Destroy (this.gameObject);
 				return;
 			}

@@ -141,12 +141,12 @@ namespace TankIO
         }
         IEnumerator CountDownSkill(int id)
         {
-            float timer = 10 + Time.time;
+            float endTime = 10 + Time.time;
             skillActive_img[id].enabled = true;
             skillActive_img[id].fillAmount = 1;
-            while (timer >= Time.time)
+            while (endTime >= Time.time)
             {
-                skillActive_img[id].fillAmount = (timer - Time.time) / 10;
+                skillActive_img[id].fillAmount = (endTime - Time.time) / 10;
                 yield return null;
             }
             skillActive_img[id].enabled = false;
@@ -404,10 +404,10 @@ namespace TankIO
         {
             notifyObjectRobot.transform.parent.gameObject.SetActive(true);
             notifyObjectRobotCountTime.SetActive(true);
-            float timer = time + Time.time;
-            while (timer >= Time.time)
+            float endTime = time + Time.time;
+            while (endTime >= Time.time)
             {
-                notifyObjectRobotCountTimeText.text = Mathf.Round(timer - Time.time).ToString();
+                notifyObjectRobotCountTimeText.text = Mathf.Round(endTime - Time.time).ToString();
                 yield return null;
             }
             localPlayer.hand.gameObject.SetActive(true);
@@ -746,8 +746,7 @@ namespace TankIO
                             break;
                         case STEP3.B:
                             bossNotify.SetActive(false);
-                            TutorialBotController[] botList = FindObjectsOfType<TutorialBotController>();
-                            foreach (TutorialBotController bot in botList)
+                            foreach (TutorialBotController bot in FindObjectsOfType<TutorialBotController>())
                             {
                                 bot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
                                 bot.enabled = true;
@@ -778,8 +777,7 @@ namespace TankIO
                             notifyObjectRobot.transform.parent.gameObject.SetActive(false);
                             break;
                         case STEP3.D:
-                            TutorialBotController[] botList1 = FindObjectsOfType<TutorialBotController>();
-                            foreach (TutorialBotController bot in botList1)
+                            foreach (TutorialBotController bot in FindObjectsOfType<TutorialBotController>())
                             {
                                 bot.GetComponent<UnityEngine.AI.NavMeshAgent>().enabled = true;
                                 bot.enabled = true;

@@ -56,7 +56,7 @@ namespace TankIO
             {
                 if (exp >= EXPForLV[my_LV])
                 {
-                    int temp = my_LV;
+                    int previousLevel = my_LV;
                     // Lên hạng
                     exp -= EXPForLV[my_LV];
                     my_LV++;
@@ -64,7 +64,7 @@ namespace TankIO
                     // Hồi máu
                     health = maxHealth;
                     OnHealthChange(health);
-                    if (temp != my_LV)
+                    if (previousLevel != my_LV)
                     {
                         foreach (GameObject obj in renderers)
                         {
@@ -136,8 +136,7 @@ namespace TankIO
                 {
                     TutorialGameManager.Instance.Clock.transform.parent.gameObject.transform.position = Vector3.Lerp(TutorialGameManager.Instance.Clock.transform.parent.gameObject.transform.position, TutorialGameManager.Instance.bulletImgArray[currentBulletCount].transform.position, 5f *Time.deltaTime);
                 }
-                float fillAmount = timeReload / reloadBulletForLV[my_LV];
-                TutorialGameManager.Instance.Clock.fillAmount = 1 - fillAmount;
+                TutorialGameManager.Instance.Clock.fillAmount = 1 - timeReload / reloadBulletForLV[my_LV];
             }
         }
         private void Move(Vector2 direction = default(Vector2))
@@ -199,8 +198,7 @@ namespace TankIO
             {
                 if (hit.collider.gameObject.tag == "ground")
                 {
-                    Vector3 vec = new Vector3(hit.point.x, 0, hit.point.z);
-                    RotateLookAt(vec);
+                    RotateLookAt(new Vector3(hit.point.x, 0, hit.point.z));
                 }
                 else
                 {

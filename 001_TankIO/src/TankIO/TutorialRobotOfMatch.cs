@@ -6,7 +6,7 @@ namespace TankIO
     {
         public UnityEngine.UI.Image imgRound;
         private bool isCreateBot;
-        float timer2 = 2f;
+        float holdTime = 2f;
         private float timer = 2f;
 
         private void OnEnable()
@@ -23,7 +23,7 @@ namespace TankIO
             if (coll.tag == "Player")
             {
                 imgRound.fillAmount = 1;
-                timer = timer2;
+                timer = holdTime;
             }
         }
 
@@ -33,7 +33,7 @@ namespace TankIO
             {
                 TutorialGameManager.Instance.localPlayer.hand.gameObject.SetActive(false);
                 timer -= Time.deltaTime;
-                imgRound.fillAmount = timer / timer2;
+                imgRound.fillAmount = timer / holdTime;
                 if (timer <= 0)
                 {
                     TutorialGameManager.Instance.localPlayer.UpToLV5();
