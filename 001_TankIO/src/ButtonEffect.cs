@@ -18,21 +18,21 @@ public class ButtonEffect : MonoBehaviour
 
     public void CallClickEff()
     {
-        GameObject rp1 = Instantiate(ClickEff);
-        rp1.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
-        rp1.transform.position = transform.position;
+        GameObject effect = Instantiate(ClickEff);
+        effect.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
+        effect.transform.position = transform.position;
 
-        rp1.GetComponent<ParticleSystem>().Play();
+        effect.GetComponent<ParticleSystem>().Play();
         if (size > 0)
         {
-            rp1.GetComponent<ParticleSystem>().startSize = size;
+            effect.GetComponent<ParticleSystem>().startSize = size;
         }
 
         if (speed > 0)
         {
-            rp1.GetComponent<ParticleSystem>().startSpeed = speed;
+            effect.GetComponent<ParticleSystem>().startSpeed = speed;
         }
 
-        Destroy(rp1, ClickEff.GetComponent<ParticleSystem>().duration);
+        Destroy(effect, ClickEff.GetComponent<ParticleSystem>().duration);
     }
 }

@@ -15,22 +15,22 @@ namespace TankIO
         public void SetReward(int position, string reward)
         {
             PromotionController.instance.popupHaveToShowLst.Add(gameObject);
-            string cutSubjectText = LocalizationText.GetText("weeklyChampResIntro");
+            string introText = LocalizationText.GetText("weeklyChampResIntro");
             if (position == 1)
             {
-                titleWeekly_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>1ST </color>");
+                titleWeekly_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>1ST </color>");
             }
             else if (position == 2)
             {
-                titleWeekly_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>2ND </color>");
+                titleWeekly_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>2ND </color>");
             }
             else if (position == 3)
             {
-                titleWeekly_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>3RD</color>");
+                titleWeekly_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>3RD</color>");
             }
             else
             {
-                titleWeekly_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>" + position + "TH</color>");
+                titleWeekly_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>" + position + "TH</color>");
             }
 
             string[] listGift = reward.Split('|');

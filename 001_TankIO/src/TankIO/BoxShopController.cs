@@ -21,31 +21,31 @@ namespace TankIO
 
             nameBox_txt.text = TreasureManager.nameBoxArr[id];
 
-            byte a = (byte)(id * 2);
+            byte minIndex = (byte)(id * 2);
 
-            coinRec_txt.text = MainMenu.instand.treasureManager.boxController.coinArr[a]
-                               - MainMenu.instand.treasureManager.boxController.coinArr[1 + a] == 0
+            coinRec_txt.text = MainMenu.instand.treasureManager.boxController.coinArr[minIndex]
+                               - MainMenu.instand.treasureManager.boxController.coinArr[1 + minIndex] == 0
                                ? "0"
-                               : MainMenu.instand.treasureManager.boxController.coinArr[a].ToString("#,##0") + " - " +
-                                 MainMenu.instand.treasureManager.boxController.coinArr[1 + a].ToString("#,##0");
+                               : MainMenu.instand.treasureManager.boxController.coinArr[minIndex].ToString("#,##0") + " - " +
+                                 MainMenu.instand.treasureManager.boxController.coinArr[1 + minIndex].ToString("#,##0");
 
-            EXPRec_txt.text = MainMenu.instand.treasureManager.boxController.EXPArr[a]
-                              - MainMenu.instand.treasureManager.boxController.EXPArr[1 + a] == 0
+            EXPRec_txt.text = MainMenu.instand.treasureManager.boxController.EXPArr[minIndex]
+                              - MainMenu.instand.treasureManager.boxController.EXPArr[1 + minIndex] == 0
                               ? "0"
-                              : MainMenu.instand.treasureManager.boxController.EXPArr[a].ToString("#,##0") + " - " +
-                                MainMenu.instand.treasureManager.boxController.EXPArr[1 + a].ToString("#,##0");
+                              : MainMenu.instand.treasureManager.boxController.EXPArr[minIndex].ToString("#,##0") + " - " +
+                                MainMenu.instand.treasureManager.boxController.EXPArr[1 + minIndex].ToString("#,##0");
 
-            skinCardRec_txt.text = MainMenu.instand.treasureManager.boxController.skinCardArr[a]
-                                   - MainMenu.instand.treasureManager.boxController.skinCardArr[1 + a] == 0
+            skinCardRec_txt.text = MainMenu.instand.treasureManager.boxController.skinCardArr[minIndex]
+                                   - MainMenu.instand.treasureManager.boxController.skinCardArr[1 + minIndex] == 0
                                    ? "0"
-                                   : MainMenu.instand.treasureManager.boxController.skinCardArr[a].ToString("#,##0") + " - " +
-                                     MainMenu.instand.treasureManager.boxController.skinCardArr[1 + a].ToString("#,##0");
+                                   : MainMenu.instand.treasureManager.boxController.skinCardArr[minIndex].ToString("#,##0") + " - " +
+                                     MainMenu.instand.treasureManager.boxController.skinCardArr[1 + minIndex].ToString("#,##0");
 
-            skillCardRec_txt.text = MainMenu.instand.treasureManager.boxController.skillCardArr[a]
-                                    - MainMenu.instand.treasureManager.boxController.skillCardArr[1 + a] == 0
+            skillCardRec_txt.text = MainMenu.instand.treasureManager.boxController.skillCardArr[minIndex]
+                                    - MainMenu.instand.treasureManager.boxController.skillCardArr[1 + minIndex] == 0
                                     ? "0"
-                                    : MainMenu.instand.treasureManager.boxController.skillCardArr[a].ToString("#,##0") + " - " +
-                                      MainMenu.instand.treasureManager.boxController.skillCardArr[1 + a].ToString("#,##0");
+                                    : MainMenu.instand.treasureManager.boxController.skillCardArr[minIndex].ToString("#,##0") + " - " +
+                                      MainMenu.instand.treasureManager.boxController.skillCardArr[1 + minIndex].ToString("#,##0");
 
             prize_txt.text = gem.ToString();
 
@@ -70,8 +70,6 @@ namespace TankIO
                 btnBuy.onClick.AddListener(delegate
                 {
                     const string logEvent = "Buy Chest";
-                    const decimal price = 0;
-                    const string currency = "GEMS";
                     MainMenu.instand.treasureManager.gameObject.SetActive(true);
                     GameSparksManager.Instance.OpenBoxGem(id, gem, 2);
                     gameObject.SetActive(false);

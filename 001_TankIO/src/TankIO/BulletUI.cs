@@ -12,9 +12,9 @@ namespace TankIO
         {
         }
 
-        public void RepawnBullet(int num)
+        public void RepawnBullet(int count)
         {
-            for (int i = 0; i < num; i++)
+            for (int i = 0; i < count; i++)
             {
                 bullet[i].gameObject.SetActive(true);
             }
@@ -47,9 +47,9 @@ namespace TankIO
             Clock.transform.parent.gameObject.SetActive(true);
         }
 
-        public void SetClockValue(float var)
+        public void SetClockValue(float progress)
         {
-            Clock.GetComponentInChildren<Image>().fillAmount = 1 - var;
+            Clock.GetComponentInChildren<Image>().fillAmount = 1 - progress;
         }
     }
 }

@@ -16,22 +16,22 @@ namespace TankIO
         {
             LeaderboardProgress.instance.RunWhenDataLoaded();
             PromotionController.instance.popupHaveToShowLst.Add(gameObject);
-            string cutSubjectText = LocalizationText.GetText("dailyChampResIntro");
+            string introText = LocalizationText.GetText("dailyChampResIntro");
             if (position == 1)
             {
-                titleDaily_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>1ST </color>");
+                titleDaily_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>1ST </color>");
             }
             else if (position == 2)
             {
-                titleDaily_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>2ND </color>");
+                titleDaily_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>2ND </color>");
             }
             else if (position == 3)
             {
-                titleDaily_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>3RD</color>");
+                titleDaily_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>3RD</color>");
             }
             else
             {
-                titleDaily_txt.text = cutSubjectText.Replace("#NUMBER", "<color=#FBBB0AFF>" + position + "TH</color>");
+                titleDaily_txt.text = introText.Replace("#NUMBER", "<color=#FBBB0AFF>" + position + "TH</color>");
             }
             Dictionary<string, byte> pointLevel = new Dictionary<string, byte>()
         {

@@ -46,11 +46,11 @@ namespace TankIO
                 if (timeLeft < delayTime)
                 {
                     timeLeft += Time.deltaTime;
-                    float delayTimeRadialfill = delayTime - timeLeft;
-                    if (delayTimeRadialfill < 1)
-                        curDelay_txt.text = delayTimeRadialfill.ToString("F2");
+                    float timeRemaining = delayTime - timeLeft;
+                    if (timeRemaining < 1)
+                        curDelay_txt.text = timeRemaining.ToString("F2");
                     else
-                        curDelay_txt.text = delayTimeRadialfill.ToString("F0");
+                        curDelay_txt.text = timeRemaining.ToString("F0");
                     float percentage = (timeLeft * 100) / delayTime; // Gets percentage
                     //радиал загрузка
                     radialProgress.fillAmount = 1 - (percentage / 100);

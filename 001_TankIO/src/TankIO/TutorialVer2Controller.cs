@@ -197,10 +197,10 @@ namespace TankIO
 								TreasureBoxBattleController.instance.boxBattleController.gameObject.SetActive (false);
 								// The overlay's own Image is made transparent while the box opens.
 								// PressClame restores its alpha.
-								var treasure = GetComponent<Image>();
-								var color = treasure.color;
+								var overlay = GetComponent<Image>();
+								var color = overlay.color;
 								color.a = 0;
-								treasure.color = color;
+								overlay.color = color;
 								MainMenu.instand.treasureManager.OpenBoxBattle (2);
 								GameSparksManager.Instance.OpenBoxBattle (i, 0, 2);
 								openNowBtn.gameObject.SetActive (false);
@@ -225,10 +225,10 @@ namespace TankIO
 								openNowBtn.onClick.RemoveAllListeners ();
 								openNowBtn.onClick.AddListener (delegate {
 									TreasureBoxBattleController.instance.boxBattleController.gameObject.SetActive (false);
-									var treasure = GetComponent<Image>();
-									var color = treasure.color;
+									var overlay = GetComponent<Image>();
+									var color = overlay.color;
 									color.a = 0;
-									treasure.color = color;
+									overlay.color = color;
 									MainMenu.instand.treasureManager.OpenBoxBattle (2);
 									GameSparksManager.Instance.OpenBoxBattle (i, 0, 2);
 									GameSparksManager.Instance.ChangeTutorial();

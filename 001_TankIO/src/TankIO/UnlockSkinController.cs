@@ -23,8 +23,8 @@ namespace TankIO
 			skinCard_txt.text = GameSparksManager.Instance.applicationUser.skillCard + "/" + skill.skillCardCount;
 			// #COLO and #ECOLO become purple rich-text tags, and #NAME becomes the upper-cased
 			// skill name.
-			string str = LocalizationText.GetText ("useSkillCardsInfo").Replace("#COLO","<color=purple>").Replace("#ECOLO","</color>");
-			skinDesc_txt.text = str.Replace ("#NAME",skill.skillName.ToUpper());
+			string description = LocalizationText.GetText ("useSkillCardsInfo").Replace("#COLO","<color=purple>").Replace("#ECOLO","</color>");
+			skinDesc_txt.text = description.Replace ("#NAME",skill.skillName.ToUpper());
 			// The listener is replaced only when the button becomes interactable. In the other
 			// branch it is not replaced, but it cannot fire because the button is disabled.
 			if (GameSparksManager.Instance.applicationUser.skillCard >= skill.skillCardCount) {
@@ -44,8 +44,8 @@ namespace TankIO
 		public void SetUnlockSkin(MainTankType.ChildTankType.TankSkin tankSkin){
 			gameObject.SetActive (true);
 			skinCard_txt.text = GameSparksManager.Instance.applicationUser.skinCard + "/" + tankSkin.skinCardCount;
-			string str = LocalizationText.GetText ("useTankCardsInfo").Replace("#COLO","<color=purple>").Replace("#ECOLO","</color>");
-			skinDesc_txt.text = str.Replace ("#NAME",LanguagesController.GetSkinNameLocalziation(tankSkin.skinName).ToUpper());
+			string description = LocalizationText.GetText ("useTankCardsInfo").Replace("#COLO","<color=purple>").Replace("#ECOLO","</color>");
+			skinDesc_txt.text = description.Replace ("#NAME",LanguagesController.GetSkinNameLocalziation(tankSkin.skinName).ToUpper());
 			if (GameSparksManager.Instance.applicationUser.skinCard >= tankSkin.skinCardCount) {
 				unlock_btn.interactable = true;
 				unlock_btn.onClick.RemoveAllListeners ();
@@ -56,9 +56,9 @@ namespace TankIO
 					// type index, and a letter minus 97 ('a') is the child index. For example,
 					// "1b" gives main type 1, child 1. A non-digit first character makes int.Parse
 					// throw.
-					int index0 =int.Parse(tankSkin.skinID[0].ToString());
-					int index1 =(byte) (tankSkin.skinID[1]) - 97;
-					MainTankType.ChildTankType childTankType = GameSparksManager.Instance.configGame.mainTankTypes[index0].childTankTypes[index1];
+					int mainIndex =int.Parse(tankSkin.skinID[0].ToString());
+					int childIndex =(byte) (tankSkin.skinID[1]) - 97;
+					MainTankType.ChildTankType childTankType = GameSparksManager.Instance.configGame.mainTankTypes[mainIndex].childTankTypes[childIndex];
 					Dictionary<string,object> parameters = new Dictionary<string, object>();
 					parameters["Tank Name"] = childTankType.tankName;
 					parameters["Skin Name"] = tankSkin.skinName;
