@@ -99,7 +99,7 @@ namespace TankIO
         private void PawnOBj(int type = 1)
         {
 
-            int random = UnityEngine.Random.Range(0, spaw1mPos.Length);
+            int spawnIndex = UnityEngine.Random.Range(0, spaw1mPos.Length);
 
 
             if (type == 1)
@@ -112,8 +112,8 @@ namespace TankIO
 
                 if (GameSparksManager.totalTop1 <= 0)
                 {
-                    int smb = GameController.GetInstance().listSmartBot.Count;
-                    if (smb + PhotonNetwork.room.PlayerCount >= 3)
+                    int smartBotCount = GameController.GetInstance().listSmartBot.Count;
+                    if (smartBotCount + PhotonNetwork.room.PlayerCount >= 3)
                     {
                         MaxcoinForDie = UnityEngine.Random.Range(30, 70) - GameSparksManager.totalTop1 * 5;
                         if (MaxcoinForDie < 1)
@@ -139,13 +139,13 @@ namespace TankIO
 
                 List<bool> listUse = new List<bool>() { false, false, false, false, false, false, false, false};
 
-                object IDUser;
+                object propertyValue;
 
                 foreach (PhotonPlayer p in PhotonNetwork.playerList)
                 {
-                    if (p.CustomProperties.TryGetValue("IDUser", out IDUser))
+                    if (p.CustomProperties.TryGetValue("IDUser", out propertyValue))
                     {
-                        listUse[(byte)IDUser] = true;
+                        listUse[(byte)propertyValue] = true;
                     }
                 }
 
@@ -154,27 +154,27 @@ namespace TankIO
                 }
 
 
-                int iidp =0;
+                int botPlayerId =0;
                 for (int i = 0; i < listUse.Count; i++){
 
 
                     if (listUse[i] == false)
                     {
-                        iidp = i;
+                        botPlayerId = i;
                         break;
                     }
                 }
 
 
 
-                object[] dataF = new object[8] ;
-				dataF[0] = (byte)iidp; //playerId
-                int random2 = UnityEngine.Random.Range(0, listNameOfBot.Length);
-                while (existNameOfBot.Contains(random2))
+                object[] botData = new object[8] ;
+				botData[0] = (byte)botPlayerId; //playerId
+                int nameIndex = UnityEngine.Random.Range(0, listNameOfBot.Length);
+                while (existNameOfBot.Contains(nameIndex))
                 {
-                    random2 = UnityEngine.Random.Range(0, listNameOfBot.Length);
+                    nameIndex = UnityEngine.Random.Range(0, listNameOfBot.Length);
                 }
-                dataF[1] = listNameOfBot[random2]; //nameUser
+                botData[1] = listNameOfBot[nameIndex]; //nameUser
                 int level = UnityEngine.Random.Range(-2, 4) + GameSparksManager.Instance.applicationUser.Level + GameSparksManager.totalTop1;
                 if (level < 1)
                 {
@@ -184,29 +184,29 @@ namespace TankIO
                 {
                     level = 25;
                 }
-				dataF[2] = (byte)level; //levelUser
+				botData[2] = (byte)level; //levelUser
                 
-                existNameOfBot.Add(random2);
+                existNameOfBot.Add(nameIndex);
 
                 ExitGames.Client.Photon.Hashtable h = new ExitGames.Client.Photon.Hashtable();
-                string idP = string.Empty;
+                string aiPlayerIds = string.Empty;
                 if (PhotonNetwork.room.CustomProperties.ContainsKey("IDAIPlayer"))
                 {
 
-                    if (PhotonNetwork.room.CustomProperties.TryGetValue("IDAIPlayer", out IDUser))
+                    if (PhotonNetwork.room.CustomProperties.TryGetValue("IDAIPlayer", out propertyValue))
                     {
                         
-                        if (string.IsNullOrEmpty((string)IDUser))
+                        if (string.IsNullOrEmpty((string)propertyValue))
                         {
                             
-                            h["IDAIPlayer"] = iidp.ToString();
+                            h["IDAIPlayer"] = botPlayerId.ToString();
                         }
                         else
                         {
                             
-                            idP = (string)IDUser;
-                            idP += "|" + iidp;
-                            h["IDAIPlayer"] = idP;
+                            aiPlayerIds = (string)propertyValue;
+                            aiPlayerIds += "|" + botPlayerId;
+                            h["IDAIPlayer"] = aiPlayerIds;
                         }
 
                     }
@@ -214,78 +214,78 @@ namespace TankIO
                 else
                 {
                     
-                    h["IDAIPlayer"] = iidp.ToString();
+                    h["IDAIPlayer"] = botPlayerId.ToString();
                 }
                 PhotonNetwork.room.SetCustomProperties(h);
 
                 string skill1 = "1|" + UnityEngine.Random.Range(0, 5).ToString();
-                dataF[3] = skill1; // skill 1
+                botData[3] = skill1; // skill 1
                 if (level < 3) {
-                    dataF[4] = "0-3|1-3|2-3"; // skills
+                    botData[4] = "0-3|1-3|2-3"; // skills
                 } else {
 
 
-                    int r1;
+                    int firstSkill;
                     do
                     {
                         do
                         {
-                            r1 = UnityEngine.Random.Range(0, totalSkill);
-                        } while (r1 == 8);
-                    } while (r1 == 9 && GameSparksManager.totalTop1 < 4);
+                            firstSkill = UnityEngine.Random.Range(0, totalSkill);
+                        } while (firstSkill == 8);
+                    } while (firstSkill == 9 && GameSparksManager.totalTop1 < 4);
 
-                    int r1l = UnityEngine.Random.Range(2, level );
-                    r1l += GameSparksManager.totalTop1 * 2;
-                    if (r1l > 10)
+                    int firstSkillLevel = UnityEngine.Random.Range(2, level );
+                    firstSkillLevel += GameSparksManager.totalTop1 * 2;
+                    if (firstSkillLevel > 10)
                     {
-                        r1l = 10;
+                        firstSkillLevel = 10;
                     }
 
-                    int r2 = 0;
+                    int secondSkill = 0;
                     do
                     {
                         do
                         {
-                            r2 = UnityEngine.Random.Range(0, totalSkill);
-                        } while (r2 == r1);
-                        if (r2 != 9 && r2 != 8)
+                            secondSkill = UnityEngine.Random.Range(0, totalSkill);
+                        } while (secondSkill == firstSkill);
+                        if (secondSkill != 9 && secondSkill != 8)
                         {
                             break;
                         }
                     } while (GameSparksManager.totalTop1 < 4);
-                    int r2l = UnityEngine.Random.Range(2, level);
-                    r2l += GameSparksManager.totalTop1 * 2;
-                    if (r2l > 10)
+                    int secondSkillLevel = UnityEngine.Random.Range(2, level);
+                    secondSkillLevel += GameSparksManager.totalTop1 * 2;
+                    if (secondSkillLevel > 10)
                     {
-                        r2l = 10;
+                        secondSkillLevel = 10;
                     }
 
 
-                    int r3 = 0;
+                    int thirdSkill = 0;
                     do
                     {
                         do
                         {
-                            r3 = UnityEngine.Random.Range(0, totalSkill);
-                        } while (r3 == r1 || r3 == r2);
-                        if (r3 != 9 && r3 != 8)
+                            thirdSkill = UnityEngine.Random.Range(0, totalSkill);
+                        } while (thirdSkill == firstSkill || thirdSkill == secondSkill);
+                        if (thirdSkill != 9 && thirdSkill != 8)
                         {
                             break;
                         }
                     } while (GameSparksManager.totalTop1 < 4);
-                    int r3l = UnityEngine.Random.Range(2, level);
-                    r3l += GameSparksManager.totalTop1 * 2;
-                    if (r3l > 10)
+                    int thirdSkillLevel = UnityEngine.Random.Range(2, level);
+                    thirdSkillLevel += GameSparksManager.totalTop1 * 2;
+                    if (thirdSkillLevel > 10)
                     {
-                        r3l = 10;
+                        thirdSkillLevel = 10;
                     }
 
 
 
 
-                    dataF[4] = r1 + "-" + r1l + "|" + r2 + "-" + r2l +"|"+ r3 + "-"+ r3l; // skills
+                    botData[4] = firstSkill + "-" + firstSkillLevel + "|" + secondSkill + "-" + secondSkillLevel +"|"+ thirdSkill + "-"+ thirdSkillLevel; // skills
                 }
-				dataF[5] = MaxcoinForDie;
+				botData[5] = MaxcoinForDie;
                 int levelTank = level + UnityEngine.Random.Range(-3, (GameSparksManager.totalTop1 +3 )) + 10 - MaxcoinForDie/10;
                 if (levelTank < 1)
                 {
@@ -298,66 +298,66 @@ namespace TankIO
 
 
 
-                dataF[7] = (byte)levelTank; // level tank
+                botData[7] = (byte)levelTank; // level tank
 
-                int ran2 = UnityEngine.Random.Range(0, 100);
-                if (ran2 < 80)
+                int tankRoll = UnityEngine.Random.Range(0, 100);
+                if (tankRoll < 80)
                 {
                     
                     MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
                     string tankTypeIDForThisBot = mainTankType.childTankTypes[0].tankID;
 
-                    dataF[6] = tankTypeIDForThisBot;// tank
+                    botData[6] = tankTypeIDForThisBot;// tank
 
-                    GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankTypeIDForThisBot, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                    GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankTypeIDForThisBot, spaw1mPos[spawnIndex].position, Quaternion.identity, 0, botData);
                     newBot.transform.SetParent(transform);
                     newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
                 }
                 else
                 {
                     string[] listTankType = new string[] { "0a", "0b", "1a", "2a" };
-                    string nTankkId = listTankType[UnityEngine.Random.Range(0,listTankType.Length)];
-                    if (nTankkId == "0a")
+                    string tankId = listTankType[UnityEngine.Random.Range(0,listTankType.Length)];
+                    if (tankId == "0a")
                     {
 
                         MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
 
-                        dataF[6] = nTankkId;// tank
+                        botData[6] = tankId;// tank
 
-                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankId, spaw1mPos[spawnIndex].position, Quaternion.identity, 0, botData);
                         newBot.transform.SetParent(transform);
                         newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
                       
                        
                     }
-                    else if (nTankkId == "0b")
+                    else if (tankId == "0b")
                     {
                         MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[0];
 
-                        dataF[6] = nTankkId;// tank
+                        botData[6] = tankId;// tank
 
-                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankId, spaw1mPos[spawnIndex].position, Quaternion.identity, 0, botData);
                         newBot.transform.SetParent(transform);
                         newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
                     }
-                    else if (nTankkId == "1a")
+                    else if (tankId == "1a")
                     {
                         MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[1];
 
-                        dataF[6] = nTankkId;// tank
+                        botData[6] = tankId;// tank
 
-                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankId, spaw1mPos[spawnIndex].position, Quaternion.identity, 0, botData);
                         newBot.transform.SetParent(transform);
                         newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
                     }
-                    else if (nTankkId == "2a")
+                    else if (tankId == "2a")
                     {
 
                         MainTankType mainTankType = GameSparksManager.Instance.configGame.mainTankTypes[2];
 
-                        dataF[6] = nTankkId;// tank
+                        botData[6] = tankId;// tank
 
-                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + nTankkId, spaw1mPos[random].position, Quaternion.identity, 0, dataF);
+                        GameObject newBot = PhotonNetwork.InstantiateSceneObject("SmartBot" + tankId, spaw1mPos[spawnIndex].position, Quaternion.identity, 0, botData);
                         newBot.transform.SetParent(transform);
                         newBot.GetComponent<SmartBot>().photonView.RPC("PunOnInstantiateBot", PhotonTargets.All);
                     }
