@@ -150,7 +150,7 @@ namespace TankIO
                 }
 
                 foreach (SmartBot sm in GameController.GetInstance().listSmartBot) {
-                    listUse[(byte)sm.playerId] = true;
+                    listUse[sm.playerId] = true;
                 }
 
 
@@ -232,7 +232,7 @@ namespace TankIO
                         {
                             firstSkill = UnityEngine.Random.Range(0, totalSkill);
                         } while (firstSkill == 8);
-                    } while (firstSkill == 9 && GameSparksManager.totalTop1 < 4);
+                    } while (firstSkill == allSkill.fireThrower && GameSparksManager.totalTop1 < 4);
 
                     int firstSkillLevel = UnityEngine.Random.Range(2, level );
                     firstSkillLevel += GameSparksManager.totalTop1 * 2;
@@ -248,7 +248,7 @@ namespace TankIO
                         {
                             secondSkill = UnityEngine.Random.Range(0, totalSkill);
                         } while (secondSkill == firstSkill);
-                        if (secondSkill != 9 && secondSkill != 8)
+                        if (secondSkill != allSkill.fireThrower && secondSkill != 8)
                         {
                             break;
                         }
@@ -268,7 +268,7 @@ namespace TankIO
                         {
                             thirdSkill = UnityEngine.Random.Range(0, totalSkill);
                         } while (thirdSkill == firstSkill || thirdSkill == secondSkill);
-                        if (thirdSkill != 9 && thirdSkill != 8)
+                        if (thirdSkill != allSkill.fireThrower && thirdSkill != 8)
                         {
                             break;
                         }
