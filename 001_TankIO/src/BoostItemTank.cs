@@ -46,9 +46,9 @@ public class BoostItemTank : MonoBehaviour {
 
 		BoosterController.lockPass = true;
 
-		float cobo = Mathf.Ceil(GetCoinNeedToBoost(curTankLV));
-        if (cobo > GameSparksManager.Instance.applicationUser.coin - GameSparksManager.totalCoinCos) {
-			coinUp_txt.text = "-"+cobo.ToString ("N0");
+		float boostCost = Mathf.Ceil(GetCoinNeedToBoost(curTankLV));
+        if (boostCost > GameSparksManager.Instance.applicationUser.coin - GameSparksManager.totalCoinCos) {
+			coinUp_txt.text = "-"+boostCost.ToString ("N0");
 			return;
 		}
 
@@ -60,10 +60,10 @@ public class BoostItemTank : MonoBehaviour {
 			GameSparksManager.Instance.boostLVTankNum++;
 
             curLV_txt.text = curTankLV.ToString();
-            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
-            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
-            health_txt.text = healOrigin + str1 + healBonusProfile;
-            dame_txt.text = damageOrigin + str2 + damageBonusProfile;
+            string hpGainText = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
+            string damageGainText = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
+            health_txt.text = healOrigin + hpGainText + healBonusProfile;
+            dame_txt.text = damageOrigin + damageGainText + damageBonusProfile;
 
             cosup_num = Mathf.Ceil(GetCoinNeedToBoost(curTankLV));
             cosdown_num = Mathf.Ceil(GetCoinNeedToBoost(curTankLV -1));
@@ -76,9 +76,7 @@ public class BoostItemTank : MonoBehaviour {
 
 			if (CurrentBoostLV == GameSparksManager.Instance.configGame.MaximumBoostLV) {
 
-				string msg = LocalizationText.GetText ("max");
-
-				coinUp_txt.text = msg;
+				coinUp_txt.text = LocalizationText.GetText ("max");
 				UPDOWN_BTN [0].interactable = false;
 			}
 
@@ -122,10 +120,10 @@ public class BoostItemTank : MonoBehaviour {
 
 			curLV_txt.text = curTankLV.ToString();
 
-            string str1 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
-            string str2 = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
-            health_txt.text = healOrigin + str1 + healBonusProfile;
-            dame_txt.text = damageOrigin + str2 + damageBonusProfile;
+            string hpGainText = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.HP) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.HP)).ToString("N0"));
+            string damageGainText = string.Format(" <color=#80DF18>+{0}</color>", (GetAdditionValue(curTankLV, childTankTypeForThisPlayer.bulletDamage) - GetAdditionValue(curTankLV - CurrentBoostLV, childTankTypeForThisPlayer.bulletDamage)).ToString("N0"));
+            health_txt.text = healOrigin + hpGainText + healBonusProfile;
+            dame_txt.text = damageOrigin + damageGainText + damageBonusProfile;
 
 			cosdown_num = Mathf.Ceil (GetCoinNeedToBoost (curTankLV-1));
 			cosup_num = Mathf.Ceil (GetCoinNeedToBoost (curTankLV));
@@ -162,7 +160,7 @@ public class BoostItemTank : MonoBehaviour {
 		string strFireRate = LocalizationText.GetText ("fireRate");
 		string strHealth = LocalizationText.GetText ("hp");
 
-		string strMsg = LocalizationText.GetText ("max");
+		string strMax = LocalizationText.GetText ("max");
 
 		this.childTankTypeForThisPlayer = tanktype;
 
@@ -193,9 +191,9 @@ public class BoostItemTank : MonoBehaviour {
 
         coinDown_txt.text = "0";
 
-		float GTB = Mathf.Ceil(GetCoinNeedToBoost(curTankLV));
-		cosup_num = GTB;
-		coinUp_txt.text = "-"+GTB.ToString ("N0") ;
+		float boostCost = Mathf.Ceil(GetCoinNeedToBoost(curTankLV));
+		cosup_num = boostCost;
+		coinUp_txt.text = "-"+boostCost.ToString ("N0") ;
 
         tankName_txt.text = childTankTypeForThisPlayer.tankName;
 		UPDOWN_BTN [1].interactable = false;
@@ -204,7 +202,7 @@ public class BoostItemTank : MonoBehaviour {
 		if (tanktype.Level >= 30) {
 			
             UPDOWN_BTN[0].interactable = false;
-            coinUp_txt.text = strMsg;
+            coinUp_txt.text = strMax;
             coinUp_txt.color = Color.red;
         } else {
             coinUp_txt.color = Color.white;
