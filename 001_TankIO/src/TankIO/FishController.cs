@@ -39,7 +39,7 @@ namespace TankIO
 
 
         public float SwimSurFateTime;
-        private byte stateIDtemp;
+        private byte lastStateID;
         // Use this for initialization
         void Start()
         {
@@ -92,10 +92,10 @@ namespace TankIO
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, realRotation, 0), Time.deltaTime * 5);
 
 
-                if (stateIDtemp != stateID)
+                if (lastStateID != stateID)
                 {
                     Debug.Log("Load state:" + stateID);
-                    stateIDtemp = stateID;
+                    lastStateID = stateID;
 
                     if (stateID == 0 || stateID == 1 || stateID == 7)
                     {
@@ -279,10 +279,10 @@ namespace TankIO
             {
                 tarGet_tran = null;
                 Debug.Log("Target is Dead find next...");
-                int countForcing = 0;
+                int checkedCount = 0;
                 foreach (Transform plyer in GameController.GetInstance().playerManager)
                 {
-                    countForcing++;
+                    checkedCount++;
                     if (plyer.gameObject.activeSelf)
                     {
                         tarGet_tran = plyer;
@@ -290,7 +290,7 @@ namespace TankIO
                     }
                     else
                     {
-                        if (countForcing == GameController.GetInstance().playerManager.childCount && tarGet_tran == null)
+                        if (checkedCount == GameController.GetInstance().playerManager.childCount && tarGet_tran == null)
                         {
                             if (tryagain && GameController.GetInstance().listSmartBot.Count > 0)
                             {
@@ -315,10 +315,10 @@ namespace TankIO
             {
                 tarGet_tran = null;
                 Debug.Log("Target is Dead find next...");
-                int countForcing = 0;
+                int checkedCount = 0;
                 foreach (SmartBot bot in GameController.GetInstance().listSmartBot)
                 {
-                    countForcing++;
+                    checkedCount++;
                     if (bot.gameObject.activeSelf)
                     {
                         tarGet_tran = bot.transform;
@@ -326,7 +326,7 @@ namespace TankIO
                     }
                     else
                     {
-                        if (countForcing == GameController.GetInstance().listSmartBot.Count && tarGet_tran == null)
+                        if (checkedCount == GameController.GetInstance().listSmartBot.Count && tarGet_tran == null)
                         {
                             if (tryagain)
                             {

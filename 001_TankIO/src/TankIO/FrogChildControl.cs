@@ -122,16 +122,16 @@ namespace TankIO
             }
             this.gameObject.SetActive(false);
             PoolManager.Spawn(GameController.GetInstance().localPlayer.explosionFX.gameObject, transform.position, Quaternion.identity);
-            bool allFrogOff = false;
+            bool anyFrogActive = false;
             foreach (FrogChildControl item in GameController.GetInstance().frogChildArr)
             {
                 if (item.gameObject.activeSelf == true)
                 {
-                    allFrogOff = true;
+                    anyFrogActive = true;
                     break;
                 }
             }
-            if (allFrogOff == false)
+            if (anyFrogActive == false)
             {
                 if (GameController.GetInstance().countRespawnFrog > 1)
                 {

@@ -27,7 +27,7 @@ namespace TankIO
         private float countMove = 3;
         private float normalSpeed = 1.5f;
 
-        private int statIDTemp = -1;
+        private int lastStateID = -1;
         public float timeStateAttack;
         public float timeStateIdle;
         private float timerFrozen;
@@ -77,9 +77,9 @@ namespace TankIO
                     transform.position = realPosition;
                 }
                 transform.rotation = Quaternion.Lerp(transform.rotation, Quaternion.Euler(0, realRotation, 0), Time.deltaTime * 5f);
-                if (statIDTemp != stateID)
+                if (lastStateID != stateID)
                 {
-                    statIDTemp = stateID;
+                    lastStateID = stateID;
                     switch (stateID)
                     {
                         default: //idle
@@ -159,9 +159,9 @@ namespace TankIO
                 stateID = 0;
             }
             nav.speed = normalSpeed * speedFrozen;
-            if (statIDTemp != stateID)
+            if (lastStateID != stateID)
             {
-                statIDTemp = stateID;
+                lastStateID = stateID;
                 switch (stateID)
                 {
                     default:

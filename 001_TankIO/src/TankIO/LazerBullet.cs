@@ -615,19 +615,19 @@ namespace TankIO
                 }
                 else if (hitObject.tag == "fish")
                 {
-                    FishController fc = hitObject.GetComponent<FishController>();
+                    FishController fish = hitObject.GetComponent<FishController>();
                     timeGetkameDame += Time.deltaTime;
 
-                    if (fc)
+                    if (fish)
                     {
-                        if (!fc.isAttack)
+                        if (!fish.isAttack)
                         {
                             return;
                         }
                         if (timeGetkameDame > timeActivedame)
                         {
                             timeGetkameDame = 0;
-                            fc.TakeDamage(this);
+                            fish.TakeDamage(this);
                         }
                     }
                 }
