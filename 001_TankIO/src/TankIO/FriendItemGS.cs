@@ -9,8 +9,8 @@ namespace TankIO
         private static Color colorTop2 = new Color32(137, 137, 137,255);
         private static Color colorTop3 = new Color32(170, 95, 36,255);
         private static Color colorNormal = new Color32(32, 32, 33, 255);
-        private static Color colorXanhOnline = new Color32(0, 255, 33,255);
-        private static Color colorNauOffline = new Color32(156, 156, 156,255);
+        private static Color colorOnline = new Color32(0, 255, 33,255);
+        private static Color colorOffline = new Color32(156, 156, 156,255);
 
         public Text IDInRank;
         public Image Avatar;
@@ -75,11 +75,11 @@ namespace TankIO
                 IDInRank.text = item.rankID.ToString();
                 if (item.isOnline)
                 {
-                    statePlayer.color = colorXanhOnline;
+                    statePlayer.color = colorOnline;
                 }
                 else
                 {
-                    statePlayer.color = colorNauOffline;
+                    statePlayer.color = colorOffline;
                 }
 
                 DisplayName.text = item.DisplayName;

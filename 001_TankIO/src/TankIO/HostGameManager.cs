@@ -142,12 +142,12 @@ namespace TankIO
             {
                 try
                 {
-                    int nP = int.Parse(roomMaxPlayerCreateField.text);
-                    if (nP > GameSparksManager.Instance.configGame.MaxPlayerLobby)
+                    int maxPlayers = int.Parse(roomMaxPlayerCreateField.text);
+                    if (maxPlayers > GameSparksManager.Instance.configGame.MaxPlayerLobby)
                     {
                         roomMaxPlayerCreateField.text = GameSparksManager.Instance.configGame.MaxPlayerLobby.ToString();
                     }
-                    else if (nP < 2)
+                    else if (maxPlayers < 2)
                     {
                         roomMaxPlayerCreateField.text = "2";
                     }
@@ -489,8 +489,8 @@ namespace TankIO
                         }
                         else if (roomItem.RoomInfo.CustomProperties.ContainsKey("roomName"))
                         {
-                            string value = (string)roomItem.RoomInfo.CustomProperties["roomName"];
-                            if (value.ToUpper().Contains(searchInputField.text.ToUpper()))
+                            string roomName = (string)roomItem.RoomInfo.CustomProperties["roomName"];
+                            if (roomName.ToUpper().Contains(searchInputField.text.ToUpper()))
                             {
                                 roomItemList[i].gameObject.SetActive(true);
                             }

@@ -50,9 +50,9 @@ public class SkillDetailPanel : MonoBehaviour {
 		this.item = item;
 		colorLevelImg.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill];
 		typeSkillTxt.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill];
-		string tempStringTyped = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill.ToString();
-		tempStringTyped = LocalizationText.GetText(tempStringTyped.ToLower());
-		typeSkillTxt.text = tempStringTyped.ToUpper();
+		string typeName = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill.ToString();
+		typeName = LocalizationText.GetText(typeName.ToLower());
+		typeSkillTxt.text = typeName.ToUpper();
 		avatarSkill.sprite = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillImageActive;
 		nameSkill.text = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillName.ToUpper();
 		describeSkill.text = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillDescribe;
@@ -322,9 +322,9 @@ public class SkillDetailPanel : MonoBehaviour {
 		describeSkill.text = skill.skillDescribe.ToUpper();
 		colorLevelImg.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)skill.typeSkill];
 		typeSkillTxt.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)skill.typeSkill];
-		string tempStringTyped = skill.typeSkill.ToString();
-		tempStringTyped = LocalizationText.GetText(tempStringTyped.ToLower());
-		typeSkillTxt.text = tempStringTyped.ToUpper();
+		string typeName = skill.typeSkill.ToString();
+		typeName = LocalizationText.GetText(typeName.ToLower());
+		typeSkillTxt.text = typeName.ToUpper();
 		lvSkill.text = "1";
 		//----------
 		//reloadTimeSkill

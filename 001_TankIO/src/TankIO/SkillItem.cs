@@ -145,15 +145,15 @@ public class SkillItem : MonoBehaviour {
 		if (inputNum > 999)
 		{
 			string temp;
-			int tempdevined = inputNum / 1000;
-			int calculateNum = inputNum - tempdevined * 1000;
-			calculateNum = calculateNum / 100;
-			string calculateNumToString = calculateNum.ToString();
-			if (calculateNum <= 0 )
+			int thousands = inputNum / 1000;
+			int hundreds = inputNum - thousands * 1000;
+			hundreds = hundreds / 100;
+			string hundredsText = hundreds.ToString();
+			if (hundreds <= 0 )
 			{
-				calculateNumToString = string.Empty;
+				hundredsText = string.Empty;
 			}
-			temp = tempdevined.ToString() + "K" + calculateNumToString;
+			temp = thousands.ToString() + "K" + hundredsText;
 
 			return temp;
 		}
