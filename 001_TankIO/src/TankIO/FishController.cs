@@ -246,8 +246,7 @@ namespace TankIO
         IEnumerator Attack()
         {
             byte type = (byte)Random.Range(1, 4);
-            string strAtk = "attack" + type;
-            anim.SetTrigger(strAtk);
+            anim.SetTrigger("attack" + type);
             type += 3;
             stateID = type;
             AttackEff_obj.SetActive(false);

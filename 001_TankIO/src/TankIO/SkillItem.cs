@@ -144,7 +144,6 @@ public class SkillItem : MonoBehaviour {
 	{
 		if (inputNum > 999)
 		{
-			string temp;
 			int thousands = inputNum / 1000;
 			int hundreds = inputNum - thousands * 1000;
 			hundreds = hundreds / 100;
@@ -153,9 +152,7 @@ public class SkillItem : MonoBehaviour {
 			{
 				hundredsText = string.Empty;
 			}
-			temp = thousands.ToString() + "K" + hundredsText;
-
-			return temp;
+			return thousands.ToString() + "K" + hundredsText;
 		}
 		return inputNum.ToString();
 	}

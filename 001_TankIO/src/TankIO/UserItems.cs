@@ -82,8 +82,7 @@ namespace TankIO
             }
             else
             {
-                string get = avatar;
-                string[] s = get.Split('|');
+                string[] s = avatar.Split('|');
                 if (s[0] == "1")
                 {
                     this.avatarSpr = GameSparksManager.Instance.avatarIcon[int.Parse(s[1])];
