@@ -188,7 +188,7 @@ namespace TankIO
                 
                 existNameOfBot.Add(nameIndex);
 
-                ExitGames.Client.Photon.Hashtable h = new ExitGames.Client.Photon.Hashtable();
+                ExitGames.Client.Photon.Hashtable roomProperties = new ExitGames.Client.Photon.Hashtable();
                 string aiPlayerIds = string.Empty;
                 if (PhotonNetwork.room.CustomProperties.ContainsKey("IDAIPlayer"))
                 {
@@ -199,14 +199,14 @@ namespace TankIO
                         if (string.IsNullOrEmpty((string)propertyValue))
                         {
                             
-                            h["IDAIPlayer"] = botPlayerId.ToString();
+                            roomProperties["IDAIPlayer"] = botPlayerId.ToString();
                         }
                         else
                         {
                             
                             aiPlayerIds = (string)propertyValue;
                             aiPlayerIds += "|" + botPlayerId;
-                            h["IDAIPlayer"] = aiPlayerIds;
+                            roomProperties["IDAIPlayer"] = aiPlayerIds;
                         }
 
                     }
@@ -214,9 +214,9 @@ namespace TankIO
                 else
                 {
                     
-                    h["IDAIPlayer"] = botPlayerId.ToString();
+                    roomProperties["IDAIPlayer"] = botPlayerId.ToString();
                 }
-                PhotonNetwork.room.SetCustomProperties(h);
+                PhotonNetwork.room.SetCustomProperties(roomProperties);
 
                 string skill1 = "1|" + UnityEngine.Random.Range(0, 5).ToString();
                 botData[3] = skill1; // skill 1

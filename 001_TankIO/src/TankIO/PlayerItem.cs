@@ -136,11 +136,11 @@ namespace TankIO{
                 if (photonPlayer.CustomProperties.ContainsKey("allUserProperties"))
                 {
                     // A missing or non-string value becomes empty. Split always returns at least
-                    // one element, so arr[0] can be read.
-                    string allProper = photonPlayer.CustomProperties["allUserProperties"] as string ?? string.Empty;
-                    string[] arr = allProper.Split('_');
+                    // one element, so fields[0] can be read.
+                    string allProperties = photonPlayer.CustomProperties["allUserProperties"] as string ?? string.Empty;
+                    string[] fields = allProperties.Split('_');
 
-                    string[] avatarArr = arr[0].Split('|');
+                    string[] avatarArr = fields[0].Split('|');
                     // Kind "1" uses a built-in icon only when the index parses and is in range;
                     // otherwise the default icon stays. Kind "2" passes the value and this row to
                     // GetAvatar.
@@ -160,10 +160,10 @@ namespace TankIO{
 
                     // Level is shown as received, without parsing, and "0" is shown when it is
                     // missing.
-                    levelTxt.text = arr.Length > 1 ? "" + arr[1] : "0";
+                    levelTxt.text = fields.Length > 1 ? "" + fields[1] : "0";
                     int trophies;
-                    trophiesTxt.text = (arr.Length > 2 && int.TryParse("" + arr[2], out trophies)) ? trophies.ToString("#,##0") : "0";
-                    string[] skillArr = arr.Length > 3 ? arr[3].Split('|') : new string[0];
+                    trophiesTxt.text = (fields.Length > 2 && int.TryParse("" + fields[2], out trophies)) ? trophies.ToString("#,##0") : "0";
+                    string[] skillArr = fields.Length > 3 ? fields[3].Split('|') : new string[0];
                     // Slots past the end of skillArr keep their current sprite. Unparsable or
                     // out-of-range entries show rec_home.
                     for (int i = 0; i < this.skillImgArr.Length; i++)

@@ -295,8 +295,8 @@ public class SkillDetailPanel : MonoBehaviour {
 				backgroundOfButton.color = new Color32(136, 136, 136, 255);
 				textCardNeed.gameObject.SetActive(true);
 				string temp = LocalizationText.GetText("needMoreCardToUpgrade");
-				int numberOffset = item.skillCardUpgrade - GameSparksManager.Instance.applicationUser.skillCard;
-				textCardNeed.text = temp.Replace("#NUMBER", numberOffset.ToString());
+				int missingCards = item.skillCardUpgrade - GameSparksManager.Instance.applicationUser.skillCard;
+				textCardNeed.text = temp.Replace("#NUMBER", missingCards.ToString());
 				textCoinNeed.gameObject.SetActive(false);
 				upgradeTransf.gameObject.SetActive(false);
 			}
@@ -390,8 +390,8 @@ public class SkillDetailPanel : MonoBehaviour {
 		if (GameSparksManager.Instance.applicationUser.skillCard < GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount)
 		{
 			string temp = LocalizationText.GetText("needMoreCardToUnlock");
-			int number = GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount - GameSparksManager.Instance.applicationUser.skillCard;
-			unlockTextContent.text = temp.Replace("#NUMBER", number.ToString());
+			int missingCards = GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount - GameSparksManager.Instance.applicationUser.skillCard;
+			unlockTextContent.text = temp.Replace("#NUMBER", missingCards.ToString());
 			unlockSkillBtn.interactable = false;
 		}
 		else
