@@ -50,9 +50,9 @@ public class SkillDetailPanel : MonoBehaviour {
 		this.item = item;
 		colorLevelImg.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill];
 		typeSkillTxt.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill];
-		string tempStringTyped = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill.ToString();
-		tempStringTyped = LocalizationText.GetText(tempStringTyped.ToLower());
-		typeSkillTxt.text = tempStringTyped.ToUpper();
+		string typeName = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].typeSkill.ToString();
+		typeName = LocalizationText.GetText(typeName.ToLower());
+		typeSkillTxt.text = typeName.ToUpper();
 		avatarSkill.sprite = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillImageActive;
 		nameSkill.text = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillName.ToUpper();
 		describeSkill.text = GameSparksManager.Instance.configGame.skillInfomations[item.IDSkill].skillDescribe;
@@ -295,8 +295,8 @@ public class SkillDetailPanel : MonoBehaviour {
 				backgroundOfButton.color = new Color32(136, 136, 136, 255);
 				textCardNeed.gameObject.SetActive(true);
 				string temp = LocalizationText.GetText("needMoreCardToUpgrade");
-				int numberOffset = item.skillCardUpgrade - GameSparksManager.Instance.applicationUser.skillCard;
-				textCardNeed.text = temp.Replace("#NUMBER", numberOffset.ToString());
+				int missingCards = item.skillCardUpgrade - GameSparksManager.Instance.applicationUser.skillCard;
+				textCardNeed.text = temp.Replace("#NUMBER", missingCards.ToString());
 				textCoinNeed.gameObject.SetActive(false);
 				upgradeTransf.gameObject.SetActive(false);
 			}
@@ -322,9 +322,9 @@ public class SkillDetailPanel : MonoBehaviour {
 		describeSkill.text = skill.skillDescribe.ToUpper();
 		colorLevelImg.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)skill.typeSkill];
 		typeSkillTxt.color = GameSparksManager.Instance.configGame.colorForAnyTypeSkills[(int)skill.typeSkill];
-		string tempStringTyped = skill.typeSkill.ToString();
-		tempStringTyped = LocalizationText.GetText(tempStringTyped.ToLower());
-		typeSkillTxt.text = tempStringTyped.ToUpper();
+		string typeName = skill.typeSkill.ToString();
+		typeName = LocalizationText.GetText(typeName.ToLower());
+		typeSkillTxt.text = typeName.ToUpper();
 		lvSkill.text = "1";
 		//----------
 		//reloadTimeSkill
@@ -390,8 +390,8 @@ public class SkillDetailPanel : MonoBehaviour {
 		if (GameSparksManager.Instance.applicationUser.skillCard < GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount)
 		{
 			string temp = LocalizationText.GetText("needMoreCardToUnlock");
-			int number = GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount - GameSparksManager.Instance.applicationUser.skillCard;
-			unlockTextContent.text = temp.Replace("#NUMBER", number.ToString());
+			int missingCards = GameSparksManager.Instance.configGame.skillInfomations[IDSkill].skillCardCount - GameSparksManager.Instance.applicationUser.skillCard;
+			unlockTextContent.text = temp.Replace("#NUMBER", missingCards.ToString());
 			unlockSkillBtn.interactable = false;
 		}
 		else
