@@ -255,19 +255,19 @@ public class GearUpController : MonoBehaviour
             tankChild_obj[i].SetActive(false);
 
         }
-        // a packs owned variants into consecutive slots. Example: children [not owned, owned,
-        // owned] fill slots 0 and 1.
-        int a = 0;
+        // slot packs owned variants into consecutive slots. Example: children [not owned,
+        // owned, owned] fill slots 0 and 1.
+        int slot = 0;
         bool autofind = false;
         for (int i = 0; i < mainTank.childTankTypes.Count; i++)
         {
             if (mainTank.childTankTypes[i].isMine)
             {
 
-                tankChild_obj[a].GetComponent<ChildTankTypeItem>().ChildTankType = mainTank.childTankTypes[i];
+                tankChild_obj[slot].GetComponent<ChildTankTypeItem>().ChildTankType = mainTank.childTankTypes[i];
                 if (mainTank.childTankTypes[i].gearIcon_spr != null)
                 {
-                    tankChild_obj[a].GetComponent<ChildTankTypeItem>().childtank_img.sprite = mainTank.childTankTypes[i].gearIcon_spr;
+                    tankChild_obj[slot].GetComponent<ChildTankTypeItem>().childtank_img.sprite = mainTank.childTankTypes[i].gearIcon_spr;
                 }
                 // With autoSet only the first owned variant is pressed, which gives a tank-type
                 // click its default. Without autoSet, only the child whose config index equals
@@ -276,16 +276,16 @@ public class GearUpController : MonoBehaviour
                 {
                     autofind = true;
                     txt_top.text = mainTank.childTankTypes[i].tankName.ToUpper();
-                    tankChild_obj[a].GetComponent<ChildTankTypeItem>().PressChangeChildTank();
+                    tankChild_obj[slot].GetComponent<ChildTankTypeItem>().PressChangeChildTank();
                 }
                 else if (autoSet == false && i == indexskin)
                 {
-                    StartCoroutine(addSkinDelay(mainTank, indexskin, a));
+                    StartCoroutine(addSkinDelay(mainTank, indexskin, slot));
 
                 }
-                tankChild_obj[a].SetActive(true);
+                tankChild_obj[slot].SetActive(true);
 
-                a++;
+                slot++;
 
             }
 
@@ -308,18 +308,18 @@ public class GearUpController : MonoBehaviour
     IEnumerator addSkinDelay(MainTankType mainTank, int indexskin, int slot)
     {
 
-        int a = 0;
+        int skinSlot = 0;
         bool isFoundskin = false;
-        int b = 0;
+        int skinsSeen = 0;
         foreach (var skin in mainTank.childTankTypes[indexskin].tankSkins)
         {
             yield return new WaitForSeconds(0.1f);
-            if (skin.isMine && a < skinItemUI.Length)
+            if (skin.isMine && skinSlot < skinItemUI.Length)
             {
 
                 if (skin.skinID == GameSparksManager.Instance.skinUsing.skinID)
                 {
-                    curSkin_Select_img = skinItemUI[a].GetComponent<skinItem>().Select_img;
+                    curSkin_Select_img = skinItemUI[skinSlot].GetComponent<skinItem>().Select_img;
                     curSkin_Select_img.enabled = true;
                     child_select_img = tankChild_obj[slot].GetComponent<Image>();
                     child_select_img.enabled = true;
@@ -332,20 +332,20 @@ public class GearUpController : MonoBehaviour
                     isFoundskin = true;
                 }
 
-                skinItemUI[a].gameObject.SetActive(true);
-                skinItemUI[a].GetComponent<skinItem>().Icon_img.sprite = skin.skinAvatar;
-                skinItemUI[a].GetComponent<skinItem>().tankSkinsItem = skin;
-                skinItemUI[a].GetComponent<skinItem>().Icon_img.enabled = true;
-                a++;
+                skinItemUI[skinSlot].gameObject.SetActive(true);
+                skinItemUI[skinSlot].GetComponent<skinItem>().Icon_img.sprite = skin.skinAvatar;
+                skinItemUI[skinSlot].GetComponent<skinItem>().tankSkinsItem = skin;
+                skinItemUI[skinSlot].GetComponent<skinItem>().Icon_img.enabled = true;
+                skinSlot++;
 
             }
-            // b counts every skin, so the block below runs at the last skin when no match was
-            // found and applies that last skin. Example: with three skins and none equipped, at b
-            // == 3 the third skin is selected using the last filled slot.
-            b++;
-            if (b == mainTank.childTankTypes[indexskin].tankSkins.Count && isFoundskin == false)
+            // skinsSeen counts every skin, so the block below runs at the last skin when no match
+            // was found and applies that last skin. Example: with three skins and none equipped, at
+            // skinsSeen == 3 the third skin is selected using the last filled slot.
+            skinsSeen++;
+            if (skinsSeen == mainTank.childTankTypes[indexskin].tankSkins.Count && isFoundskin == false)
             {
-                curSkin_Select_img = skinItemUI[a - 1].GetComponent<skinItem>().Select_img;
+                curSkin_Select_img = skinItemUI[skinSlot - 1].GetComponent<skinItem>().Select_img;
                 curSkin_Select_img.enabled = true;
                 child_select_img = tankChild_obj[slot].GetComponent<Image>();
                 child_select_img.enabled = true;
@@ -369,10 +369,10 @@ public class GearUpController : MonoBehaviour
     IEnumerator addSkinDelay2(List<MainTankType.ChildTankType.TankSkin> tankSkins, bool autoSet = false)
     {
 
-        int a = 0;
-        foreach (var x in tankSkins)
+        int skinSlot = 0;
+        foreach (var skin in tankSkins)
         {
-            if (a == 0)
+            if (skinSlot == 0)
             {
                 yield return new WaitForSeconds(0.0f);
             }
@@ -380,23 +380,23 @@ public class GearUpController : MonoBehaviour
             {
                 yield return new WaitForSeconds(0.1f);
             }
-            if (x.isMine)
+            if (skin.isMine)
             {
-                if (a == skinItemUI.Length)
+                if (skinSlot == skinItemUI.Length)
                 {
                     Debug.Log("WTF SKIN MAXIMUM IS 12 ?????????????????????????????????????????" + tankSkins.Count);
                     yield break;
                 }
-                skinItemUI[a].gameObject.SetActive(true);
-                skinItemUI[a].GetComponent<Image>().enabled = false;
-                skinItemUI[a].tankSkinsItem = x;
-                skinItemUI[a].LoadSkin(x);
+                skinItemUI[skinSlot].gameObject.SetActive(true);
+                skinItemUI[skinSlot].GetComponent<Image>().enabled = false;
+                skinItemUI[skinSlot].tankSkinsItem = skin;
+                skinItemUI[skinSlot].LoadSkin(skin);
 
-                if (a == 0 && autoSet)
+                if (skinSlot == 0 && autoSet)
                 {
-                    skinItemUI[a].PressBtn();
+                    skinItemUI[skinSlot].PressBtn();
                 }
-                a++;
+                skinSlot++;
             }
 
 

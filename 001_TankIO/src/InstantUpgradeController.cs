@@ -29,11 +29,11 @@ public class InstantUpgradeController : MonoBehaviour
  	/// Localized label prefixes, each ending in ": ". SetInstantLocalization fills them, and both
  	/// card builders prepend them to the stat values.
  	/// </summary>
- 	private string originBulletReloadStr;
-	private string originTankDamage;
-	private string originFireRate;
-	private string originTankHp;
-	private string originTankSpeed;
+ 	private string bulletReloadLabel;
+	private string damageLabel;
+	private string fireRateLabel;
+	private string hpLabel;
+	private string tankSpeedLabel;
 
 	public TankIO.TankInfoManager tankinfo;
 
@@ -48,11 +48,11 @@ public class InstantUpgradeController : MonoBehaviour
 	private const byte STEP_UPGRAGE_LEVEL = 5;
 	private void SetInstantLocalization()
 	{
-		this.originBulletReloadStr = LocalizationText.GetText("bulletReload") + ": ";
-		this.originTankDamage = LocalizationText.GetText("damage").ToUpper() + ": ";
-		this.originFireRate = LocalizationText.GetText("fireRate") + ": ";
-		this.originTankHp = LocalizationText.GetText("hp") + ": ";
-		this.originTankSpeed = LocalizationText.GetText("tankSpeed") + ": ";
+		this.bulletReloadLabel = LocalizationText.GetText("bulletReload") + ": ";
+		this.damageLabel = LocalizationText.GetText("damage").ToUpper() + ": ";
+		this.fireRateLabel = LocalizationText.GetText("fireRate") + ": ";
+		this.hpLabel = LocalizationText.GetText("hp") + ": ";
+		this.tankSpeedLabel = LocalizationText.GetText("tankSpeed") + ": ";
 	}
 
 	/// <summary>
@@ -133,13 +133,13 @@ public class InstantUpgradeController : MonoBehaviour
 		string bonusTankHp = " <color=#1EC0D9>+" + ApplicationUser.BonusHPForOneLevel[GameSparksManager.Instance.applicationUser.Level] * 10 + "</color>";
 		// Expects the card's second child to hold text objects with these exact names, and the
 		// "Image" child's first grandchild to hold the level label.
-		panelContent.GetChild(1).FindChild("bullet damage").GetComponent<Text>().text = originTankDamage + "<color=#FCBC0B>" + originBulletDamage + "</color>" + bonusBulletDamage;
-		panelContent.GetChild(1).FindChild("tank HP").GetComponent<Text>().text = originTankHp + "<color=#FCBC0B>" + currentTankHp + "</color>" + bonusTankHp;
+		panelContent.GetChild(1).FindChild("bullet damage").GetComponent<Text>().text = damageLabel + "<color=#FCBC0B>" + originBulletDamage + "</color>" + bonusBulletDamage;
+		panelContent.GetChild(1).FindChild("tank HP").GetComponent<Text>().text = hpLabel + "<color=#FCBC0B>" + currentTankHp + "</color>" + bonusTankHp;
 		panelContent.FindChild("Image").GetChild(0).GetChild(0).GetComponent<Text>().text = tankLevel.ToString();
-		panelContent.GetChild(1).FindChild("bullet speed").GetComponent<Text>().text = originBulletReloadStr + originBulletReload;
+		panelContent.GetChild(1).FindChild("bullet speed").GetComponent<Text>().text = bulletReloadLabel + originBulletReload;
 
-		panelContent.GetChild(1).FindChild("interval").GetComponent<Text>().text = originFireRate + originFirerate;
-		panelContent.GetChild(1).FindChild("tank speed").GetComponent<Text>().text = originTankSpeed + currentTankSpeed.ToString("F2");
+		panelContent.GetChild(1).FindChild("interval").GetComponent<Text>().text = fireRateLabel + originFirerate;
+		panelContent.GetChild(1).FindChild("tank speed").GetComponent<Text>().text = tankSpeedLabel + currentTankSpeed.ToString("F2");
 	}
 	/// <summary>
 	/// Creates the tank info with next level.
@@ -162,13 +162,13 @@ public class InstantUpgradeController : MonoBehaviour
 			tankLevel = 30;
 		int nextTankHp = MainTankType.ChildTankType.GetHP(myTank, tankLevel);
 		int nextBulletDamage = MainTankType.ChildTankType.GetBulletDamage(myTank, tankLevel);
-		panelContent.GetChild(1).FindChild("bullet damage").GetComponent<Text>().text = originTankDamage + "<color=#80DF18>" + nextBulletDamage + "</color>" + bonusBulletDamage;
-		panelContent.GetChild(1).FindChild("tank HP").GetComponent<Text>().text = originTankHp + "<color=#80DF18>" + nextTankHp + "</color>" + bonusTankHp;
+		panelContent.GetChild(1).FindChild("bullet damage").GetComponent<Text>().text = damageLabel + "<color=#80DF18>" + nextBulletDamage + "</color>" + bonusBulletDamage;
+		panelContent.GetChild(1).FindChild("tank HP").GetComponent<Text>().text = hpLabel + "<color=#80DF18>" + nextTankHp + "</color>" + bonusTankHp;
 		panelContent.FindChild("Image").GetChild(0).GetChild(0).GetComponent<Text>().text = tankLevel.ToString();
-		panelContent.GetChild(1).FindChild("bullet speed").GetComponent<Text>().text = originBulletReloadStr + originBulletReload;
+		panelContent.GetChild(1).FindChild("bullet speed").GetComponent<Text>().text = bulletReloadLabel + originBulletReload;
 
-		panelContent.GetChild(1).FindChild("interval").GetComponent<Text>().text = originFireRate + originFirerate;
-		panelContent.GetChild(1).FindChild("tank speed").GetComponent<Text>().text = originTankSpeed + currentTankSpeed.ToString("F2");
+		panelContent.GetChild(1).FindChild("interval").GetComponent<Text>().text = fireRateLabel + originFirerate;
+		panelContent.GetChild(1).FindChild("tank speed").GetComponent<Text>().text = tankSpeedLabel + currentTankSpeed.ToString("F2");
 	}
 
 	/// <summary>
@@ -215,15 +215,15 @@ public class InstantUpgradeController : MonoBehaviour
 	/// </summary>
 	private int GetUpgradePrice(int fromLevel, int numLevelUp, int originNum) {
 		double sum = 0;
-		double deltaLevel = 0;
+		double price = 0;
 		for (int i = 0; i < numLevelUp; i++)
 		{
 			var value = Math.Pow(1.3d, ((fromLevel - 1) + i))*originNum;
 			sum += value;
 		}
 
-		deltaLevel = Math.Round(sum, MidpointRounding.AwayFromZero)/17;
+		price = Math.Round(sum, MidpointRounding.AwayFromZero)/17;
 
-		return (int)Math.Round(deltaLevel,MidpointRounding.AwayFromZero);
+		return (int)Math.Round(price,MidpointRounding.AwayFromZero);
 	}
 }
