@@ -95,9 +95,9 @@ public class SociaManager : MonoBehaviour
 
                 for (int j = i; j < playerFinds.Count; j++)
                 {
-                    PlayerFindItem stempObject =
+                    PlayerFindItem findItem =
                         Instantiate(playerItemGSGameObject, playerInfoGSContent).GetComponent<PlayerFindItem>();
-                    stempObject.Item = playerFinds[j];
+                    findItem.Item = playerFinds[j];
                 }
             }
             else
@@ -284,15 +284,15 @@ public class SociaManager : MonoBehaviour
         ClearItem();
     }
 
-    public void RemoveInviteIndex(string item, string name)
+    public void RemoveInviteIndex(string fbid, string name)
     {
-        fbIDArray.Remove(item);
+        fbIDArray.Remove(fbid);
         fbNameArray.Remove(name);
     }
 
-    public void AddInviteIndex(string item, string name)
+    public void AddInviteIndex(string fbid, string name)
     {
-        fbIDArray.Add(item);
+        fbIDArray.Add(fbid);
         fbNameArray.Add(name);
     }
 
@@ -358,26 +358,26 @@ public class SociaManager : MonoBehaviour
                     continue;
                 }
 
-                FriendItem a = Instantiate(inviteFBmain_obj, SCrollInviteMain).GetComponent<FriendItem>();
-                a.fbid = fbid;
+                FriendItem friendItem = Instantiate(inviteFBmain_obj, SCrollInviteMain).GetComponent<FriendItem>();
+                friendItem.fbid = fbid;
                 string name = entries["name"] as string;
-                a.name_txt.text = name;
+                friendItem.name_txt.text = name;
                 fbNameArray.Add(name);
                 //getPic
-                a.LoadAvatar(dataUrl["url"] as string);
-                a.transform.localScale = new Vector3(1, 1, 1);
+                friendItem.LoadAvatar(dataUrl["url"] as string);
+                friendItem.transform.localScale = new Vector3(1, 1, 1);
 
 
                 fbIDArray.Add(fbid);
-                friendITem_Cs.Add(a);
+                friendITem_Cs.Add(friendItem);
             }
 
             object paging = responseDictionary["paging"];
-            Dictionary<string, object> data2 = paging as Dictionary<string, object>;
+            Dictionary<string, object> pagingData = paging as Dictionary<string, object>;
             previous = null;
             nextStr = null;
-            Utilities.TryGetValue(data2, "next", out nextStr);
-            Utilities.TryGetValue(data2, "previous", out previous);
+            Utilities.TryGetValue(pagingData, "next", out nextStr);
+            Utilities.TryGetValue(pagingData, "previous", out previous);
         }
     }
 
@@ -391,15 +391,15 @@ public class SociaManager : MonoBehaviour
             isLoad = true;
             object invitable_friends = null;
 
-            var responseDictionary2 = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-            responseDictionary2.TryGetValue("invitable_friends", out invitable_friends);
+            var responseDictionary = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+            responseDictionary.TryGetValue("invitable_friends", out invitable_friends);
             object paging = ((Dictionary<string, object>) invitable_friends)["paging"];
-            Dictionary<string, object> data2 = paging as Dictionary<string, object>;
+            Dictionary<string, object> pagingData = paging as Dictionary<string, object>;
             ScrollRect ra = SCrollInviteMain.parent.GetComponent<ScrollRect>();
             previous = null;
             nextStr = null;
-            Utilities.TryGetValue(data2, "next", out nextStr);
-            Utilities.TryGetValue(data2, "previous", out previous);
+            Utilities.TryGetValue(pagingData, "next", out nextStr);
+            Utilities.TryGetValue(pagingData, "previous", out previous);
             List<object> friendList = ((Dictionary<string, object>) invitable_friends)["data"] as List<object>;
             foreach (var dict in friendList)
             {
@@ -408,15 +408,15 @@ public class SociaManager : MonoBehaviour
                 Dictionary<string, object> dataUrl = data["data"] as Dictionary<string, object>;
                 string fbid = entries["id"] as string;
 
-                FriendItem a = Instantiate(inviteFBmain_obj, SCrollInviteMain).GetComponent<FriendItem>();
-                a.fbid = fbid;
+                FriendItem friendItem = Instantiate(inviteFBmain_obj, SCrollInviteMain).GetComponent<FriendItem>();
+                friendItem.fbid = fbid;
                 string name = entries["name"] as string;
-                a.name_txt.text = name;
+                friendItem.name_txt.text = name;
                 fbIDArray.Add(fbid);
                 fbNameArray.Add(name);
-                a.LoadAvatar(dataUrl["url"] as string);
-                a.transform.localScale = new Vector3(1, 1, 1);
-                friendITem_Cs.Add(a);
+                friendItem.LoadAvatar(dataUrl["url"] as string);
+                friendItem.transform.localScale = new Vector3(1, 1, 1);
+                friendITem_Cs.Add(friendItem);
             }
         }
     }
@@ -436,14 +436,14 @@ public class SociaManager : MonoBehaviour
         {
             object invitable_friends = null;
             curindexPage = 0;
-            var responseDictionary2 = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
-            responseDictionary2.TryGetValue("invitable_friends", out invitable_friends);
+            var responseDictionary = Json.Deserialize(result.RawResult) as Dictionary<string, object>;
+            responseDictionary.TryGetValue("invitable_friends", out invitable_friends);
             object paging = ((Dictionary<string, object>) invitable_friends)["paging"];
-            Dictionary<string, object> data2 = paging as Dictionary<string, object>;
+            Dictionary<string, object> pagingData = paging as Dictionary<string, object>;
             previous = null;
             nextStr = null;
-            Utilities.TryGetValue(data2, "next", out nextStr);
-            Utilities.TryGetValue(data2, "previous", out previous);
+            Utilities.TryGetValue(pagingData, "next", out nextStr);
+            Utilities.TryGetValue(pagingData, "previous", out previous);
             if (invitedPage != null)
             {
                 if (invitedPage.Contains(curindexPage))
@@ -462,17 +462,17 @@ public class SociaManager : MonoBehaviour
                 string fbid = entries["id"] as string;
 
                 GameObject obj = Instantiate(invite_obj, ScrollInvite);
-                FriendItem a = obj.GetComponent<FriendItem>();
-                a.fbid = fbid;
+                FriendItem friendItem = obj.GetComponent<FriendItem>();
+                friendItem.fbid = fbid;
                 string name = entries["name"] as string;
-                a.name_txt.text = name;
+                friendItem.name_txt.text = name;
                 fbNameArray.Add(name);
-                a.LoadAvatar(dataUrl["url"] as string);
+                friendItem.LoadAvatar(dataUrl["url"] as string);
                 obj.transform.localScale = new Vector3(1, 1, 1);
 
 
                 fbIDArray.Add(fbid);
-                friendITem_Cs.Add(a);
+                friendITem_Cs.Add(friendItem);
             }
         }
     }

@@ -91,7 +91,7 @@ namespace TankIO
 				});
 
                 btnPress.interactable = true;
-                bool isInList = false;
+                bool isFriend = false;
                 // An existing friend gets a disabled "friend" button and the whole row is hidden.
                 // The return skips the request checks, but the row stays in playerItemGSList.
                 foreach (UserItem i in GameSparksManager.Instance.myListFriends)
@@ -100,14 +100,14 @@ namespace TankIO
                     {
                         btnPress.interactable = false;
                         btnPress.GetComponentInChildren<Text>().text = LocalizationText.GetText("friend");
-                        isInList = true;
+                        isFriend = true;
                         this.gameObject.SetActive(false);
                         return;
                     }
                 }
 
-                if(!isInList){
-                    bool isInList1 = false;
+                if(!isFriend){
+                    bool isRequestSent = false;
                     // A user found in myListFriendsNotok gets a cancel button that calls UnFriend.
                     // "#BRL" in the localized text becomes a line break.
                     foreach (UserItem i in GameSparksManager.Instance.myListFriendsNotok)
@@ -118,7 +118,7 @@ namespace TankIO
                             btnPress.interactable = true;
                             btnPress.GetComponentInChildren<Text>().text = LocalizationText.GetText("cancelRequest").Replace("#BRL", "\n");
                             btnPress.image.color = colorNauDo;
-                            isInList1 = true;
+                            isRequestSent = true;
                             btnPress.onClick.AddListener(() =>
                             {
                                 GameSparksManager.Instance.UnFriend(this, 2);
@@ -127,16 +127,16 @@ namespace TankIO
                         }
                     }
 
-                    if (!isInList1)
+                    if (!isRequestSent)
                     {
-                        bool isInList2 = false;
+                        bool isRequestReceived = false;
                         // A user found in myListFriendsNotaccept can be accepted while below the
                         // friend limit; otherwise the button shows "full" and is disabled.
                         foreach (UserItem i in GameSparksManager.Instance.myListFriendsNotaccept)
                         {
                             if (i.UID == Item.UID)
                             {
-                                isInList2 = true;
+                                isRequestReceived = true;
                                 // The limit is 10 plus 5 per vip level. With vip 2 the limit is
                                 // 20, so a friendCount of 19 shows accept and 20 shows full.
                                 if (GameSparksManager.Instance.friendCount < 10 + GameSparksManager.Instance.applicationUser.vip * 5)
@@ -166,7 +166,7 @@ namespace TankIO
                         // A user in none of the lists gets an add button under the same limit. In
                         // the full case the button is disabled, so the listener attached there
                         // cannot be clicked.
-                        if (!isInList2)
+                        if (!isRequestReceived)
                         {
                             btnPress.interactable = true;
                             if (GameSparksManager.Instance.friendCount < 10 + GameSparksManager.Instance.applicationUser.vip * 5)
