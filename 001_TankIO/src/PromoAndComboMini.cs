@@ -60,10 +60,10 @@ public class PromoAndComboMini : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         while (timeRun == null)
         {
-            GameObject timeRunTran = PromotionController.instance.ReGetLastRandomPanel(panelTag);
-            if (timeRunTran != null)
+            GameObject panel = PromotionController.instance.ReGetLastRandomPanel(panelTag);
+            if (panel != null)
             {
-                timeRun = timeRunTran.transform.FindChild("TimeLeft_txt").GetComponent<Text>();
+                timeRun = panel.transform.FindChild("TimeLeft_txt").GetComponent<Text>();
             }
             yield return null;
         }
@@ -73,8 +73,8 @@ public class PromoAndComboMini : MonoBehaviour
     private Sprite GetBackgroundSpriteIcon(string promotionPackType)
     {
         Sprite result = null;
-        Sprite[] array = Resources.LoadAll<Sprite>("BackgroundPromotionIcon");
-        foreach (Sprite sprite in array)
+        Sprite[] sprites = Resources.LoadAll<Sprite>("BackgroundPromotionIcon");
+        foreach (Sprite sprite in sprites)
         {
             if (sprite.name == promotionPackType)
             {

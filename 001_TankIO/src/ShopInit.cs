@@ -83,9 +83,9 @@ public class ShopInit : MonoBehaviour, IStoreListener
 
     public bool IsAppInstalled(string bundleID)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = activity.Call<AndroidJavaObject>("getPackageManager");
         Debug.Log(" ********LaunchOtherApp ");
         AndroidJavaObject launchIntent = null;
         try

@@ -47,21 +47,21 @@ public class TextController : MonoBehaviour {
     }
     public void EffectTextFly(string testShow)
     {
-        Transform a = EventSystem.current.currentSelectedGameObject.transform;
-        CreateTextNofity(a.position, GetLocalizationText(testShow));
+        Transform selected = EventSystem.current.currentSelectedGameObject.transform;
+        CreateTextNofity(selected.position, GetLocalizationText(testShow));
     }
 
     private string GetLocalizationText(string textShow)
     {
         string noneChest = "NO CHEST";
-        string noChangeTank = "FREE CHEST AVAILABLE EVERY THIRTY MINUTES";
+        string freeChestWait = "FREE CHEST AVAILABLE EVERY THIRTY MINUTES";
 
         
         if (textShow.Trim() == noneChest.Trim())
         {
             return LocalizationText.GetText("noChest");
         }
-        else if (textShow.Trim() == noChangeTank.Trim())
+        else if (textShow.Trim() == freeChestWait.Trim())
         {
 
             string temp1 = "                                           ";

@@ -207,10 +207,10 @@ public class adsManager : MonoBehaviour {
             MainMenu.instand.videoAds_btn[2].interactable = false;
         }
         isOpenedVideo = false;
-        OnAdClosed();
+        GiveVideoReward();
     }
 
-	void OnAdClosed(){
+	void GiveVideoReward(){
         Debug.Log("end with" + curGetType);
 
         if (curGetType == 0)

@@ -47,14 +47,14 @@ namespace TankIO
             else
             {
                 string get = avatar;
-                string[] s = get.Split('|');
-                if (s[0] == "1")
+                string[] avatarParts = get.Split('|');
+                if (avatarParts[0] == "1")
                 {
-                    this.avatarSpr = GameSparksManager.Instance.avatarIcon[int.Parse(s[1])];
+                    this.avatarSpr = GameSparksManager.Instance.avatarIcon[int.Parse(avatarParts[1])];
                 }
                 else
                 {
-                    GameSparksManager.Instance.GetAvatar(this, s[1]);
+                    GameSparksManager.Instance.GetAvatar(this, avatarParts[1]);
                 }
             }
         }

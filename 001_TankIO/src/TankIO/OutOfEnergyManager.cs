@@ -60,10 +60,10 @@ namespace TankIO
                 }
                 for (var j = i; j < listRequestAvailible.Count; j++)
                 {
-                    RequestEnergyController tmp = Instantiate(requestEnergyItem, content).GetComponent<RequestEnergyController>();
-                    tmp.transform.localScale = new Vector3(1, 1, 1);
-                    tmp.Item = listRequestAvailible[j];
-                    listRequestEnergy.Add(tmp.transform);
+                    RequestEnergyController requestItem = Instantiate(requestEnergyItem, content).GetComponent<RequestEnergyController>();
+                    requestItem.transform.localScale = new Vector3(1, 1, 1);
+                    requestItem.Item = listRequestAvailible[j];
+                    listRequestEnergy.Add(requestItem.transform);
                 }
             }
             else
@@ -125,14 +125,14 @@ namespace TankIO
             else
             {
                 remainTimeTxt.gameObject.SetActive(true);
-                float remainSecond = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - GameSparksManager.Instance.currentMilitime;
-                int energy = (int)(remainSecond / GameSparksManager.Instance.timerReloadOneEnergy) + 1;
-                double timmerChekcing = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - (energy - 1) * GameSparksManager.Instance.timerReloadOneEnergy - GameSparksManager.Instance.currentMilitime;
-                TimeSpan time = TimeSpan.FromMilliseconds(timmerChekcing);
+                float remainMillis = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - GameSparksManager.Instance.currentMilitime;
+                int missingEnergy = (int)(remainMillis / GameSparksManager.Instance.timerReloadOneEnergy) + 1;
+                double millisToNextEnergy = GameSparksManager.Instance.applicationUser.nextUpdateEnergy - (missingEnergy - 1) * GameSparksManager.Instance.timerReloadOneEnergy - GameSparksManager.Instance.currentMilitime;
+                TimeSpan time = TimeSpan.FromMilliseconds(millisToNextEnergy);
                 remainTimeTxt.text = string.Format("{0:00}:{1:00}:{2:00}", time.Hours, time.Minutes, time.Seconds);
-                GameSparksManager.Instance.applicationUser.energy = GameSparksManager.Instance.maxEnergy - energy;
+                GameSparksManager.Instance.applicationUser.energy = GameSparksManager.Instance.maxEnergy - missingEnergy;
 
-                currentEnergyTxt.text = "<color=#" + ColorUtility.ToHtmlStringRGB(Color.yellow) + ">" + (GameSparksManager.Instance.maxEnergy - energy) + "</color>";
+                currentEnergyTxt.text = "<color=#" + ColorUtility.ToHtmlStringRGB(Color.yellow) + ">" + (GameSparksManager.Instance.maxEnergy - missingEnergy) + "</color>";
 
             }
         }
