@@ -192,10 +192,10 @@ public class BoostItemSkill : MonoBehaviour
             {
                 activetime_txt.gameObject.SetActive(false);
             }
-            int efInt = TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[checkIndex - 1] - TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV];
-            if (efInt > 0)
+            int damageGain = TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[checkIndex - 1] - TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV];
+            if (damageGain > 0)
             {
-                dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + efInt.ToString("F0") + "</color>";
+                dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + damageGain.ToString("F0") + "</color>";
             }
             else if (TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV] > 0)
             {
@@ -348,10 +348,10 @@ public class BoostItemSkill : MonoBehaviour
             {
                 activetime_txt.gameObject.SetActive(false);
             }
-            int efInt = TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV + curUpdateRange - 2] - TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV];
-            if (efInt > 0)
+            int damageGain = TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV + curUpdateRange - 2] - TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV];
+            if (damageGain > 0)
             {
-                dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + efInt.ToString("F0") + "</color>";
+                dame_txt.text = dame + ": " + TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV].ToString() + "<color=#" + ColorUtility.ToHtmlStringRGB(Color.green) + "> +" + damageGain.ToString("F0") + "</color>";
             }
             else if(TankIO.GameSparksManager.Instance.configGame.skillInfomations[idtype].skillDamage[CurSkillLV] > 0)
             {

@@ -15,12 +15,12 @@ public class SlowPlayerPos : MonoBehaviour {
 			lv = 1;
 		}
 		PoolManager.Despawn(this.gameObject, GameSparksManager.Instance.configGame.skillInfomations[5].skillActivationtime[lv]);
-		Vector3 temp = basicScale;
-		float tempCaculate = (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [lv] - GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [1]) / (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [1]);
-		temp.x = basicScale.x + basicScale.x * tempCaculate;
-		temp.z = basicScale.z + basicScale.z * tempCaculate;
-		temp.y = 1;
-		transform.localScale = temp; 
+		Vector3 scale = basicScale;
+		float radiusGrowth = (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [lv] - GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [1]) / (GameSparksManager.Instance.configGame.skillInfomations[5].skillRadius [1]);
+		scale.x = basicScale.x + basicScale.x * radiusGrowth;
+		scale.z = basicScale.z + basicScale.z * radiusGrowth;
+		scale.y = 1;
+		transform.localScale = scale; 
 		StartCoroutine(alplaEff(GameSparksManager.Instance.configGame.skillInfomations[5].skillActivationtime[lv] - 2));
 	}
 	private IEnumerator alplaEff(float time)

@@ -340,15 +340,15 @@ namespace TankIO
                 if (Toucher != null)
                     return;
                 Toucher = other.gameObject;
-                SmartBot player = Toucher.GetComponent<SmartBot>();
-                if (player.health <= 0)//die, return
+                SmartBot bot = Toucher.GetComponent<SmartBot>();
+                if (bot.health <= 0)//die, return
                 {
                     Toucher = null;
                     return;
                 }
                 if (isLVType == true)
                 {
-                    curID = player.playerId;
+                    curID = bot.playerId;
                     Ui_obj.SetActive(true);
                     isStartGet = true;
                     timeCanGet = waitTime;
@@ -356,7 +356,7 @@ namespace TankIO
                 else
                 {
                     GetComponent<MapMarker>().hide();
-                    player.TakeGif((byte)type);
+                    bot.TakeGif((byte)type);
                     Toucher = null;
                     if (explosionFX)
                     {

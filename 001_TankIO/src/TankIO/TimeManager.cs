@@ -127,7 +127,7 @@ namespace TankIO
         }
 
         bool isQuit;
-        int secondtemp = 0;
+        int lastShownSecond = 0;
         void Update()
         {
             if (startRoundWhenTimeIsSynced)
@@ -174,9 +174,9 @@ namespace TankIO
                 }
                 else if (remainTime < 11)
                 {
-                    if(secondtemp != seconds)
+                    if(lastShownSecond != seconds)
                     {
-                        secondtemp = seconds;
+                        lastShownSecond = seconds;
                         EndGame[1].GetComponent<Animator>().SetTrigger("scale");
                     }
                     txtEndGame.text = seconds.ToString();
@@ -236,9 +236,9 @@ namespace TankIO
                     }
                     else
                     {
-                        if (secondtemp != seconds)
+                        if (lastShownSecond != seconds)
                         {
-                            secondtemp = seconds;
+                            lastShownSecond = seconds;
                             EndGame[2].GetComponent<Animator>().SetTrigger("scale");
                         }
                         init10s_txt.text = seconds.ToString();
