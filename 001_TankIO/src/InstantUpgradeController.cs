@@ -200,7 +200,7 @@ public class InstantUpgradeController : MonoBehaviour
 			Dictionary<string, object> parameters = new Dictionary<string, object>() 
 			{ 
 				{ "Tank Name", myTank.tankName}, 
-				{ "To Level", (int)myTank.Level + deltaLevel} 
+				{ "To Level", myTank.Level + deltaLevel} 
 			};
 			FabricTrackEvent.SendLogEventCustom("Instant Upgrade", parameters, false);
 		}else
@@ -218,8 +218,7 @@ public class InstantUpgradeController : MonoBehaviour
 		double price = 0;
 		for (int i = 0; i < numLevelUp; i++)
 		{
-			var value = Math.Pow(1.3d, ((fromLevel - 1) + i))*originNum;
-			sum += value;
+			sum += Math.Pow(1.3d, ((fromLevel - 1) + i))*originNum;
 		}
 
 		price = Math.Round(sum, MidpointRounding.AwayFromZero)/17;

@@ -77,8 +77,7 @@ public class SociaManager : MonoBehaviour
             noFindPlayer.gameObject.SetActive(true);
             inputYourFriendNameToFind.gameObject.SetActive(false);
             playerInfoGSContent.gameObject.SetActive(false);
-            string atext = LocalizationText.GetText("searchFriendNotMath");
-            noFindPlayer.text = atext.Replace("#NAME", inputFindName.text);
+            noFindPlayer.text = LocalizationText.GetText("searchFriendNotMath").Replace("#NAME", inputFindName.text);
         }
         else
         {
@@ -395,7 +394,6 @@ public class SociaManager : MonoBehaviour
             responseDictionary.TryGetValue("invitable_friends", out invitable_friends);
             object paging = ((Dictionary<string, object>) invitable_friends)["paging"];
             Dictionary<string, object> pagingData = paging as Dictionary<string, object>;
-            ScrollRect ra = SCrollInviteMain.parent.GetComponent<ScrollRect>();
             previous = null;
             nextStr = null;
             Utilities.TryGetValue(pagingData, "next", out nextStr);

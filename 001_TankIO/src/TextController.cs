@@ -37,7 +37,7 @@ public class TextController : MonoBehaviour {
     /// </summary>
     public void CreateTextNofity(Vector3 postison, string text)
     {
-        GameObject clone = Instantiate(textPrefab, postison, Quaternion.identity) as GameObject;
+        GameObject clone = Instantiate(textPrefab, postison, Quaternion.identity);
         clone.transform.SetParent(canvanTransform);
         clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         clone.GetComponent<ComBatText>().Initialize(speed, direction);
@@ -64,10 +64,9 @@ public class TextController : MonoBehaviour {
         else if (textShow.Trim() == freeChestWait.Trim())
         {
 
-            string temp1 = "                                           ";
-            string temp2 = LocalizationText.GetText("notifyWhenClickFreeBox");
+            string padding = "                                           ";
 
-            return temp1 + temp2;
+            return padding + LocalizationText.GetText("notifyWhenClickFreeBox");
         }
         return textShow;
     }

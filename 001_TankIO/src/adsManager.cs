@@ -118,14 +118,13 @@ public class adsManager : MonoBehaviour {
     private AdRequest CreateAdRequest()
     {
         // This request includes keywords, gender and birthday
-        AdRequest r = new AdRequest.Builder()
+        return new AdRequest.Builder()
                 .AddKeyword("game")
                 .SetGender(Gender.Male)
                               .SetBirthday(new DateTime(1985, 1, 1))
                               .TagForChildDirectedTreatment(false)
                               .AddExtra("color_bg", "9B30FF")
                               .Build();
-        return r;
     }
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
     {

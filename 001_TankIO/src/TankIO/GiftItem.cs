@@ -46,8 +46,7 @@ namespace TankIO
             }
             else
             {
-                string get = avatar;
-                string[] avatarParts = get.Split('|');
+                string[] avatarParts = avatar.Split('|');
                 if (avatarParts[0] == "1")
                 {
                     this.avatarSpr = GameSparksManager.Instance.avatarIcon[int.Parse(avatarParts[1])];
