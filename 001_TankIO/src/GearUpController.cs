@@ -163,16 +163,16 @@ public class GearUpController : MonoBehaviour
 
     public void PressFightBtn()
     {
-        gotoSingleMode();
+        GoToChosenMode();
 
     }
 
     /// <summary>
-    /// The branch depends on roomtype, not on the name. With 1 it hides this panel, sets lobby
+    /// The branch depends on roomtype. With 1 it hides this panel, sets lobby
     /// state 1 and opens the host screen; with anything else it hides the boost item panel and
     /// starts single mode.
     /// </summary>
-    void gotoSingleMode()
+    void GoToChosenMode()
     {
         BoosterController.lockCount = 0;
         settankcontroller.gameObject.SetActive(true);

@@ -229,9 +229,9 @@ namespace TankIO
                         //2 lock trong moi phong roi ko tạo phòng nua
                         if (PhotonNetwork.isMasterClient)
                         {
-                            ExitGames.Client.Photon.Hashtable cp = new ExitGames.Client.Photon.Hashtable();
-                            cp["isCloseRoom"] = true;
-                            PhotonNetwork.room.SetCustomProperties(cp);
+                            ExitGames.Client.Photon.Hashtable closeRoom = new ExitGames.Client.Photon.Hashtable();
+                            closeRoom["isCloseRoom"] = true;
+                            PhotonNetwork.room.SetCustomProperties(closeRoom);
                         }
                     }
                     else
