@@ -37,7 +37,7 @@ public class TextController : MonoBehaviour {
     /// </summary>
     public void CreateTextNofity(Vector3 postison, string text)
     {
-        GameObject clone = Instantiate(textPrefab, postison, Quaternion.identity) as GameObject;
+        GameObject clone = Instantiate(textPrefab, postison, Quaternion.identity);
         clone.transform.SetParent(canvanTransform);
         clone.GetComponent<RectTransform>().localScale = new Vector3(1f, 1f, 1f);
         clone.GetComponent<ComBatText>().Initialize(speed, direction);
@@ -47,27 +47,26 @@ public class TextController : MonoBehaviour {
     }
     public void EffectTextFly(string testShow)
     {
-        Transform a = EventSystem.current.currentSelectedGameObject.transform;
-        CreateTextNofity(a.position, GetLocalizationText(testShow));
+        Transform selected = EventSystem.current.currentSelectedGameObject.transform;
+        CreateTextNofity(selected.position, GetLocalizationText(testShow));
     }
 
     private string GetLocalizationText(string textShow)
     {
         string noneChest = "NO CHEST";
-        string noChangeTank = "FREE CHEST AVAILABLE EVERY THIRTY MINUTES";
+        string freeChestWait = "FREE CHEST AVAILABLE EVERY THIRTY MINUTES";
 
         
         if (textShow.Trim() == noneChest.Trim())
         {
             return LocalizationText.GetText("noChest");
         }
-        else if (textShow.Trim() == noChangeTank.Trim())
+        else if (textShow.Trim() == freeChestWait.Trim())
         {
 
-            string temp1 = "                                           ";
-            string temp2 = LocalizationText.GetText("notifyWhenClickFreeBox");
+            string padding = "                                           ";
 
-            return temp1 + temp2;
+            return padding + LocalizationText.GetText("notifyWhenClickFreeBox");
         }
         return textShow;
     }

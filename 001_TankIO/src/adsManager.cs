@@ -118,14 +118,13 @@ public class adsManager : MonoBehaviour {
     private AdRequest CreateAdRequest()
     {
         // This request includes keywords, gender and birthday
-        AdRequest r = new AdRequest.Builder()
+        return new AdRequest.Builder()
                 .AddKeyword("game")
                 .SetGender(Gender.Male)
                               .SetBirthday(new DateTime(1985, 1, 1))
                               .TagForChildDirectedTreatment(false)
                               .AddExtra("color_bg", "9B30FF")
                               .Build();
-        return r;
     }
     public void HandleRewardBasedVideoLoaded(object sender, EventArgs args)
     {
@@ -207,10 +206,10 @@ public class adsManager : MonoBehaviour {
             MainMenu.instand.videoAds_btn[2].interactable = false;
         }
         isOpenedVideo = false;
-        OnAdClosed();
+        GiveVideoReward();
     }
 
-	void OnAdClosed(){
+	void GiveVideoReward(){
         Debug.Log("end with" + curGetType);
 
         if (curGetType == 0)

@@ -127,7 +127,7 @@ namespace TankIO
         }
 
         bool isQuit;
-        int secondtemp = 0;
+        int lastShownSecond = 0;
         void Update()
         {
             if (startRoundWhenTimeIsSynced)
@@ -174,9 +174,9 @@ namespace TankIO
                 }
                 else if (remainTime < 11)
                 {
-                    if(secondtemp != seconds)
+                    if(lastShownSecond != seconds)
                     {
-                        secondtemp = seconds;
+                        lastShownSecond = seconds;
                         EndGame[1].GetComponent<Animator>().SetTrigger("scale");
                     }
                     txtEndGame.text = seconds.ToString();
@@ -229,16 +229,16 @@ namespace TankIO
                         //2 lock trong moi phong roi ko tạo phòng nua
                         if (PhotonNetwork.isMasterClient)
                         {
-                            ExitGames.Client.Photon.Hashtable cp = new ExitGames.Client.Photon.Hashtable();
-                            cp["isCloseRoom"] = true;
-                            PhotonNetwork.room.SetCustomProperties(cp);
+                            ExitGames.Client.Photon.Hashtable closeRoom = new ExitGames.Client.Photon.Hashtable();
+                            closeRoom["isCloseRoom"] = true;
+                            PhotonNetwork.room.SetCustomProperties(closeRoom);
                         }
                     }
                     else
                     {
-                        if (secondtemp != seconds)
+                        if (lastShownSecond != seconds)
                         {
-                            secondtemp = seconds;
+                            lastShownSecond = seconds;
                             EndGame[2].GetComponent<Animator>().SetTrigger("scale");
                         }
                         init10s_txt.text = seconds.ToString();
