@@ -115,7 +115,7 @@ public class GearUpController : MonoBehaviour
             }
             else
             {
-                MainMenu.instand.outOfEnergyManager.OpenOutOfMemory();
+                MainMenu.instand.outOfEnergyManager.OpenOutOfEnergy();
             }
 
         }

@@ -1027,7 +1027,7 @@ public class SmartBot : Photon.MonoBehaviour
             if (tankLV < 9)
             {
                 currentEXP -= nextEXP;
-                nextEXP = Player.XPRequiredArr;
+                nextEXP = Player.XPRequired;
                 if (PhotonNetwork.isMasterClient)
                 {
                     photonView.RPC("ChangeTankLV", PhotonTargets.All, (byte)(tankLV + 1));
@@ -1136,7 +1136,7 @@ public class SmartBot : Photon.MonoBehaviour
         tankObj.transform.GetChild(2).gameObject.SetActive(false);
         if (PhotonNetwork.isMasterClient)
         {
-            GameController.GetInstance().DisplayDeath2(this);
+            GameController.GetInstance().DisplayBotDeath(this);
             if (isSuperRobo)
             {
                 isSuperRobo = false;

@@ -616,7 +616,7 @@ namespace TankIO.Tests
             OutOfEnergyManager energy = menu.outOfEnergyManager;
             Answer("LogEventRequest.REFILLALLENERGY", request => "{\"scriptData\":{\"energy\":0,\"gem\":\"" + (60 - request.GetInt("GEM")) + "\"}}");
 
-            energy.OpenOutOfMemory();
+            energy.OpenOutOfEnergy();
             Assert.Equal("6", energy.refillBtn.GetChild(2).GetComponent<Text>().text);
             energy.Press5Refill();
             Run(0.1f);
@@ -635,7 +635,7 @@ namespace TankIO.Tests
             MainMenu menu = StartWithSevenEnergy(60);
             Answer("LogEventRequest.ADDENERGY", "{\"scriptData\":{\"energy\":" + (EnergyFull - 600000L) + "}}");
 
-            menu.outOfEnergyManager.OpenOutOfMemory();
+            menu.outOfEnergyManager.OpenOutOfEnergy();
             menu.outOfEnergyManager.PressFree1();
             Run(0.1f);
 
@@ -653,7 +653,7 @@ namespace TankIO.Tests
             Run(0.1f);
             Answer("LogEventRequest.REQUESTENERGYGIFT", "{}");
 
-            energy.OpenOutOfMemory();
+            energy.OpenOutOfEnergy();
             energy.PressAskFriends();
             Assert.True(energy.askFriendsTransfrom.gameObject.activeSelf);
             RequestEnergyController bob = energy.listRequestEnergy[1].GetComponent<RequestEnergyController>();
@@ -675,7 +675,7 @@ namespace TankIO.Tests
         {
             MainMenu menu = StartWithSevenEnergy(5);
             OutOfEnergyManager energy = menu.outOfEnergyManager;
-            energy.OpenOutOfMemory();
+            energy.OpenOutOfEnergy();
             energy.Press5Refill();
             Assert.True(PopupController.instance.popupNotEnoughValue.activeSelf);
             Assert.Null(Sent("REFILLALLENERGY"));

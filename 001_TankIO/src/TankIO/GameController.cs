@@ -343,7 +343,7 @@ namespace TankIO
         }
 
         // A bot was destroyed (on the master): it comes back after the same wait.
-        public void DisplayDeath2(SmartBot b)
+        public void DisplayBotDeath(SmartBot b)
         {
             StartCoroutine(IERespawnBot(b));
         }

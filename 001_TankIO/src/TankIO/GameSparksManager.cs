@@ -2273,7 +2273,7 @@ namespace TankIO
                 {
                     applicationUser.nextUpdateEnergy = x.ScriptData.GetLong("energy").GetValueOrDefault();
                     applicationUser.gem = int.Parse(x.ScriptData.GetString("gem"));
-                    MainMenu.instand.outOfEnergyManager.OpenOutOfMemory();
+                    MainMenu.instand.outOfEnergyManager.OpenOutOfEnergy();
                     MainMenu.instand.LoadInfomationUser2();
                     MainMenu.instand.panelLoading.gameObject.SetActive(false);
                 }

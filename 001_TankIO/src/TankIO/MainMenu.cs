@@ -2098,7 +2098,7 @@ namespace TankIO
             }
             else if (GameSparksManager.Instance.applicationUser.energy < 1)
             {
-                outOfEnergyManager.OpenOutOfMemory();
+                outOfEnergyManager.OpenOutOfEnergy();
             }
             else
             {

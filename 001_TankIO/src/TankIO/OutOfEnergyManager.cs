@@ -84,7 +84,7 @@ namespace TankIO
 
 
 
-        public void OpenOutOfMemory()
+        public void OpenOutOfEnergy()
         {
             refillBtn.GetChild(2).GetComponent<Text>().text = ((GameSparksManager.Instance.maxEnergy - GameSparksManager.Instance.applicationUser.energy)*2).ToString();
             if(GameSparksManager.Instance.applicationUser.energy >= GameSparksManager.Instance.maxEnergy)

@@ -124,7 +124,7 @@ namespace TankIO
             {
                 GameController.GetInstance().LevelUp(this, 1.5f);
                 myUpdatePoint = 0;
-                pointRequireNext = XPRequiredArr;
+                pointRequireNext = XPRequired;
                 if (isSuperRobo)
                 {
                     if (maxHealthWhenIsRobot == 0)
@@ -1557,7 +1557,7 @@ namespace TankIO
                 lockShield = false;
                 ChangeTankLV(0);
                 tempStrike = 0;
-                pointRequireNext = XPRequiredArr;
+                pointRequireNext = XPRequired;
                 OnChangeExp(0);
 
                 GameController.GetInstance().ui.tanklv_txt.text = "1";
@@ -1652,7 +1652,7 @@ namespace TankIO
         }
 
 
-        public static short XPRequiredArr = 150;
+        public static short XPRequired = 150;
 
         /// <summary>
         /// my player gains experience
@@ -1708,7 +1708,7 @@ namespace TankIO
                 myUpdatePoint -= (pointRequireNext);
                 byte nextLV = (byte)(tankLV + 1);
                 ChangeTankLV(nextLV);
-                pointRequireNext = XPRequiredArr;
+                pointRequireNext = XPRequired;
                 GameController.GetInstance().ui.curExp_txt.text = (myUpdatePoint + "/" + pointRequireNext + " XP");
                 GameController.GetInstance().ui.exp_procress_txt.fillAmount = (float)myUpdatePoint / pointRequireNext;
             }

@@ -19,7 +19,7 @@ namespace TankIO
 		public Text textHealth;
 		public bool isFirstBotTutorial;
 
-		public static Vector3 vec = new Vector3 (-4, 0.3f, 2.7f);
+		public static Vector3 firstBotTarget = new Vector3 (-4, 0.3f, 2.7f);
 		public UnityEngine.AI.NavMeshAgent nav;
 		public Transform shootPosBody;
 
@@ -36,7 +36,7 @@ namespace TankIO
 		void Update () 
 		{						
 			if (isFirstBotTutorial) {
-				nav.SetDestination (vec);
+				nav.SetDestination (firstBotTarget);
 				return;
 			} else {
 				if (transMove == null) {
