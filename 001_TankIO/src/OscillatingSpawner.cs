@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class TextAdljh : MonoBehaviour {
+public class OscillatingSpawner : MonoBehaviour {
 
 	public GameObject ahihhi;
 	public Vector3 positionA;
