@@ -5,7 +5,7 @@ namespace TankIO
     /// </summary>
     public static class allSkill
     {
-        // The fire skill: FireBullet reads skillInfomations[9] and the bots cast it as type 9.
+        // The fire skill: FireBullet's entry in skillInfomations, and the skill type the tanks cast for it.
         public const int fireThrower = 9;
     }
 }
