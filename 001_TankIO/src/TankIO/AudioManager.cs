@@ -39,7 +39,6 @@ namespace TankIO
             go.transform.position = position;
             AudioSource source = go.AddComponent<AudioSource>();
             source.clip = clip;
-            source.volume = volume;
             source.Play();
             Destroy(go, OneShotLifetime);
         }
